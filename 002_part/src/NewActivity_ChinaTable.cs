@@ -1,0 +1,126 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// Lazily loaded view of the "NewActivity_China" table keyed by ID; each row needs 42 columns.
+/// </summary>
+public class NewActivity_ChinaTable
+{
+    private Dictionary<int, NewActivity_ChinaConfig> configs;
+
+    public NewActivity_ChinaTable()
+    {
+    }
+
+    public Dictionary<int, NewActivity_ChinaConfig> GetConfig()
+    {
+        if (configs == null)
+        {
+            configs = new Dictionary<int, NewActivity_ChinaConfig>();
+            loadConfigFromDB();
+        }
+
+        return configs;
+    }
+
+    public NewActivity_ChinaConfig GetConfigByKey(int key)
+    {
+        // Both accessors share this null check, so the first call does the single load.
+        if (configs == null)
+        {
+            configs = new Dictionary<int, NewActivity_ChinaConfig>();
+            loadConfigFromDB();
+        }
+
+        if (configs.ContainsKey(key) == false)
+        {
+            DebugEx.Error("Can't find value for given key " + key + " from NewActivity_China");
+            return null;
+        }
+
+        return configs[key];
+    }
+
+    private void loadConfigFromDB()
+    {
+        List<List<string>> data = Singleton<DataBaseMG>.Ins.ReadFullTable(DatabaseType.ConfigDB, "NewActivity_China");
+        int num = data.Count;
+        for (int i = 0; i < num; ++i)
+        {
+            // Loading stops at the first row with an empty ID cell.
+            if (data[i][0] == string.Empty)
+            {
+                return;
+            }
+
+            NewActivity_ChinaConfig config = processConfigData(data[i]);
+            // A duplicate ID throws from Add, ending the load with only the earlier rows kept.
+            configs.Add(config.ID, config);
+        }
+    }
+
+    private NewActivity_ChinaConfig processConfigData(List<string> configData)
+    {
+        NewActivity_ChinaConfig config = new NewActivity_ChinaConfig();
+
+        // This layout is NewActivity's with RewardBeginTime, RewardEndTime, VisibleType and
+        // VisibleNum inserted at columns 10–13 and ProgressHide added at 41, so every later index
+        // is shifted by four.
+        try
+        {
+            config.ID = TypeFunc.GetIntFromString(configData[0]);
+            config.Server = TypeFunc.GetIntFromString(configData[1]);
+            config.TitleType = TypeFunc.GetIntFromString(configData[2]);
+            config.Repeat = TypeFunc.GetIntFromString(configData[3]);
+            config.Cycle = TypeFunc.GetIntFromString(configData[4]);
+            config.ShowType = TypeFunc.GetIntFromString(configData[5]);
+            config.Title = configData[6];
+            config.BeginTime = configData[7];
+            config.EndTime = configData[8];
+            config.TimeShow = configData[9];
+            config.RewardBeginTime = configData[10];
+            config.RewardEndTime = configData[11];
+            config.VisibleType = TypeFunc.GetIntFromString(configData[12]);
+            config.VisibleNum = TypeFunc.GetIntFromString(configData[13]);
+            config.Message = configData[14];
+            config.ConditionWord = configData[15];
+            // Columns 16–22 and 23–29 are two groups with the same layout; prize and quantity
+            // pairs run from 33 to 40.
+            config.EventType1 = TypeFunc.GetIntFromString(configData[16]);
+            config.Target1 = TypeFunc.GetIntFromString(configData[17]);
+            config.InitType1 = TypeFunc.GetIntFromString(configData[18]);
+            config.InitValue1 = TypeFunc.GetIntFromString(configData[19]);
+            config.FinishValue1 = TypeFunc.GetIntFromString(configData[20]);
+            config.CompareType1 = TypeFunc.GetIntFromString(configData[21]);
+            config.CalType1 = TypeFunc.GetIntFromString(configData[22]);
+            config.EventType2 = TypeFunc.GetIntFromString(configData[23]);
+            config.Target2 = TypeFunc.GetIntFromString(configData[24]);
+            config.InitType2 = TypeFunc.GetIntFromString(configData[25]);
+            config.InitValue2 = TypeFunc.GetIntFromString(configData[26]);
+            config.FinishValue2 = TypeFunc.GetIntFromString(configData[27]);
+            config.CompareType2 = TypeFunc.GetIntFromString(configData[28]);
+            config.CalType2 = TypeFunc.GetIntFromString(configData[29]);
+            config.JumpUI = TypeFunc.GetIntFromString(configData[30]);
+            config.BeforeText = configData[31];
+            config.AfterText = configData[32];
+            config.Prize1 = TypeFunc.GetIntFromString(configData[33]);
+            config.Quantity1 = TypeFunc.GetIntFromString(configData[34]);
+            config.Prize2 = TypeFunc.GetIntFromString(configData[35]);
+            config.Quantity2 = TypeFunc.GetIntFromString(configData[36]);
+            config.Prize3 = TypeFunc.GetIntFromString(configData[37]);
+            config.Quantity3 = TypeFunc.GetIntFromString(configData[38]);
+            config.Prize4 = TypeFunc.GetIntFromString(configData[39]);
+            config.Quantity4 = TypeFunc.GetIntFromString(configData[40]);
+            config.ProgressHide = TypeFunc.GetIntFromString(configData[41]);
+        }
+        catch (Exception e)
+        {
+            // A short row is logged, and the record is cached with defaults from the failing
+            // column onward.
+            Debug.LogError("config load exception: " + e.ToString());
+        }
+
+        return config;
+    }
+}
