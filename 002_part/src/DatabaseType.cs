@@ -1,0 +1,7 @@
+/// <summary>
+/// The databases that DataBaseMG reads.
+/// </summary>
+public enum DatabaseType
+{
+    ConfigDB,
+}

@@ -1,0 +1,27 @@
+// Stand-in of UnityEngine.Application: the data folders follow Unity's layout beside the running
+// program; the host and the tests may point them elsewhere.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class Application
+    {
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+        public static event LogCallback logMessageReceived;
+
+        static string s_DataPath = Path.Combine(AppContext.BaseDirectory, "Assets");
+
+        /// <summary>The folder `Assets` beside the running program.</summary>
+        public static string dataPath { get { return s_DataPath; } set { s_DataPath = value; } }
+
+        public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
+
+        internal static void Log(string text, LogType type)
+        {
+            LogCallback callback = logMessageReceived;
+            if (callback != null)
+                callback(text, "", type);
+        }
+    }
+}
