@@ -349,4 +349,161 @@ public sealed partial class SerializeInterface : TypeModel
         // the table still fills without resizing.
         knownTypes.Add(typeof(Cmd.WorldBossRole), 282);
     }
+
+    /// <summary>The types of knownTypes by their index.</summary>
+    private static Type[] typesByKey;
+
+    /// <summary>The [ProtoMember] fields of each message type, by tag.</summary>
+    private static readonly Dictionary<Type, Dictionary<int, System.Reflection.FieldInfo>> members = new Dictionary<Type, Dictionary<int, System.Reflection.FieldInfo>>();
+
+    /// <summary>The index of the type in knownTypes, or -1 for a type the model does not know.</summary>
+    protected override int GetKeyImpl(Type key)
+    {
+        Int32 index;
+        return knownTypes.TryGetValue(key, out index) ? index : -1;
+    }
+
+    /// <summary>Writes the message (or enum value) of the type at the key.</summary>
+    protected override void Serialize(int key, Object value, ProtoWriter dest)
+    {
+        Type type = TypeOfKey(key);
+        if (type.IsEnum)
+        {
+            ProtoWriter.WriteInt32(Convert.ToInt32(value), dest);
+            return;
+        }
+        foreach (KeyValuePair<int, System.Reflection.FieldInfo> member in Members(type))
+        {
+            Object fieldValue = member.Value.GetValue(value);
+            if (fieldValue is System.Collections.IList && !(fieldValue is byte[]))
+            {
+                foreach (Object item in (System.Collections.IList)fieldValue)
+                    WriteField(member.Key, item, dest);
+            }
+            else
+            {
+                WriteField(member.Key, fieldValue, dest);
+            }
+        }
+    }
+
+    /// <summary>Reads the message (or enum value) of the type at the key, into value when given.</summary>
+    protected override Object Deserialize(int key, Object value, ProtoReader source)
+    {
+        Type type = TypeOfKey(key);
+        if (type.IsEnum)
+        {
+            if (key == 212) return _212(value, source);
+            if (key == 262) return _262(value, source);
+            return Enum.ToObject(type, source.ReadInt32());
+        }
+        if (value == null)
+            value = Activator.CreateInstance(type);
+        Dictionary<int, System.Reflection.FieldInfo> fields = Members(type);
+        int tag;
+        while ((tag = source.ReadFieldHeader()) > 0)
+        {
+            System.Reflection.FieldInfo field;
+            if (!fields.TryGetValue(tag, out field))
+            {
+                source.SkipField();
+                continue;
+            }
+            Object current = field.GetValue(value);
+            if (current is System.Collections.IList && !(current is byte[]))
+                ((System.Collections.IList)current).Add(ReadValue(field.FieldType.GetGenericArguments()[0], null, source));
+            else
+                field.SetValue(value, ReadValue(field.FieldType, current, source));
+        }
+        return value;
+    }
+
+    internal static Cmd.NewActivityState.STATE Read(Cmd.NewActivityState.STATE value, ProtoReader source)
+    {
+        return (Cmd.NewActivityState.STATE)source.ReadInt32();
+    }
+
+    internal static Cmd.TeamType Read(Cmd.TeamType value, ProtoReader source)
+    {
+        return (Cmd.TeamType)source.ReadInt32();
+    }
+
+    private static Type TypeOfKey(int key)
+    {
+        if (typesByKey == null)
+        {
+            Type[] types = new Type[knownTypes.Count];
+            foreach (KeyValuePair<Type, Int32> known in knownTypes)
+                types[known.Value] = known.Key;
+            typesByKey = types;
+        }
+        return typesByKey[key];
+    }
+
+    private static Dictionary<int, System.Reflection.FieldInfo> Members(Type type)
+    {
+        lock (members)
+        {
+            Dictionary<int, System.Reflection.FieldInfo> fields;
+            if (!members.TryGetValue(type, out fields))
+            {
+                fields = new Dictionary<int, System.Reflection.FieldInfo>();
+                foreach (System.Reflection.FieldInfo field in type.GetFields())
+                {
+                    ProtoMemberAttribute member = (ProtoMemberAttribute)Attribute.GetCustomAttribute(field, typeof(ProtoMemberAttribute));
+                    if (member != null)
+                        fields.Add(member.Tag, field);
+                }
+                members.Add(type, fields);
+            }
+            return fields;
+        }
+    }
+
+    private void WriteField(int tag, Object value, ProtoWriter dest)
+    {
+        if (value == null)
+            return;
+        int key = GetKeyImpl(value.GetType());
+        if (key >= 0 && !value.GetType().IsEnum)
+        {
+            ProtoWriter.WriteFieldHeader(tag, WireType.String, dest);
+            SubItemToken token = ProtoWriter.StartSubItem(value, dest);
+            Serialize(key, value, dest);
+            ProtoWriter.EndSubItem(token, dest);
+        }
+        else if (key >= 0 || value is Enum || value is int) { ProtoWriter.WriteFieldHeader(tag, WireType.Variant, dest); if (key >= 0) Serialize(key, value, dest); else ProtoWriter.WriteInt32(Convert.ToInt32(value), dest); }
+        else if (value is uint) { ProtoWriter.WriteFieldHeader(tag, WireType.Variant, dest); ProtoWriter.WriteUInt32((uint)value, dest); }
+        else if (value is long) { ProtoWriter.WriteFieldHeader(tag, WireType.Variant, dest); ProtoWriter.WriteInt64((long)value, dest); }
+        else if (value is ulong) { ProtoWriter.WriteFieldHeader(tag, WireType.Variant, dest); ProtoWriter.WriteUInt64((ulong)value, dest); }
+        else if (value is bool) { ProtoWriter.WriteFieldHeader(tag, WireType.Variant, dest); ProtoWriter.WriteBoolean((bool)value, dest); }
+        else if (value is float) { ProtoWriter.WriteFieldHeader(tag, WireType.Fixed32, dest); ProtoWriter.WriteSingle((float)value, dest); }
+        else if (value is double) { ProtoWriter.WriteFieldHeader(tag, WireType.Fixed64, dest); ProtoWriter.WriteDouble((double)value, dest); }
+        else if (value is string) { ProtoWriter.WriteFieldHeader(tag, WireType.String, dest); ProtoWriter.WriteString((string)value, dest); }
+        else if (value is byte[]) { ProtoWriter.WriteFieldHeader(tag, WireType.String, dest); ProtoWriter.WriteBytes((byte[])value, dest); }
+        else throw new InvalidOperationException("No wire format for " + value.GetType());
+    }
+
+    private Object ReadValue(Type type, Object current, ProtoReader source)
+    {
+        int key = GetKeyImpl(type);
+        if (key >= 0 && !type.IsEnum)
+        {
+            SubItemToken token = ProtoReader.StartSubItem(source);
+            Object message = Deserialize(key, current, source);
+            ProtoReader.EndSubItem(token, source);
+            return message;
+        }
+        if (key >= 0) return Deserialize(key, current, source);
+        if (type.IsEnum || type == typeof(int)) return type.IsEnum ? Enum.ToObject(type, source.ReadInt32()) : (Object)source.ReadInt32();
+        if (type == typeof(uint)) return source.ReadUInt32();
+        if (type == typeof(long)) return source.ReadInt64();
+        if (type == typeof(ulong)) return source.ReadUInt64();
+        if (type == typeof(bool)) return source.ReadBoolean();
+        if (type == typeof(float)) return source.ReadSingle();
+        if (type == typeof(double)) return source.ReadDouble();
+        if (type == typeof(string)) return source.ReadString();
+        if (type == typeof(byte[])) return ProtoReader.AppendBytes(null, source);
+        throw new InvalidOperationException("No wire format for " + type);
+    }
 }

@@ -1,0 +1,1307 @@
+// The protocol messages of the namespace Cmd, shared by the client and the server stand-in.
+// Tags are our own: the server's .proto files are not here.
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace Cmd
+{
+    [ProtoContract]
+    public class Achieve_Request
+    {
+    }
+
+    [ProtoContract]
+    public class AchieveData
+    {
+    }
+
+    [ProtoContract]
+    public class AchieveDetailData
+    {
+    }
+
+    [ProtoContract]
+    public class AchieveList
+    {
+    }
+
+    [ProtoContract]
+    public class AchieveList_Request
+    {
+    }
+
+    [ProtoContract]
+    public class ActivationCode_Request
+    {
+    }
+
+    [ProtoContract]
+    public class ActiveInvitationCode_Request
+    {
+    }
+
+    [ProtoContract]
+    public class Activity_Request
+    {
+    }
+
+    [ProtoContract]
+    public class ActivityData
+    {
+    }
+
+    [ProtoContract]
+    public class ActivityInfo
+    {
+    }
+
+    [ProtoContract]
+    public class ActivityInfo_Response
+    {
+    }
+
+    [ProtoContract]
+    public class ActivityList
+    {
+    }
+
+    [ProtoContract]
+    public class ActivitySimple
+    {
+    }
+
+    [ProtoContract]
+    public class ActivitySimpleList
+    {
+    }
+
+    [ProtoContract]
+    public class AllRanking_Request
+    {
+    }
+
+    [ProtoContract]
+    public class AllRankingData
+    {
+    }
+
+    [ProtoContract]
+    public class AllRankingList
+    {
+    }
+
+    [ProtoContract]
+    public class ArenaAward_Response
+    {
+    }
+
+    [ProtoContract]
+    public class ArenaEnter_Request
+    {
+    }
+
+    [ProtoContract]
+    public class ArenaEnter_Response
+    {
+    }
+
+    [ProtoContract]
+    public class ArenaInfo
+    {
+    }
+
+    [ProtoContract]
+    public class ArenaPlayerData
+    {
+    }
+
+    [ProtoContract]
+    public class ArenaRank_Data
+    {
+    }
+
+    [ProtoContract]
+    public class ArenaRank_List
+    {
+    }
+
+    [ProtoContract]
+    public class ArenaReport_Data
+    {
+    }
+
+    [ProtoContract]
+    public class ArenaReport_List
+    {
+    }
+
+    [ProtoContract]
+    public class ArenaResult_Request
+    {
+    }
+
+    [ProtoContract]
+    public class ArenaResult_Response
+    {
+    }
+
+    [ProtoContract]
+    public class ArenaRole
+    {
+    }
+
+    [ProtoContract]
+    public class ArenaRole_List
+    {
+    }
+
+    [ProtoContract]
+    public class ArenaRule_Response
+    {
+    }
+
+    [ProtoContract]
+    public class AshopData
+    {
+    }
+
+    [ProtoContract]
+    public class AshopItem
+    {
+    }
+
+    [ProtoContract]
+    public class AShopType
+    {
+    }
+
+    [ProtoContract]
+    public class ATeamData_list
+    {
+    }
+
+    [ProtoContract]
+    public class Balance_Reponse
+    {
+        [ProtoContract]
+        public class Server
+        {
+        }
+    }
+
+    [ProtoContract]
+    public class Balance_Request
+    {
+    }
+
+    [ProtoContract]
+    public class Bcamp_Response
+    {
+    }
+
+    [ProtoContract]
+    public class BcampHero_Response
+    {
+    }
+
+    [ProtoContract]
+    public class BindingVisitor_Request
+    {
+    }
+
+    [ProtoContract]
+    public class Blessing
+    {
+    }
+
+    [ProtoContract]
+    public class Blessing_Request
+    {
+    }
+
+    [ProtoContract]
+    public class BlessingList
+    {
+    }
+
+    [ProtoContract]
+    public class BossResult_Request
+    {
+    }
+
+    [ProtoContract]
+    public class BossRole
+    {
+    }
+
+    [ProtoContract]
+    public class BossRoleList
+    {
+    }
+
+    [ProtoContract]
+    public class BusinessCheck_Request
+    {
+        [ProtoMember(1)] public string order;
+    }
+
+    [ProtoContract]
+    public class BusinessCheck_Response
+    {
+        [ProtoMember(1)] public int viplevel;
+        [ProtoMember(2)] public int vipexp;
+        [ProtoMember(3)] public int tokennum;
+        [ProtoMember(4)] public List<int> product_idx_list = new List<int>();
+    }
+
+    [ProtoContract]
+    public class BusinessData_Response
+    {
+    }
+
+    [ProtoContract]
+    public class BusinessDataList
+    {
+    }
+
+    [ProtoContract]
+    public class BusinessOrder_Request
+    {
+    }
+
+    [ProtoContract]
+    public class BusinessOrder_Response
+    {
+        [ProtoMember(1)] public string order;
+        [ProtoMember(2)] public string productidx;
+        [ProtoMember(3)] public int price;
+        [ProtoMember(4)] public int goodscount;
+    }
+
+    [ProtoContract]
+    public class BusinessPay_Request
+    {
+    }
+
+    [ProtoContract]
+    public class BusinessTencentPay_Request
+    {
+    }
+
+    [ProtoContract]
+    public class CancelGuildApply_Request
+    {
+    }
+
+    [ProtoContract]
+    public class Card_Item_Request
+    {
+    }
+
+    [ProtoContract]
+    public class Challenge_list
+    {
+    }
+
+    [ProtoContract]
+    public class ChallengeData
+    {
+    }
+
+    [ProtoContract]
+    public class ChallengeLock_Request
+    {
+    }
+
+    [ProtoContract]
+    public class ChallengeTeam_list
+    {
+    }
+
+    [ProtoContract]
+    public class ChangeAvatar_Request
+    {
+    }
+
+    [ProtoContract]
+    public class ConsumeItem_Request
+    {
+    }
+
+    [ProtoContract]
+    public class ContributionLimit
+    {
+    }
+
+    [ProtoContract]
+    public class Count_Request
+    {
+    }
+
+    [ProtoContract]
+    public class CreateGuild_Request
+    {
+    }
+
+    [ProtoContract]
+    public class CreateHero_Request
+    {
+    }
+
+    [ProtoContract]
+    public class CreateRole_Request
+    {
+    }
+
+    [ProtoContract]
+    public class DailyTask
+    {
+    }
+
+    [ProtoContract]
+    public class Dead_Request
+    {
+    }
+
+    [ProtoContract]
+    public class Dead_Response
+    {
+    }
+
+    [ProtoContract]
+    public class DonateCounter
+    {
+    }
+
+    [ProtoContract]
+    public class EditGuildDesc_Request
+    {
+    }
+
+    [ProtoContract]
+    public class Email_Response
+    {
+    }
+
+    [ProtoContract]
+    public class EmailIdx_Request
+    {
+    }
+
+    [ProtoContract]
+    public class EmailItem_Response
+    {
+    }
+
+    [ProtoContract]
+    public class EmailList_Response
+    {
+    }
+
+    [ProtoContract]
+    public class Energy_Response
+    {
+    }
+
+    [ProtoContract]
+    public class Eqiup_MagicValue
+    {
+    }
+
+    [ProtoContract]
+    public class EquipBreak_Request
+    {
+    }
+
+    [ProtoContract]
+    public class EquipCreate_Request
+    {
+    }
+
+    [ProtoContract]
+    public class EquipEvolve_Request
+    {
+    }
+
+    [ProtoContract]
+    public class EquipGem_Request
+    {
+    }
+
+    [ProtoContract]
+    public class EquipWash_Request
+    {
+    }
+
+    [ProtoContract]
+    public class ExpeditionTowerInfo
+    {
+    }
+
+    [ProtoContract]
+    public class FightHeroInfo
+    {
+    }
+
+    [ProtoContract]
+    public class FightResult_Request
+    {
+    }
+
+    [ProtoContract]
+    public class FindGuild_Request
+    {
+    }
+
+    [ProtoContract]
+    public class FirstRechargeData
+    {
+    }
+
+    [ProtoContract]
+    public class FriendEnergy_Request
+    {
+    }
+
+    [ProtoContract]
+    public class FriendEnergy_Response
+    {
+    }
+
+    [ProtoContract]
+    public class FriendEnergyData
+    {
+    }
+
+    [ProtoContract]
+    public class FriendGift_Request
+    {
+    }
+
+    [ProtoContract]
+    public class FriendGift_Response
+    {
+    }
+
+    [ProtoContract]
+    public class FriendGiftData
+    {
+    }
+
+    [ProtoContract]
+    public class FriendLog
+    {
+        public enum FriendLogType
+        {
+        }
+    }
+
+    [ProtoContract]
+    public class FriendLog_List
+    {
+    }
+
+    [ProtoContract]
+    public class FriendPraiseDropInfo
+    {
+    }
+
+    [ProtoContract]
+    public class FriendPraiseDropList
+    {
+    }
+
+    [ProtoContract]
+    public class FriendPvPEnter_Request
+    {
+    }
+
+    [ProtoContract]
+    public class FriendPvPResult_Request
+    {
+    }
+
+    [ProtoContract]
+    public class FtCap_Request
+    {
+    }
+
+    [ProtoContract]
+    public class GameRole_Reponse
+    {
+    }
+
+    [ProtoContract]
+    public class GetInviteReward
+    {
+    }
+
+    [ProtoContract]
+    public class GetPlatformFriendRole
+    {
+    }
+
+    [ProtoContract]
+    public class GetTeam_Request
+    {
+        [ProtoMember(1)] public int uid;
+        [ProtoMember(2)] public TeamType type;
+    }
+
+    [ProtoContract]
+    public class Guild_Response
+    {
+    }
+
+    [ProtoContract]
+    public class GuildApply_Request
+    {
+    }
+
+    [ProtoContract]
+    public class GuildApplyData
+    {
+    }
+
+    [ProtoContract]
+    public class GuildApplyList
+    {
+    }
+
+    [ProtoContract]
+    public class GuildApplyList_Request
+    {
+    }
+
+    [ProtoContract]
+    public class GuildBossEnter_Request
+    {
+    }
+
+    [ProtoContract]
+    public class GuildBossFightingPlayerInfo
+    {
+    }
+
+    [ProtoContract]
+    public class GuildBossInfo
+    {
+    }
+
+    [ProtoContract]
+    public class GuildBossResult_Request
+    {
+    }
+
+    [ProtoContract]
+    public class GuildBossReward_Request
+    {
+    }
+
+    [ProtoContract]
+    public class GuildContributionReward_Request
+    {
+    }
+
+    [ProtoContract]
+    public class GuildConvFB_Request
+    {
+    }
+
+    [ProtoContract]
+    public class GuildDonate_List
+    {
+    }
+
+    [ProtoContract]
+    public class GuildDonate_Request
+    {
+    }
+
+    [ProtoContract]
+    public class GuildList
+    {
+    }
+
+    [ProtoContract]
+    public class GuildList_Request
+    {
+    }
+
+    [ProtoContract]
+    public class GuildLog_Request
+    {
+    }
+
+    [ProtoContract]
+    public class GuildLog_Response
+    {
+        public enum GUILDLOG_TYPE
+        {
+        }
+    }
+
+    [ProtoContract]
+    public class GuildLogList
+    {
+    }
+
+    [ProtoContract]
+    public class GuildMemberChange_Request
+    {
+    }
+
+    [ProtoContract]
+    public class GuildMemberData
+    {
+    }
+
+    [ProtoContract]
+    public class GuildMemberList
+    {
+    }
+
+    [ProtoContract]
+    public class GuildMemberList_Request
+    {
+    }
+
+    [ProtoContract]
+    public class GuildNotice_Request
+    {
+    }
+
+    [ProtoContract]
+    public class GuildReview_Request
+    {
+    }
+
+    [ProtoContract]
+    public class GuildShop_Response
+    {
+    }
+
+    [ProtoContract]
+    public class GuildShopData
+    {
+    }
+
+    [ProtoContract]
+    public class Hero_Response
+    {
+    }
+
+    [ProtoContract]
+    public class HeroAdvance_Request
+    {
+    }
+
+    [ProtoContract]
+    public class HeroChange_Request
+    {
+    }
+
+    [ProtoContract]
+    public class HeroFtCapData
+    {
+    }
+
+    [ProtoContract]
+    public class HeroFtCapList
+    {
+    }
+
+    [ProtoContract]
+    public class HeroHPInfo
+    {
+    }
+
+    [ProtoContract]
+    public class HeroIdx_Request
+    {
+    }
+
+    [ProtoContract]
+    public class HeroIdxList_Request
+    {
+    }
+
+    [ProtoContract]
+    public class HeroList_Response
+    {
+    }
+
+    [ProtoContract]
+    public class HeroLock_Data
+    {
+    }
+
+    [ProtoContract]
+    public class HeroQualAdv_Request
+    {
+    }
+
+    [ProtoContract]
+    public class HeroTalentUp_Request
+    {
+    }
+
+    [ProtoContract]
+    public class HeroTalentUp_Response
+    {
+    }
+
+    [ProtoContract]
+    public class ItemCombine_Request
+    {
+    }
+
+    [ProtoContract]
+    public class ItemData_Response
+    {
+    }
+
+    [ProtoContract]
+    public class ItemIdx_Request
+    {
+    }
+
+    [ProtoContract]
+    public class ItemList_Response
+    {
+    }
+
+    [ProtoContract]
+    public class KillAction
+    {
+    }
+
+    [ProtoContract]
+    public class KillAction_List
+    {
+    }
+
+    [ProtoContract]
+    public class KTeamData_list
+    {
+    }
+
+    [ProtoContract]
+    public class Level_Request
+    {
+    }
+
+    [ProtoContract]
+    public class Level_Response
+    {
+    }
+
+    [ProtoContract]
+    public class LobbyRole_Reponse
+    {
+    }
+
+    [ProtoContract]
+    public class LobbyUid_Reponse
+    {
+    }
+
+    [ProtoContract]
+    public class Log_Response
+    {
+    }
+
+    [ProtoContract]
+    public class LogIdx_Request
+    {
+    }
+
+    [ProtoContract]
+    public class Login_Request
+    {
+    }
+
+    [ProtoContract]
+    public class Login_Response
+    {
+    }
+
+    [ProtoContract]
+    public class LoginAC_Request
+    {
+    }
+
+    [ProtoContract]
+    public class LoginAC_Response
+    {
+    }
+
+    [ProtoContract]
+    public class LoginP_Reponse
+    {
+    }
+
+    [ProtoContract]
+    public class LoginP_Request
+    {
+    }
+
+    [ProtoContract]
+    public class LoginPlatform
+    {
+    }
+
+    [ProtoContract]
+    public class LoginReward_Request
+    {
+    }
+
+    [ProtoContract]
+    public class LoginRewardData
+    {
+    }
+
+    [ProtoContract]
+    public class LoginVisitor_Request
+    {
+    }
+
+    [ProtoContract]
+    public class LogList_Response
+    {
+    }
+
+    [ProtoContract]
+    public class LuckyDraw_Response
+    {
+    }
+
+    [ProtoContract]
+    public class MakeEquip_Request
+    {
+    }
+
+    [ProtoContract]
+    public class MakeGem_Request
+    {
+    }
+
+    [ProtoContract]
+    public class Mine_Request
+    {
+    }
+
+    [ProtoContract]
+    public class Mine_Response
+    {
+    }
+
+    [ProtoContract]
+    public class Move_Request
+    {
+    }
+
+    [ProtoContract]
+    public class Move_Response
+    {
+    }
+
+    [ProtoContract]
+    public class MshopData
+    {
+    }
+
+    [ProtoContract]
+    public class MshopItem
+    {
+    }
+
+    [ProtoContract]
+    public class MyInvitePlayer
+    {
+    }
+
+    [ProtoContract]
+    public class NewActivityCondition
+    {
+        public enum CAL_TYPE
+        {
+        }
+
+        public enum COMPARE_TYPE
+        {
+        }
+
+        public enum INIT_TYPE
+        {
+        }
+    }
+
+    [ProtoContract]
+    public class NewActivityConf
+    {
+    }
+
+    [ProtoContract]
+    public class NewActivityReward
+    {
+    }
+
+    [ProtoContract]
+    public class NewActivityState
+    {
+        public enum STATE
+        {
+        }
+    }
+
+    [ProtoContract]
+    public class NewbieGuideData
+    {
+    }
+
+    [ProtoContract]
+    public class NewbieGuideList
+    {
+    }
+
+    [ProtoContract]
+    public class OnlineReward
+    {
+    }
+
+    [ProtoContract]
+    public class OnlineRewardTime
+    {
+    }
+
+    [ProtoContract]
+    public class OtherTower_List
+    {
+    }
+
+    [ProtoContract]
+    public class OtherTower_Response
+    {
+    }
+
+    [ProtoContract]
+    public class Positon
+    {
+    }
+
+    [ProtoContract]
+    public class Praise_Request
+    {
+    }
+
+    [ProtoContract]
+    public class ProGrd_Availablescore
+    {
+    }
+
+    [ProtoContract]
+    public class ProGrd_Request
+    {
+    }
+
+    [ProtoContract]
+    public class ProGrd_Response
+    {
+    }
+
+    [ProtoContract]
+    public class Ranking_Request
+    {
+    }
+
+    [ProtoContract]
+    public class RankingData
+    {
+    }
+
+    [ProtoContract]
+    public class RankingList
+    {
+    }
+
+    [ProtoContract]
+    public class RealSkill_Data
+    {
+    }
+
+    [ProtoContract]
+    public class RealSkill_List
+    {
+    }
+
+    [ProtoContract]
+    public class RecvActivityReward_Request
+    {
+    }
+
+    [ProtoContract]
+    public class RecvPraiseReward_Request
+    {
+    }
+
+    [ProtoContract]
+    public class Register_Request
+    {
+    }
+
+    [ProtoContract]
+    public class Role_Reponse
+    {
+    }
+
+    [ProtoContract]
+    public class RoleAvatarList
+    {
+    }
+
+    [ProtoContract]
+    public class RoleFriendInfo
+    {
+    }
+
+    [ProtoContract]
+    public class RoleGuild_Response
+    {
+    }
+
+    [ProtoContract]
+    public class RoleInfo_List
+    {
+    }
+
+    [ProtoContract]
+    public class RoleInviteInfo
+    {
+    }
+
+    [ProtoContract]
+    public class RoleList_Request
+    {
+    }
+
+    [ProtoContract]
+    public class RoleRename_Request
+    {
+    }
+
+    [ProtoContract]
+    public class RoleTimer
+    {
+    }
+
+    [ProtoContract]
+    public class RoleUid_Request
+    {
+    }
+
+    [ProtoContract]
+    public class Sign
+    {
+    }
+
+    [ProtoContract]
+    public class SignList
+    {
+    }
+
+    [ProtoContract]
+    public class SimpleRole
+    {
+    }
+
+    [ProtoContract]
+    public class SimpleRole_List
+    {
+    }
+
+    [ProtoContract]
+    public class SimpleRoleInfo
+    {
+    }
+
+    [ProtoContract]
+    public class Skill_Request
+    {
+    }
+
+    [ProtoContract]
+    public class Skill_Response
+    {
+        public enum Target
+        {
+        }
+    }
+
+    [ProtoContract]
+    public class SkillInfo_Response
+    {
+    }
+
+    [ProtoContract]
+    public class StarReward
+    {
+    }
+
+    [ProtoContract]
+    public class StartBcamp_Request
+    {
+    }
+
+    [ProtoContract]
+    public class StoreItem_Request
+    {
+    }
+
+    [ProtoContract]
+    public class StoreItemList_Request
+    {
+    }
+
+    [ProtoContract]
+    public class Task
+    {
+    }
+
+    [ProtoContract]
+    public class TaskIdx
+    {
+    }
+
+    [ProtoContract]
+    public class TaskIdxList
+    {
+    }
+
+    [ProtoContract]
+    public class TaskList
+    {
+    }
+
+    [ProtoContract]
+    public class TaskState
+    {
+    }
+
+    [ProtoContract]
+    public class Team_Response
+    {
+    }
+
+    [ProtoContract]
+    public class TeamData
+    {
+    }
+
+    public enum TeamType
+    {
+        TeamType_Normal,
+        TeamType_Fight,
+        tType_FriendDefense,
+    }
+
+    [ProtoContract]
+    public class TemplateIdx_Request
+    {
+    }
+
+    [ProtoContract]
+    public class Tower_Card_Response
+    {
+    }
+
+    [ProtoContract]
+    public class Tower_Expedition_Result
+    {
+    }
+
+    [ProtoContract]
+    public class Tower_Hero_Response
+    {
+    }
+
+    [ProtoContract]
+    public class Tower_Response
+    {
+    }
+
+    [ProtoContract]
+    public class Tower_Result_Response
+    {
+    }
+
+    [ProtoContract]
+    public class TowerIdx_Request
+    {
+    }
+
+    [ProtoContract]
+    public class TowerLevel
+    {
+    }
+
+    [ProtoContract]
+    public class TowerList_Response
+    {
+    }
+
+    [ProtoContract]
+    public class TowerOrder
+    {
+    }
+
+    [ProtoContract]
+    public class TowerOrder_List
+    {
+    }
+
+    [ProtoContract]
+    public class TowerResult_Request
+    {
+    }
+
+    [ProtoContract]
+    public class TowerReward
+    {
+    }
+
+    [ProtoContract]
+    public class UnlockAvatar_Request
+    {
+    }
+
+    [ProtoContract]
+    public class UnlockBcamp_Request
+    {
+    }
+
+    [ProtoContract]
+    public class VIPData
+    {
+    }
+
+    [ProtoContract]
+    public class VIPReward_Request
+    {
+    }
+
+    [ProtoContract]
+    public class WearItem_Request
+    {
+    }
+
+    [ProtoContract]
+    public class WorldBossInfo
+    {
+    }
+
+    [ProtoContract]
+    public class WorldBossRole
+    {
+    }
+}
