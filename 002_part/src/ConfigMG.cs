@@ -3,6 +3,7 @@
 /// </summary>
 public class ConfigMG : Singleton<ConfigMG>
 {
+    public MessageTable m_MessageTable = new MessageTable();
     public MineTable m_MineTable = new MineTable();
     public MonomerBuffTable m_MonomerBuffTable = new MonomerBuffTable();
     public MonsterAiTable m_MonsterAiTable = new MonsterAiTable();
@@ -29,4 +30,5 @@ public class ConfigMG : Singleton<ConfigMG>
     public QidaoAllTable m_QidaoAllTable = new QidaoAllTable();
     public QidaoSub2Table m_QidaoSub2Table = new QidaoSub2Table();
     public QidaoSubTable m_QidaoSubTable = new QidaoSubTable();
+    public SoundTable m_SoundTable = new SoundTable();
 }

@@ -17,6 +17,23 @@ namespace UnityEngine
 
         public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
 
+        static string s_PersistentDataPath = Path.Combine(
+            Environment.GetEnvironmentVariable("XDG_CONFIG_HOME") ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".config"),
+            "unity3d", "DefaultCompany", "Game");
+
+        /// <summary>The writable folder kept across runs, in Unity's layout (~/.config/unity3d/...).</summary>
+        public static string persistentDataPath { get { return s_PersistentDataPath; } set { s_PersistentDataPath = value; } }
+
+        /// <summary>Raised by Quit; the host ends the run.</summary>
+        public static event Action quitting;
+
+        public static void Quit()
+        {
+            Action handler = quitting;
+            if (handler != null)
+                handler();
+        }
+
         internal static void Log(string text, LogType type)
         {
             LogCallback callback = logMessageReceived;

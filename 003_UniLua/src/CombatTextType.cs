@@ -1,0 +1,10 @@
+/// <summary>
+/// The kinds of floating combat text.
+/// </summary>
+public enum CombatTextType
+{
+    Attack,
+    Crit,
+    Dodge,
+    Cure,
+}

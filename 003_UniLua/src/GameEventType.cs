@@ -1,0 +1,9 @@
+/// <summary>
+/// Events of the player's progress, which the activity conditions count.
+/// </summary>
+public enum GameEventType
+{
+    LoginVIPUser,
+    RechargeToken,
+    RechargeRokenToady,
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Events of the game's systems.
+/// </summary>
+public enum SysEventType
+{
+    UISys_EnableUI,
+    UISys_DisableUI,
+}

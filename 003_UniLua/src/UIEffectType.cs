@@ -1,0 +1,9 @@
+/// <summary>
+/// How a window comes and goes. Any effect but None also plays the button sound.
+/// </summary>
+public enum UIEffectType
+{
+    None,
+    /// <summary>Fades in as it pops out.</summary>
+    PopOut,
+}

@@ -1,0 +1,77 @@
+// Stand-in of NGUI 2.x NGUITools and Localization.
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using UnityEngine;
+
+public static class NGUITools
+{
+    /// <summary>An instance of the prefab under the parent, with the parent's layer and a unit scale.</summary>
+    public static GameObject AddChild(GameObject parent, GameObject prefab)
+    {
+        GameObject go = (GameObject)Object.Instantiate(prefab);
+        if (parent != null)
+        {
+            go.transform.parent = parent.transform;
+            go.transform.localPosition = Vector3.zero;
+            go.transform.localRotation = Quaternion.identity;
+            go.transform.localScale = Vector3.one;
+            go.layer = parent.layer;
+        }
+        return go;
+    }
+
+    /// <summary>The text without its colour tags ([RRGGBB] and [-]).</summary>
+    public static string StripSymbols(string text)
+    {
+        return text == null ? null : Regex.Replace(text, @"\[([0-9A-Fa-f]{6}|-)\]", "");
+    }
+}
+
+/// <summary>The texts of the current language: a text resource of "key = value" lines.</summary>
+public class Localization : MonoBehaviour
+{
+    private static Localization mInstance;
+    private Dictionary<string, string> mDictionary = new Dictionary<string, string>();
+    private string mLanguage;
+
+    public static Localization instance
+    {
+        get
+        {
+            if (mInstance == null)
+            {
+                GameObject go = new GameObject("_Localization");
+                DontDestroyOnLoad(go);
+                mInstance = go.AddComponent<Localization>();
+            }
+            return mInstance;
+        }
+    }
+
+    /// <summary>Loads the language file of that name from the resources.</summary>
+    public string currentLanguage
+    {
+        get { return mLanguage; }
+        set
+        {
+            mLanguage = value;
+            mDictionary.Clear();
+            TextAsset asset = Resources.Load(value, typeof(TextAsset)) as TextAsset;
+            if (asset == null)
+                return;
+            foreach (string line in asset.text.Split('\n'))
+            {
+                int eq = line.IndexOf('=');
+                if (eq > 0)
+                    mDictionary[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim().Replace("\\n", "\n");
+            }
+        }
+    }
+
+    /// <summary>The text of the key, or the key itself where the language has none.</summary>
+    public string Get(string key)
+    {
+        string value;
+        return key != null && mDictionary.TryGetValue(key, out value) ? value : key;
+    }
+}

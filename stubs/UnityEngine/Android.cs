@@ -1,0 +1,35 @@
+// Stand-in of the engine's Android bridge. There is no Android here: the objects keep their class
+// name, and calls into Java do nothing and give back the type's default.
+using System;
+
+namespace UnityEngine
+{
+    public class AndroidJavaObject : IDisposable
+    {
+        public readonly string className;
+
+        public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+
+        public void Call(string methodName, params object[] args) { }
+
+        public T Call<T>(string methodName, params object[] args) { return default(T); }
+
+        public T GetStatic<T>(string fieldName) { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(className + "." + fieldName) : default(T); }
+
+        public void Dispose() { }
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className) : base(className) { }
+    }
+
+    public static class AndroidJNI
+    {
+        public static IntPtr ExceptionOccurred() { return IntPtr.Zero; }
+
+        public static void ExceptionDescribe() { }
+
+        public static void ExceptionClear() { }
+    }
+}

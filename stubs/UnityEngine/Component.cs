@@ -1,0 +1,114 @@
+// Stand-in of UnityEngine.Component, Behaviour and MonoBehaviour: scripts on a GameObject, with
+// coroutines and Invoke run by the PlayerLoop.
+using System;
+using System.Collections;
+
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        internal GameObject m_GameObject;
+
+        public GameObject gameObject { get { return m_GameObject; } }
+
+        public Transform transform { get { return m_GameObject.transform; } }
+
+        public override string name { get { return m_GameObject.name; } set { m_GameObject.name = value; } }
+
+        public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
+
+        public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
+
+        public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
+
+        public Component GetComponent(string type) { return m_GameObject.GetComponent(type); }
+
+        public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
+
+        public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(); }
+
+        public T[] GetComponentsInChildren<T>() { return m_GameObject.GetComponentsInChildren<T>(); }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
+
+        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        {
+            m_GameObject.SendMessage(methodName, value, options);
+        }
+    }
+
+    public class Behaviour : Component
+    {
+        internal bool m_Enabled = true;
+
+        public bool enabled
+        {
+            get { return m_Enabled; }
+            set
+            {
+                if (m_Enabled == value)
+                    return;
+                m_Enabled = value;
+                if (this is MonoBehaviour && gameObject.activeInHierarchy)
+                    PlayerLoop.EnabledChanged((MonoBehaviour)this, value);
+            }
+        }
+    }
+
+    public class MonoBehaviour : Behaviour
+    {
+        internal bool m_Awoken;
+        internal bool m_Started;
+
+        public Coroutine StartCoroutine(IEnumerator routine) { return PlayerLoop.StartCoroutine(this, routine); }
+
+        /// <summary>Starts the coroutine method of that name, with its one argument if it takes one.</summary>
+        public Coroutine StartCoroutine(string methodName, object value = null)
+        {
+            IEnumerator routine = PlayerLoop.InvokeByName(this, methodName, value) as IEnumerator;
+            return routine == null ? null : PlayerLoop.StartCoroutine(this, routine, methodName);
+        }
+
+        public void StopCoroutine(string methodName) { PlayerLoop.StopCoroutines(this, methodName); }
+
+        public void StopAllCoroutines() { PlayerLoop.StopCoroutines(this, null); }
+
+        public void Invoke(string methodName, float time) { PlayerLoop.AddInvoke(this, methodName, time, -1f); }
+
+        public void InvokeRepeating(string methodName, float time, float repeatRate) { PlayerLoop.AddInvoke(this, methodName, time, repeatRate); }
+
+        public void CancelInvoke() { PlayerLoop.CancelInvokes(this, null); }
+
+        public void CancelInvoke(string methodName) { PlayerLoop.CancelInvokes(this, methodName); }
+
+        public bool IsInvoking(string methodName) { return PlayerLoop.IsInvoking(this, methodName); }
+
+        public static void print(object message) { Debug.Log(message); }
+    }
+
+    /// <summary>What a coroutine yields to wait.</summary>
+    public class YieldInstruction
+    {
+    }
+
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        internal readonly float m_Seconds;
+
+        public WaitForSeconds(float seconds) { m_Seconds = seconds; }
+    }
+
+    public sealed class WaitForEndOfFrame : YieldInstruction
+    {
+    }
+
+    public sealed class Coroutine : YieldInstruction
+    {
+        internal MonoBehaviour m_Owner;
+        internal string m_Name;
+        internal IEnumerator m_Routine;
+        internal object m_Waiting;
+        internal float m_ResumeAt;
+        internal bool m_Done;
+    }
+}

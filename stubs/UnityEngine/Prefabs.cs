@@ -1,0 +1,288 @@
+// The stand-in's prefabs. A prefab file is plain text, one object a line, root first:
+//   <path from the root>\t<Component>[,<Component>...]
+// (the root's line holds its name). A script's serialized reference field (public or
+// [SerializeField], of a UnityEngine.Object type) is bound to the object of its name in the
+// prefab, or that object's component of the field's type; a line "@<field>\t<resource path>" binds
+// it to another prefab; a field left unbound gets a blank placeholder child named after it, with
+// that component. Instantiate clones a tree, copying the serialized fields as the engine does.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class SerializeField : Attribute { }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class HideInInspector : Attribute { }
+
+    /// <summary>Marks an assembly of stand-ins: its own fields are not bound by the prefab loader.</summary>
+    [AttributeUsage(AttributeTargets.Assembly)]
+    public sealed class StandInAttribute : Attribute { }
+
+    internal static class Prefabs
+    {
+        internal static GameObject Load(string file, Dictionary<string, Object> cache, string key)
+        {
+            GameObject root = null;
+            Dictionary<string, string> links = new Dictionary<string, string>();
+            foreach (string raw in File.ReadAllLines(file))
+            {
+                string line = raw.TrimEnd('\r');
+                if (line.Trim().Length == 0)
+                    continue;
+                string[] cells = line.Split('\t');
+                if (cells[0].StartsWith("@"))
+                {
+                    links[cells[0].Substring(1)] = cells[1].Trim();
+                    continue;
+                }
+                GameObject go;
+                if (root == null)
+                    go = root = new GameObject(cells[0], true);
+                else
+                    go = At(root, cells[0]);
+                if (cells.Length > 1)
+                {
+                    foreach (string name in cells[1].Split(','))
+                    {
+                        if (name.Trim().Length == 0)
+                            continue;
+                        Type type = GameObject.FindType(name.Trim());
+                        if (type == null)
+                            throw new InvalidDataException(file + ": no component named " + name);
+                        if (go.GetComponent(type) == null)
+                            go.AddComponentRaw(type);
+                    }
+                }
+            }
+            root.name = Path.GetFileNameWithoutExtension(file);
+            cache[key] = root;
+            Queue<Component> pending = new Queue<Component>();
+            foreach (Component c in root.GetComponentsInChildren<Component>(true))
+                pending.Enqueue(c);
+            while (pending.Count > 0)
+                Bind(pending.Dequeue(), root, links, pending);
+            return root;
+        }
+
+        private static GameObject At(GameObject root, string path)
+        {
+            Transform current = root.transform;
+            foreach (string part in path.Split('/'))
+            {
+                Transform next = current.Find(part);
+                if (next == null)
+                {
+                    next = new GameObject(part, true).transform;
+                    next.SetParent(current);
+                }
+                current = next;
+            }
+            return current.gameObject;
+        }
+
+        private static void Bind(Component component, GameObject root, Dictionary<string, string> links, Queue<Component> pending)
+        {
+            foreach (FieldInfo field in SerializedFields(component.GetType()))
+            {
+                Type type = field.FieldType;
+                if (field.DeclaringType.Assembly.IsDefined(typeof(StandInAttribute), false) || field.GetValue(component) != null)
+                    continue;
+                if (type.IsArray && typeof(Object).IsAssignableFrom(type.GetElementType()))
+                {
+                    field.SetValue(component, Array.CreateInstance(type.GetElementType(), 0));
+                    continue;
+                }
+                if (!typeof(Object).IsAssignableFrom(type))
+                    continue;
+                object value;
+                string link;
+                if (links.TryGetValue(field.Name, out link))
+                {
+                    Object linked = Resources.Load(link);
+                    value = linked is GameObject ? ValueOn((GameObject)linked, type, pending) : linked;
+                }
+                else if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+                {
+                    GameObject named = Named(root, field.Name);
+                    if (named == null)
+                    {
+                        named = new GameObject(field.Name, true);
+                        named.transform.SetParent(component.transform);
+                    }
+                    value = ValueOn(named, type, pending);
+                }
+                else
+                {
+                    value = type.IsAbstract ? null : Activator.CreateInstance(type, true);
+                    if (value != null)
+                        ((Object)value).name = field.Name;
+                }
+                field.SetValue(component, value);
+            }
+        }
+
+        private static object ValueOn(GameObject go, Type type, Queue<Component> pending)
+        {
+            if (type == typeof(GameObject) || type == typeof(Object))
+                return go;
+            if (type == typeof(Transform))
+                return go.transform;
+            Component found = go.GetComponent(type);
+            if (found == null && !type.IsAbstract)
+            {
+                found = go.AddComponentRaw(type);
+                pending.Enqueue(found);
+            }
+            return found;
+        }
+
+        private static GameObject Named(GameObject go, string name)
+        {
+            Queue<Transform> queue = new Queue<Transform>();
+            queue.Enqueue(go.transform);
+            while (queue.Count > 0)
+            {
+                Transform t = queue.Dequeue();
+                if (t.name == name)
+                    return t.gameObject;
+                foreach (Transform child in t.m_Children)
+                    queue.Enqueue(child);
+            }
+            return null;
+        }
+
+        /// <summary>The fields the engine saves with a script: public, or marked [SerializeField].</summary>
+        internal static List<FieldInfo> SerializedFields(Type type)
+        {
+            List<FieldInfo> fields = new List<FieldInfo>();
+            for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsInitOnly || f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType))
+                        continue;
+                    if (f.IsPublic || f.IsDefined(typeof(SerializeField), false))
+                        fields.Add(f);
+                }
+            }
+            return fields;
+        }
+
+        /// <summary>A copy of the object's tree (or of the tree of the component's object), put in the scene.</summary>
+        internal static Object Clone(Object original, Transform parent)
+        {
+            GameObject source = original is GameObject ? (GameObject)original : ((Component)original).gameObject;
+            Dictionary<Object, Object> map = new Dictionary<Object, Object>();
+            GameObject copy = CloneTree(source, map);
+            foreach (KeyValuePair<Object, Object> pair in new List<KeyValuePair<Object, Object>>(map))
+            {
+                if (!(pair.Key is Component) || pair.Key is Transform)
+                    continue;
+                foreach (FieldInfo field in SerializedFields(pair.Key.GetType()))
+                {
+                    object value;
+                    if (CopyValue(field.GetValue(pair.Key), map, out value))
+                        field.SetValue(pair.Value, value);
+                }
+            }
+            copy.name = source.name + "(Clone)";
+            List<GameObject> tree = new List<GameObject>();
+            Collect(copy, tree);
+            foreach (GameObject go in tree)
+                go.m_IsAsset = false;
+            copy.transform.m_Parent = null;
+            PlayerLoop.AddRoot(copy);
+            if (parent != null)
+                copy.transform.SetParent(parent);
+            foreach (GameObject go in tree)
+                if (go.activeInHierarchy)
+                    foreach (Component c in go.m_Components.ToArray())
+                        if (go.activeInHierarchy && !c.m_Destroyed)
+                            PlayerLoop.Awaken(c);
+            return original is GameObject ? (Object)copy : map[original];
+        }
+
+        private static void Collect(GameObject go, List<GameObject> tree)
+        {
+            tree.Add(go);
+            foreach (Transform child in go.transform.m_Children)
+                Collect(child.gameObject, tree);
+        }
+
+        private static GameObject CloneTree(GameObject source, Dictionary<Object, Object> map)
+        {
+            GameObject go = new GameObject(source.name, true);
+            go.m_ActiveSelf = source.m_ActiveSelf;
+            go.tag = source.tag;
+            go.layer = source.layer;
+            go.transform.localPosition = source.transform.localPosition;
+            go.transform.localRotation = source.transform.localRotation;
+            go.transform.localScale = source.transform.localScale;
+            map[source] = go;
+            map[source.transform] = go.transform;
+            foreach (Component c in source.m_Components)
+            {
+                if (c is Transform || c.m_Destroyed)
+                    continue;
+                Component copy = go.AddComponentRaw(c.GetType());
+                if (c is Behaviour)
+                    ((Behaviour)copy).m_Enabled = ((Behaviour)c).m_Enabled;
+                map[c] = copy;
+            }
+            foreach (Transform child in source.transform.m_Children)
+            {
+                GameObject childCopy = CloneTree(child.gameObject, map);
+                childCopy.transform.m_Parent = go.transform;
+                go.transform.m_Children.Add(childCopy.transform);
+            }
+            return go;
+        }
+
+        private static bool CopyValue(object value, Dictionary<Object, Object> map, out object copy)
+        {
+            copy = value;
+            if (value == null || value is string || value.GetType().IsValueType)
+                return true;
+            if (value is Object)
+            {
+                Object mapped;
+                if (map.TryGetValue((Object)value, out mapped))
+                    copy = mapped;
+                return true;
+            }
+            if (value is Array)
+            {
+                Array source = (Array)value;
+                Array array = Array.CreateInstance(source.GetType().GetElementType(), source.Length);
+                for (int i = 0; i < source.Length; i++)
+                {
+                    object item;
+                    if (!CopyValue(source.GetValue(i), map, out item))
+                        return false;
+                    array.SetValue(item, i);
+                }
+                copy = array;
+                return true;
+            }
+            if (value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() == typeof(List<>))
+            {
+                IList list = (IList)Activator.CreateInstance(value.GetType());
+                foreach (object element in (IList)value)
+                {
+                    object item;
+                    if (!CopyValue(element, map, out item))
+                        return false;
+                    list.Add(item);
+                }
+                copy = list;
+                return true;
+            }
+            return false;
+        }
+    }
+}

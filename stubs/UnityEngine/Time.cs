@@ -1,0 +1,28 @@
+// Stand-in of UnityEngine.Time: game time advances by PlayerLoop.FrameStep a frame, so a run is
+// the same every time.
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public static float time { get; private set; }
+        public static float deltaTime { get; private set; }
+        public static int frameCount { get; private set; }
+        public static float realtimeSinceStartup { get { return time; } }
+        public static float timeScale = 1f;
+
+        internal static void Advance(float step)
+        {
+            frameCount++;
+            deltaTime = step * timeScale;
+            time += deltaTime;
+        }
+
+        internal static void Reset()
+        {
+            time = 0f;
+            deltaTime = 0f;
+            frameCount = 0;
+            timeScale = 1f;
+        }
+    }
+}

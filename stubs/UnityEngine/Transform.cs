@@ -1,0 +1,124 @@
+// Stand-in of UnityEngine.Transform: the hierarchy of objects and their placement, with the
+// world values worked out through the parents.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Transform : Component, IEnumerable
+    {
+        internal Transform m_Parent;
+        internal readonly List<Transform> m_Children = new List<Transform>();
+
+        public Vector3 localPosition = Vector3.zero;
+        public Quaternion localRotation = Quaternion.identity;
+        public Vector3 localScale = Vector3.one;
+
+        public Transform parent
+        {
+            get { return m_Parent; }
+            set { SetParent(value); }
+        }
+
+        public void SetParent(Transform value)
+        {
+            if (m_Parent == value)
+                return;
+            bool wasActive = gameObject.activeInHierarchy;
+            if (m_Parent != null)
+                m_Parent.m_Children.Remove(this);
+            else
+                PlayerLoop.RemoveRoot(gameObject);
+            m_Parent = value;
+            if (value != null)
+                value.m_Children.Add(this);
+            else if (!gameObject.m_IsAsset)
+                PlayerLoop.AddRoot(gameObject);
+            bool isActive = gameObject.activeInHierarchy;
+            if (wasActive != isActive)
+                PlayerLoop.ActiveChanged(gameObject, isActive);
+        }
+
+        public Transform root { get { return m_Parent == null ? this : m_Parent.root; } }
+
+        public int childCount { get { return m_Children.Count; } }
+
+        public Transform GetChild(int index) { return m_Children[index]; }
+
+        /// <summary>The child of that name, or the descendant at that path ("a/b").</summary>
+        public Transform Find(string name)
+        {
+            Transform current = this;
+            foreach (string part in name.Split('/'))
+            {
+                Transform next = null;
+                foreach (Transform child in current.m_Children)
+                {
+                    if (child.name == part)
+                    {
+                        next = child;
+                        break;
+                    }
+                }
+                if (next == null)
+                    return null;
+                current = next;
+            }
+            return current;
+        }
+
+        public Transform FindChild(string name) { return Find(name); }
+
+        public bool IsChildOf(Transform other)
+        {
+            for (Transform t = this; t != null; t = t.m_Parent)
+                if (t == other)
+                    return true;
+            return false;
+        }
+
+        public IEnumerator GetEnumerator() { return m_Children.ToArray().GetEnumerator(); }
+
+        public Vector3 position
+        {
+            get { return m_Parent == null ? localPosition : m_Parent.TransformPoint(localPosition); }
+            set { localPosition = m_Parent == null ? value : m_Parent.InverseTransformPoint(value); }
+        }
+
+        public Quaternion rotation
+        {
+            get { return m_Parent == null ? localRotation : m_Parent.rotation * localRotation; }
+            set { localRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
+        }
+
+        public Vector3 lossyScale
+        {
+            get { return m_Parent == null ? localScale : Vector3.Scale(m_Parent.lossyScale, localScale); }
+        }
+
+        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+
+        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
+
+        public Vector3 TransformPoint(Vector3 point)
+        {
+            Vector3 local = localRotation * Vector3.Scale(localScale, point) + localPosition;
+            return m_Parent == null ? local : m_Parent.TransformPoint(local);
+        }
+
+        public Vector3 InverseTransformPoint(Vector3 point)
+        {
+            Vector3 inParent = m_Parent == null ? point : m_Parent.InverseTransformPoint(point);
+            Vector3 unrotated = Quaternion.Inverse(localRotation) * (inParent - localPosition);
+            return new Vector3(Divide(unrotated.x, localScale.x), Divide(unrotated.y, localScale.y), Divide(unrotated.z, localScale.z));
+        }
+
+        private static float Divide(float value, float by) { return by == 0f ? 0f : value / by; }
+
+        public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle)); }
+
+        public void Rotate(Vector3 eulerAngles) { localRotation = localRotation * Quaternion.Euler(eulerAngles); }
+
+        public void Translate(Vector3 translation) { localPosition += localRotation * translation; }
+    }
+}
