@@ -44,6 +44,7 @@ namespace ClientProtocol
     [ProtoContract]
     public class HeartBeat_Response
     {
+        [ProtoMember(1)] public int time;
     }
 
     [ProtoContract]

@@ -186,7 +186,13 @@ namespace Cmd
         [ProtoContract]
         public class Server
         {
+            [ProtoMember(1)] public int sid;
+            [ProtoMember(2)] public string name;
+            [ProtoMember(3)] public int state;
         }
+
+        [ProtoMember(1)] public int uid;
+        [ProtoMember(2)] public List<Server> srvlist = new List<Server>();
     }
 
     [ProtoContract]
@@ -257,6 +263,7 @@ namespace Cmd
     [ProtoContract]
     public class BusinessData_Response
     {
+        [ProtoMember(1)] public int buycount;
     }
 
     [ProtoContract]
@@ -267,6 +274,10 @@ namespace Cmd
     [ProtoContract]
     public class BusinessOrder_Request
     {
+        [ProtoMember(1)] public string formid;
+        [ProtoMember(2)] public int goodsidx;
+        [ProtoMember(3)] public int goodscount;
+        [ProtoMember(4)] public string productidx;
     }
 
     [ProtoContract]
@@ -551,6 +562,7 @@ namespace Cmd
     [ProtoContract]
     public class Guild_Response
     {
+        [ProtoMember(1)] public string guildname;
     }
 
     [ProtoContract]
@@ -689,6 +701,9 @@ namespace Cmd
     [ProtoContract]
     public class Hero_Response
     {
+        [ProtoMember(1)] public int herotid;
+        [ProtoMember(2)] public int herolv;
+        [ProtoMember(3)] public int advlv;
     }
 
     [ProtoContract]
@@ -729,6 +744,7 @@ namespace Cmd
     [ProtoContract]
     public class HeroList_Response
     {
+        [ProtoMember(1)] public List<Hero_Response> list = new List<Hero_Response>();
     }
 
     [ProtoContract]
@@ -759,6 +775,9 @@ namespace Cmd
     [ProtoContract]
     public class ItemData_Response
     {
+        [ProtoMember(1)] public int idx;
+        [ProtoMember(2)] public int tid;
+        [ProtoMember(3)] public int num;
     }
 
     [ProtoContract]
@@ -819,6 +838,8 @@ namespace Cmd
     [ProtoContract]
     public class Login_Request
     {
+        [ProtoMember(1)] public int uid;
+        [ProtoMember(2)] public int sid;
     }
 
     [ProtoContract]
@@ -844,6 +865,10 @@ namespace Cmd
     [ProtoContract]
     public class LoginP_Request
     {
+        [ProtoMember(1)] public string pid;
+        [ProtoMember(2)] public string openid;
+        [ProtoMember(3)] public string token;
+        [ProtoMember(4)] public string deviceid;
     }
 
     [ProtoContract]
@@ -864,6 +889,7 @@ namespace Cmd
     [ProtoContract]
     public class LoginVisitor_Request
     {
+        [ProtoMember(1)] public string deviceid;
     }
 
     [ProtoContract]
@@ -919,6 +945,9 @@ namespace Cmd
     [ProtoContract]
     public class MyInvitePlayer
     {
+        [ProtoMember(1)] public int mclv;
+        [ProtoMember(2)] public int charge_count;
+        [ProtoMember(3)] public int charge_num;
     }
 
     [ProtoContract]
@@ -1053,6 +1082,20 @@ namespace Cmd
     [ProtoContract]
     public class Role_Reponse
     {
+        [ProtoMember(1)] public string rolename;
+        [ProtoMember(2)] public int viplevel;
+        [ProtoMember(3)] public int viptub;
+        [ProtoMember(4)] public int mclevel;
+        [ProtoMember(5)] public int mctub;
+        [ProtoMember(6)] public int lasttask;
+        [ProtoMember(7)] public int mopuptime;
+        [ProtoMember(8)] public int newbies;
+        [ProtoMember(9)] public int authcard;
+        [ProtoMember(10)] public int authtime;
+        [ProtoMember(11)] public int skillidx;
+        [ProtoMember(12)] public int skilllv;
+        [ProtoMember(13)] public int rename_count;
+        [ProtoMember(14)] public int avatar;
     }
 
     [ProtoContract]
@@ -1078,6 +1121,8 @@ namespace Cmd
     [ProtoContract]
     public class RoleInviteInfo
     {
+        [ProtoMember(1)] public List<MyInvitePlayer> my_invite_list = new List<MyInvitePlayer>();
+        [ProtoMember(2)] public List<int> recved_invite_reward = new List<int>();
     }
 
     [ProtoContract]
@@ -1113,11 +1158,13 @@ namespace Cmd
     [ProtoContract]
     public class SimpleRole
     {
+        [ProtoMember(1)] public int uid;
     }
 
     [ProtoContract]
     public class SimpleRole_List
     {
+        [ProtoMember(1)] public List<SimpleRole> list = new List<SimpleRole>();
     }
 
     [ProtoContract]

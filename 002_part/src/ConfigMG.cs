@@ -3,6 +3,9 @@
 /// </summary>
 public class ConfigMG : Singleton<ConfigMG>
 {
+    public ActorCommonTable m_ActorCommonTable = new ActorCommonTable();
+    public IPConfigTable m_IPConfigTable = new IPConfigTable();
+    public InviteFriendTable m_InviteFriendTable = new InviteFriendTable();
     public MessageTable m_MessageTable = new MessageTable();
     public MineTable m_MineTable = new MineTable();
     public MonomerBuffTable m_MonomerBuffTable = new MonomerBuffTable();
@@ -30,5 +33,7 @@ public class ConfigMG : Singleton<ConfigMG>
     public QidaoAllTable m_QidaoAllTable = new QidaoAllTable();
     public QidaoSub2Table m_QidaoSub2Table = new QidaoSub2Table();
     public QidaoSubTable m_QidaoSubTable = new QidaoSubTable();
+    public SettingTable m_SettingTable = new SettingTable();
     public SoundTable m_SoundTable = new SoundTable();
+    public VipTable m_VipTable = new VipTable();
 }

@@ -9,4 +9,15 @@ public static class DebugEx
     {
         Debug.LogError(message);
     }
+
+    public static void Info(object message)
+    {
+        Debug.Log(message);
+    }
+
+    /// <summary>A line of the platform layer's log.</summary>
+    public static void PDebug(object message)
+    {
+        Debug.Log("[Platform] " + message);
+    }
 }

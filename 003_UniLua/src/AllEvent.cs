@@ -3,10 +3,24 @@
 /// </summary>
 public static class AllEvent
 {
+    public const string Achievement_Data_Store_Recharge_Token = "Achievement_Data_Store_Recharge_Token";
+    public const string Charge_Token_In_Processed = "Charge_Token_In_Processed";
+    public const string Charge_Token_Success = "Charge_Token_Success";
+    public const string Chat_Recieve_Broadcast_MSG = "Chat_Recieve_Broadcast_MSG";
+    public const string Get_Can_Invite_FaceBook_Friends_List = "Get_Can_Invite_FaceBook_Friends_List";
+    public const string Get_FaceBook_Friend_Head_Texture = "Get_FaceBook_Friend_Head_Texture";
+    public const string Get_Has_Authorize_FBGame_Friends_List = "Get_Has_Authorize_FBGame_Friends_List";
+    public const string Get_Has_Authorize_FaceBook_Friends_List = "Get_Has_Authorize_FaceBook_Friends_List";
+    public const string Get_Invite_Reward_Success = "Get_Invite_Reward_Success";
+    public const string Get_My_Invite_Info = "Get_My_Invite_Info";
+    public const string Invite_FaceBook_Success = "Invite_FaceBook_Success";
+    public const string Player_Buy_Product_Success = "Player_Buy_Product_Success";
+    public const string Player_Token_Change = "Player_Token_Change";
     public const string Popup_One_Message = "Popup_One_Message";
     public const string Popup_One_Message_Only_Text = "Popup_One_Message_Only_Text";
     public const string Popup_One_Message_With_CombatEventData = "Popup_One_Message_With_CombatEventData";
     public const string Popup_One_Message_With_Text = "Popup_One_Message_With_Text";
+    public const string Refresh_CurrentSrv = "Refresh_CurrentSrv";
     public const string UiFactory_Destroyed_Prefab = "UiFactory_Destroyed_Prefab";
     public const string UiFactory_Displayed_Prefab = "UiFactory_Displayed_Prefab";
 }

@@ -134,7 +134,7 @@ public class FriendData
     {
         string LoginMode = LoginDataMG.getValue("LoginMode");
         // Compares the stored LoginMode text with the Facebook enum name.
-        if (LoginMode == Cmd.LoginMode.Facebook.ToString())
+        if (LoginMode == global::LoginMode.Facebook.ToString())
         {
             return true;
         }

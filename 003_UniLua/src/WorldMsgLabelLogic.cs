@@ -1,6 +1,6 @@
 using UnityEngine;
 using ClientProtocol;
-using Cmd = Protocol;
+using Cmd;
 using HTMLEngine;
 
 /// <summary>

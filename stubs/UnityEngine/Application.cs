@@ -27,6 +27,15 @@ namespace UnityEngine
         /// <summary>Raised by Quit; the host ends the run.</summary>
         public static event Action quitting;
 
+        /// <summary>The last address opened in the phone's browser or mail app.</summary>
+        public static string openedURL { get; private set; }
+
+        public static void OpenURL(string url)
+        {
+            openedURL = url;
+            Debug.Log("OpenURL " + url);
+        }
+
         public static void Quit()
         {
             Action handler = quitting;

@@ -63,3 +63,19 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip oneShot) { lastOneShot = oneShot; }
     }
 }
+
+namespace UnityEngine
+{
+    /// <summary>This machine: its id is the system's machine id, else its host name.</summary>
+    public static class SystemInfo
+    {
+        public static string deviceUniqueIdentifier
+        {
+            get
+            {
+                const string machineId = "/etc/machine-id";
+                return System.IO.File.Exists(machineId) ? System.IO.File.ReadAllText(machineId).Trim() : System.Environment.MachineName;
+            }
+        }
+    }
+}

@@ -2,7 +2,8 @@
 //   <path from the root>\t<Component>[,<Component>...]
 // (the root's line holds its name). A script's serialized reference field (public or
 // [SerializeField], of a UnityEngine.Object type) is bound to the object of its name in the
-// prefab, or that object's component of the field's type; a line "@<field>\t<resource path>" binds
+// prefab, or that object's component of the field's type (else a component of that type on the
+// script's own object); a line "@<field>\t<resource path>" binds
 // it to another prefab; a field left unbound gets a blank placeholder child named after it, with
 // that component. Instantiate clones a tree, copying the serialized fields as the engine does.
 using System;
@@ -109,6 +110,8 @@ namespace UnityEngine
                 else if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
                 {
                     GameObject named = Named(root, field.Name);
+                    if (named == null && type != typeof(GameObject) && type != typeof(Transform) && component.gameObject.GetComponent(type) != null)
+                        named = component.gameObject;
                     if (named == null)
                     {
                         named = new GameObject(field.Name, true);

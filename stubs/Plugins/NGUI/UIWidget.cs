@@ -89,3 +89,11 @@ public class UIPanel : MonoBehaviour
     /// <summary>Centre x, centre y, width and height of the clipped area.</summary>
     public Vector4 clipRange;
 }
+
+/// <summary>A text field; the host types into it and submits it.</summary>
+public class UIInput : MonoBehaviour
+{
+    [SerializeField] private string mText = string.Empty;
+
+    public string text { get { return mText; } set { mText = value ?? string.Empty; } }
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// One row of the "Vip" table; the fields are filled by VipTable in column order.
+/// </summary>
+public class VipConfig
+{
+    public int ID;
+    public int FriendPraiseNum;
+
+    public VipConfig()
+    {
+    }
+}

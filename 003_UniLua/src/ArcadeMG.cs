@@ -1,0 +1,7 @@
+/// <summary>
+/// The arcade mode.
+/// </summary>
+public class ArcadeMG : Singleton<ArcadeMG>
+{
+    public ArcadeData m_ArcadeData = new ArcadeData();
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The maze's data.
+/// </summary>
+public class BraveMazeData
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The coliseum's records.
+/// </summary>
+public class ColiseumData
+{
+}

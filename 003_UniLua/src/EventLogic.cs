@@ -1,0 +1,6 @@
+/// <summary>
+/// The logic that counts one activity condition.
+/// </summary>
+public class EventLogic
+{
+}

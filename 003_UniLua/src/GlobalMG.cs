@@ -1,0 +1,10 @@
+/// <summary>
+/// The hub of the game's controllers; the boot component creates them at start.
+/// </summary>
+public class GlobalMG : Singleton<GlobalMG>
+{
+    public LoginMG m_LoginControl;
+    public IThirdPlatformLoginMG m_IThirdPlatformLoginMG;
+    public IChargeController m_ChargeController;
+    public ChatMsgController m_ChatMsgController;
+}

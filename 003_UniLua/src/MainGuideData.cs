@@ -1,0 +1,6 @@
+/// <summary>
+/// The main tutorial's data.
+/// </summary>
+public class MainGuideData
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The main scene's screen.
+/// </summary>
+public class MainSceneUiScript : MonoBehaviour
+{
+}

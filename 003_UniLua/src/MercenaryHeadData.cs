@@ -1,0 +1,6 @@
+/// <summary>
+/// One hero portrait of the portrait list.
+/// </summary>
+public class MercenaryHeadData
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The newbie training camp's data.
+/// </summary>
+public class NewbieTrainingLogicData
+{
+}

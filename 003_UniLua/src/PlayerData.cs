@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The player: the role, its VIP state and its heroes.
+/// </summary>
+public class PlayerData
+{
+    public int PlayerId;
+    public string PlayerName;
+    public int VIPLevel;
+    public int VIPexp;
+    public int _CorpsLevel;
+    public int _CorpsExp;
+    public int _LastMainQuest;
+    public int LevelMopupCDTimeStamp;
+    public int m_LastNewbies;
+    public int m_authcard;
+    public int m_authtime;
+    public int finalSkillId;
+    public int finalSkillLv;
+    public int renameCount;
+    public int headIconID;
+    public List<RoleData> choosedRole;
+    public Dictionary<int, RoleData> m_RoleDatas;
+
+    /// <summary>Starts the player with no heroes and an empty team.</summary>
+    public void initialize()
+    {
+        choosedRole = new List<RoleData>();
+        m_RoleDatas = new Dictionary<int, RoleData>();
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// One quest.
+/// </summary>
+public class QuestData
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The data the quests share.
+/// </summary>
+public class QuestRelevantData
+{
+}

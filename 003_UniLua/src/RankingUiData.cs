@@ -1,0 +1,6 @@
+/// <summary>
+/// The ranking screen's data.
+/// </summary>
+public class RankingUiData
+{
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// The game's systems open as the player's team levels up; Init takes the level reached.
+/// </summary>
+public class SystemMG : Singleton<SystemMG>
+{
+    public int m_CorpsLevel;
+
+    public void Init()
+    {
+        m_CorpsLevel = Singleton<DataCenter>.Ins.m_PlayerData._CorpsLevel;
+    }
+}

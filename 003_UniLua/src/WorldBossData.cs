@@ -1,0 +1,6 @@
+/// <summary>
+/// The world boss's data.
+/// </summary>
+public class WorldBossData
+{
+}
