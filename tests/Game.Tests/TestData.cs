@@ -7,17 +7,27 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One temporary data folder for the whole run: the engine's Assets folder, with the config DB
-/// tables that the tests write. The tables are cached by ConfigMG, so every test shares them.
+/// One temporary data folder for the whole run: a copy of the shipped Assets folder, with the config
+/// DB tables that the tests write, and the game server stand-in whose address the IPConfig table
+/// gives. The tables are cached by ConfigMG, so every test shares them.
 /// </summary>
 public static class TestData
 {
     public static readonly string Root = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+    public static readonly string Replies = Path.Combine(Root, "replies");
+    public static readonly GameServer Server = new GameServer(Replies, TextWriter.Null);
 
     static TestData()
     {
-        Directory.CreateDirectory(Path.Combine(Root, "StreamingAssets", "ConfigDB"));
+        string repo = AppContext.BaseDirectory;
+        while (!File.Exists(Path.Combine(repo, "Game.csproj")))
+            repo = Path.GetDirectoryName(repo);
+        Copy(Path.Combine(repo, "Assets"), Root);
+        Directory.CreateDirectory(Replies);
         Application.dataPath = Root;
+        Application.persistentDataPath = Path.Combine(Root, "persistent");
+        int port = Server.Start(0);
+        Table("IPConfig", "KuaifaSDK\t1001\t127.0.0.1\t" + port);
         Table("Mine",
             "1\t2\t30\t4\t500",
             "2\t2\tx\t4\t600",
@@ -25,6 +35,11 @@ public static class TestData
             "\t\t\t\t",
             "4\t1\t10\t1\t800");
         Table("PodName", "Wolf\tGrey", "Bear\tBrown");
+        Table("Message",
+            "210000001\t1\t1\tMsg_Quit\tBtn_Yes\tBtn_No\tIconAtlas\tquit\t0",
+            "210000002\t2\t3\tMsg_Saved\t\t\t\t\t0",
+            "210000003\t1\t3\tMsg_Name {0}\tBtn_Ok\tBtn_No\t\t\t0");
+        Table("Vip", "320000000\t5", "320000003\t8");
     }
 
     /// <summary>Makes sure the data folder is in place.</summary>
@@ -35,14 +50,34 @@ public static class TestData
         File.WriteAllLines(Path.Combine(Root, "StreamingAssets", "ConfigDB", name + ".txt"), rows);
     }
 
+    /// <summary>The server's reply to the code: a message (null for none) and an error code.</summary>
+    public static void Reply(Net.NetProtocol code, object message, ushort error = 0)
+    {
+        string body = Path.Combine(Replies, (int)code + ".bin");
+        string errorFile = Path.Combine(Replies, (int)code + ".error");
+        if (message == null) File.Delete(body);
+        else File.WriteAllBytes(body, (byte[])typeof(ProtoBuf.SerializerFunc).GetMethod("Serialize").MakeGenericMethod(message.GetType()).Invoke(null, new[] { message }));
+        if (error == 0) File.Delete(errorFile);
+        else File.WriteAllText(errorFile, error.ToString());
+    }
+
     /// <summary>The errors logged while the action runs.</summary>
     public static List<string> Errors(Action action)
     {
         List<string> errors = new List<string>();
-        Application.LogCallback callback = (text, stack, type) => { if (type == LogType.Error) errors.Add(text); };
+        Application.LogCallback callback = (text, stack, type) => { if (type == LogType.Error || type == LogType.Exception) errors.Add(text); };
         Application.logMessageReceived += callback;
         try { action(); }
         finally { Application.logMessageReceived -= callback; }
         return errors;
+    }
+
+    private static void Copy(string from, string to)
+    {
+        Directory.CreateDirectory(to);
+        foreach (string file in Directory.GetFiles(from))
+            File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
+        foreach (string dir in Directory.GetDirectories(from))
+            Copy(dir, Path.Combine(to, Path.GetFileName(dir)));
     }
 }
