@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The login: at start it logs in again the way the player last did, or offers the guest login;
-/// then it enters the game on the chosen server.
+/// The login: at start a guest logs in again and a new player is offered the guest login; then
+/// it enters the game on the chosen server.
 /// </summary>
 public class LoginMG
 {
@@ -17,17 +17,21 @@ public class LoginMG
         return SystemInfo.deviceUniqueIdentifier;
     }
 
-    /// <summary>A guest logs in again at once; anyone else is offered the guest login.</summary>
+    /// <summary>
+    /// A guest logs in again at once, and a new player is offered the guest login; a player of
+    /// another mode logs in from the start screen.
+    /// </summary>
     public void AutoLogin()
     {
-        if (LoginDataMG.getValue("LoginMode") == LoginMode.Visitor.ToString())
+        string mode = LoginDataMG.getValue("LoginMode");
+        if (mode == LoginMode.Visitor.ToString())
         {
             Cmd.LoginVisitor_Request request = new Cmd.LoginVisitor_Request();
             request.deviceid = GetDeviceID();
             MoreMessageSpin.Ins.Show();
             BaseMonoMG<NetMG>.Ins.SendToMainSrv(Net.NetProtocol.CP_LOGIN_VISITOR, request);
         }
-        else
+        else if (mode == string.Empty || mode == LoginMode.None.ToString())
         {
             ShowLoginPanel(UiPrefabName.VisitorLoginPanel);
         }

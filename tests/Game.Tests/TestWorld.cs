@@ -10,7 +10,7 @@ using UnityEngine;
 /// </summary>
 public static class TestWorld
 {
-    /// <summary>Empties the scene, the listeners and the save file, and boots the game.</summary>
+    /// <summary>Empties the scene and the listeners (and, unless kept, the save file and the server's replies), and boots the game.</summary>
     public static void Boot(bool keepSave = false)
     {
         Clear(keepSave);
@@ -25,7 +25,9 @@ public static class TestWorld
         PlayerLoop.Reset();
         Singleton<NotificationMG>.Ins.Cleanup();
         TimeMG.Instance().setServerTime(0);
-        if (!keepSave && Directory.Exists(Application.persistentDataPath))
+        if (keepSave)
+            return;
+        if (Directory.Exists(Application.persistentDataPath))
             Directory.Delete(Application.persistentDataPath, true);
         foreach (string reply in Directory.GetFiles(TestData.Replies))
             File.Delete(reply);
