@@ -3,6 +3,4 @@
 /// </summary>
 public enum SysEventType
 {
-    UISys_EnableUI,
-    UISys_DisableUI,
 }

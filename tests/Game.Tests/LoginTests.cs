@@ -130,13 +130,15 @@ public class LoginTests
         TestWorld.Boot();
         LoginDataMG.setValue("srv_sid", "12");
         LoginDataMG.addValue("srv_sid", "13");
+        LoginDataMG.setValue("LoginMode", "Facebook");
+        LoginDataMG.setValue("LoginMode", "None");
         LoginDataMG.addValue("LoginMode", "Game");
         TestWorld.Boot(keepSave: true);
         Assert.Equal("12", LoginDataMG.getValue("srv_sid"));
-        Assert.Equal("Game", LoginDataMG.getValue("LoginMode"));
+        Assert.Equal("None", LoginDataMG.getValue("LoginMode"));
         Assert.Equal(string.Empty, LoginDataMG.getValue("missing"));
         string file = File.ReadAllText(Path.Combine(Application.persistentDataPath, "GameData", "user.txt"));
-        Assert.DoesNotContain("Game\"", file);
+        Assert.DoesNotContain("None\"", file);
         Assert.Contains("LoginMode", file);
     }
 
@@ -227,5 +229,24 @@ public class LoginTests
         Assert.Equal(300, Singleton<DataCenter>.Ins.RechargeTokenTodayNums);
         Assert.Null(LibKuaifaSDKInterface.GetUncheckOrder());
         Assert.Contains("onPay 6 O-2", Assets.HJRSDKKitUnityCore.Instance.Reports);
+    }
+
+    [Fact]
+    public void TheServersOrderStartsThePaymentOfTheChosenItem()
+    {
+        TestWorld.Boot();
+        GuestLogin();
+        GameObject item = new GameObject("ChargeItem");
+        item.SetActive(false);
+        ChargeItemSlot slot = item.AddComponent<ChargeItemSlot>();
+        slot.mChargeData = new ChargeData { ID = 3, IDString = "gems_60", RechargeName = "Charge_Gems" };
+        TestData.Reply(Net.NetProtocol.CP_PLATFORM_ORDER, new BusinessOrder_Response { order = "S-9", productidx = "3", price = 6, goodscount = 1 });
+        Assets.HJRSDKKitUnityCore.Instance.Reports.Clear();
+        Singleton<GlobalMG>.Ins.m_ChargeController.ChargeSelectItem(slot);
+        TestWorld.RunUntil(() => Assets.HJRSDKKitUnityCore.Instance.Reports.Count > 0);
+
+        Assert.Equal("Pay 6 3 Charge_Gems 1 S-9", Assets.HJRSDKKitUnityCore.Instance.Reports[0]);
+        BusinessOrder_Request sent = ProtoBuf.SerializerFunc.Deserialize<BusinessOrder_Request>(TestData.Server.Requests.Last(r => r.Key == (ushort)Net.NetProtocol.CP_PLATFORM_ORDER).Value);
+        Assert.Equal(("1001", 3, "gems_60"), (sent.formid, sent.goodsidx, sent.productidx));
     }
 }

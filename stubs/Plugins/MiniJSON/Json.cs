@@ -10,7 +10,7 @@ namespace MiniJSON
 {
     public static class Json
     {
-        /// <summary>The value of the JSON text; null when the text is not JSON.</summary>
+        /// <summary>The value the JSON text starts with (what follows it is not read); null when it is not JSON.</summary>
         public static object Deserialize(string json)
         {
             if (json == null)
@@ -18,9 +18,7 @@ namespace MiniJSON
             try
             {
                 int i = 0;
-                object value = Parse(json, ref i);
-                Skip(json, ref i);
-                return i == json.Length ? value : null;
+                return Parse(json, ref i);
             }
             catch (FormatException)
             {
