@@ -7,12 +7,9 @@ public class ChatContactPanelLogic : MonoBehaviour
 {
     public UILabel FriendNameLabel;
 
-    private int m_FriendUID;
-
     /// <summary>The player to contact, by name when known, else by id.</summary>
     public void SetFriendUID(string friendName, int uid)
     {
-        m_FriendUID = uid;
         FriendNameLabel.text = string.IsNullOrEmpty(friendName) ? uid.ToString() : friendName;
     }
 }

@@ -8,12 +8,9 @@ public class ItemStaticInfoScript : MonoBehaviour
     public UILabel ItemNameLabel;
     public UILabel ItemNumLabel;
 
-    private ItemData m_Item;
-
     /// <summary>Shows the item; depth moves the window that far in front.</summary>
     public void SetItemInfo(ItemData item, int depth)
     {
-        m_Item = item;
         ItemNameLabel.text = Localization.instance.Get("Item_" + item._ConfigId);
         ItemNumLabel.text = item._Num.ToString();
         Vector3 pos = transform.localPosition;

@@ -1,18 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// One picture of a texture atlas: the atlas texture and the picture's name in it.
+/// One picture of a texture atlas: the atlas texture it is drawn from.
 /// </summary>
 public class TexTexture
 {
-    public string name;
-    public string atlasName;
     public Texture texture;
 
-    public TexTexture(string name, string atlasName, Texture texture)
+    public TexTexture(Texture texture)
     {
-        this.name = name;
-        this.atlasName = atlasName;
         this.texture = texture;
     }
 

@@ -18,7 +18,7 @@ public class TextureAtlasMG : Singleton<TextureAtlasMG>
             atlas = Resources.Load("Atlas/" + atlasName, typeof(Texture)) as Texture ?? new Texture2D { name = atlasName };
             m_Atlases[atlasName ?? string.Empty] = atlas;
         }
-        TexTexture tex = new TexTexture(name, atlasName, atlas);
+        TexTexture tex = new TexTexture(atlas);
         if (onLoaded != null)
             onLoaded(tex);
         return tex;

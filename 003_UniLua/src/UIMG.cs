@@ -125,9 +125,4 @@ public class UIMG : Singleton<UIMG>
                 z = w.go.transform.localPosition.z;
         return z;
     }
-
-    public static Vector2 GetResolution()
-    {
-        return new Vector2(Screen.width, Screen.height);
-    }
 }

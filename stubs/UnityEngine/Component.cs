@@ -21,8 +21,6 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
 
-        public Component GetComponent(string type) { return m_GameObject.GetComponent(type); }
-
         public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
 
         public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(); }
@@ -69,10 +67,6 @@ namespace UnityEngine
             return routine == null ? null : PlayerLoop.StartCoroutine(this, routine, methodName);
         }
 
-        public void StopCoroutine(string methodName) { PlayerLoop.StopCoroutines(this, methodName); }
-
-        public void StopAllCoroutines() { PlayerLoop.StopCoroutines(this, null); }
-
         public void Invoke(string methodName, float time) { PlayerLoop.AddInvoke(this, methodName, time, -1f); }
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) { PlayerLoop.AddInvoke(this, methodName, time, repeatRate); }
@@ -81,9 +75,6 @@ namespace UnityEngine
 
         public void CancelInvoke(string methodName) { PlayerLoop.CancelInvokes(this, methodName); }
 
-        public bool IsInvoking(string methodName) { return PlayerLoop.IsInvoking(this, methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     /// <summary>What a coroutine yields to wait.</summary>
@@ -96,10 +87,6 @@ namespace UnityEngine
         internal readonly float m_Seconds;
 
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
-    }
-
-    public sealed class WaitForEndOfFrame : YieldInstruction
-    {
     }
 
     public sealed class Coroutine : YieldInstruction

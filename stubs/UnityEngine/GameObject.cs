@@ -20,12 +20,6 @@ namespace UnityEngine
 
         public GameObject(string name) : this(name, false) { }
 
-        public GameObject(string name, params Type[] components) : this(name, false)
-        {
-            foreach (Type type in components)
-                AddComponent(type);
-        }
-
         internal GameObject(string name, bool asset)
         {
             this.name = name;
@@ -57,9 +51,6 @@ namespace UnityEngine
                 return parent == null || parent.gameObject.activeInHierarchy;
             }
         }
-
-        /// <summary>The Unity 3 name of activeSelf / SetActive.</summary>
-        public bool active { get { return activeSelf; } set { SetActive(value); } }
 
         public void SetActive(bool value)
         {
@@ -110,12 +101,6 @@ namespace UnityEngine
                 if (type.IsInstanceOfType(c) && !c.m_Destroyed)
                     return c;
             return null;
-        }
-
-        public Component GetComponent(string type)
-        {
-            Type t = FindType(type);
-            return t == null ? null : GetComponent(t);
         }
 
         public T[] GetComponents<T>()
@@ -175,8 +160,6 @@ namespace UnityEngine
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
-
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
         /// <summary>The active object of that name, or of that path ("a/b/c"); null when none.</summary>
         public static GameObject Find(string name)

@@ -21,10 +21,6 @@ namespace UnityEngine
 
         public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
 
-        public static bool GetKey(KeyCode key) { return s_Down.Contains(key); }
-
-        public static bool GetKeyUp(KeyCode key) { return false; }
-
         internal static void EndFrame() { s_Down.Clear(); }
     }
 }

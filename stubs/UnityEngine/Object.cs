@@ -43,31 +43,5 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original) { return Prefabs.Clone(original, null); }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            Object clone = Prefabs.Clone(original, null);
-            Transform t = clone is GameObject ? ((GameObject)clone).transform : clone is Component ? ((Component)clone).transform : null;
-            if (t != null)
-            {
-                t.position = position;
-                t.rotation = rotation;
-            }
-            return clone;
-        }
-
-        public static T Instantiate<T>(T original) where T : Object { return (T)Prefabs.Clone(original, null); }
-
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-
-        public static Object FindObjectOfType(Type type)
-        {
-            foreach (GameObject root in PlayerLoop.Roots())
-            {
-                Component found = root.GetComponentInChildren(type, false);
-                if (found != null)
-                    return found;
-            }
-            return null;
-        }
     }
 }

@@ -4,20 +4,10 @@ namespace UnityEngine
 {
     public class Texture : Object
     {
-        public int width;
-        public int height;
     }
 
     public class Texture2D : Texture
     {
-        public Texture2D() { }
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
-    }
-
-    public class Material : Object
-    {
-        public Texture mainTexture;
-        public Color color = Color.white;
     }
 
     public class AudioClip : Object
@@ -38,29 +28,18 @@ namespace UnityEngine
 
 namespace UnityEngine
 {
-    /// <summary>The screen of a phone held sideways.</summary>
-    public static class Screen
-    {
-        public static int width = 960;
-        public static int height = 640;
-    }
-}
-
-namespace UnityEngine
-{
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public bool loop;
-        public float volume = 1f;
         public bool isPlaying { get; private set; }
-        public AudioClip lastOneShot { get; private set; }
+        public AudioClip lastOneShot;
 
         public void Play() { isPlaying = clip != null; }
 
         public void Stop() { isPlaying = false; }
 
-        public void PlayOneShot(AudioClip oneShot) { lastOneShot = oneShot; }
+        public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
     }
 }
 

@@ -99,12 +99,6 @@ namespace UnityEngine
             Input.EndFrame();
         }
 
-        public static void RunFrames(int count)
-        {
-            for (int i = 0; i < count; i++)
-                RunFrame();
-        }
-
         /// <summary>Destroys every object in the scene and starts the clock again (for tests).</summary>
         public static void Reset()
         {
@@ -299,11 +293,6 @@ namespace UnityEngine
         internal static void CancelInvokes(MonoBehaviour owner, string method)
         {
             s_Invokes.RemoveAll(e => e.owner == owner && (method == null || e.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return s_Invokes.Exists(e => e.owner == owner && e.method == method);
         }
 
         /// <summary>A lifecycle call: the script's method of that name without arguments, if it has one.</summary>

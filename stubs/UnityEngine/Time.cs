@@ -7,7 +7,6 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
         public static int frameCount { get; private set; }
-        public static float realtimeSinceStartup { get { return time; } }
         public static float timeScale = 1f;
 
         internal static void Advance(float step)

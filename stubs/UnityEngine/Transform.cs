@@ -41,10 +41,6 @@ namespace UnityEngine
 
         public Transform root { get { return m_Parent == null ? this : m_Parent.root; } }
 
-        public int childCount { get { return m_Children.Count; } }
-
-        public Transform GetChild(int index) { return m_Children[index]; }
-
         /// <summary>The child of that name, or the descendant at that path ("a/b").</summary>
         public Transform Find(string name)
         {
@@ -69,14 +65,6 @@ namespace UnityEngine
 
         public Transform FindChild(string name) { return Find(name); }
 
-        public bool IsChildOf(Transform other)
-        {
-            for (Transform t = this; t != null; t = t.m_Parent)
-                if (t == other)
-                    return true;
-            return false;
-        }
-
         public IEnumerator GetEnumerator() { return m_Children.ToArray().GetEnumerator(); }
 
         public Vector3 position
@@ -84,21 +72,6 @@ namespace UnityEngine
             get { return m_Parent == null ? localPosition : m_Parent.TransformPoint(localPosition); }
             set { localPosition = m_Parent == null ? value : m_Parent.InverseTransformPoint(value); }
         }
-
-        public Quaternion rotation
-        {
-            get { return m_Parent == null ? localRotation : m_Parent.rotation * localRotation; }
-            set { localRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
-        }
-
-        public Vector3 lossyScale
-        {
-            get { return m_Parent == null ? localScale : Vector3.Scale(m_Parent.lossyScale, localScale); }
-        }
-
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-
-        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 
         public Vector3 TransformPoint(Vector3 point)
         {
@@ -118,7 +91,5 @@ namespace UnityEngine
         public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle)); }
 
         public void Rotate(Vector3 eulerAngles) { localRotation = localRotation * Quaternion.Euler(eulerAngles); }
-
-        public void Translate(Vector3 translation) { localPosition += localRotation * translation; }
     }
 }

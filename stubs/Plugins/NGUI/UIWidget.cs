@@ -42,9 +42,6 @@ public class UILabel : UIWidget
 
 public class UISprite : UIWidget
 {
-    [SerializeField] private string mSpriteName = string.Empty;
-
-    public string spriteName { get { return mSpriteName; } set { mSpriteName = value; } }
 }
 
 public class UITexture : UIWidget
