@@ -1,6 +1,7 @@
 // Unity's part of the run: puts the boot object in the scene, runs the player loop, and reads
 // typed commands, printing the screen after each:
 //   click <object name>   type <object name> <text>   key <KeyCode>   frames <n>   show   quit
+//   open <UiPrefabName>   (shows the panel as a menu button of the main scene would)
 using System;
 using System.Text;
 using System.Threading;
@@ -52,6 +53,14 @@ public static class Host
                     }
                     Run(2);
                     break;
+                case "open":
+                    UiPrefabName panel;
+                    if (words.Length > 1 && Enum.TryParse(words[1], out panel) && panel > UiPrefabName.none && panel < UiPrefabName.count)
+                        UiFactory.Ins.ShowUI(panel, true, false);
+                    else
+                        Console.WriteLine("Unknown panel " + (words.Length > 1 ? words[1] : ""));
+                    Run(2);
+                    break;
                 case "key":
                     KeyCode key;
                     if (words.Length > 1 && Enum.TryParse(words[1], true, out key))
@@ -61,7 +70,7 @@ public static class Host
                     Run(2);
                     break;
                 default:
-                    Console.WriteLine("Commands: click <object name>, type <object name> <text>, key <KeyCode>, frames <n>, show, quit");
+                    Console.WriteLine("Commands: click <object name>, type <object name> <text>, key <KeyCode>, frames <n>, open <UiPrefabName>, show, quit");
                     continue;
             }
             Console.WriteLine(Show());
@@ -111,14 +120,20 @@ public static class Host
         return null;
     }
 
-    /// <summary>The text of every active label, with its object's path and its place on screen.</summary>
+    /// <summary>The panels shown, then the text of every active label, with its object's path and its place on screen.</summary>
     private static string Show()
     {
-        StringBuilder sb = new StringBuilder("--- screen (t=" + Time.time.ToString("0.00") + "s)\n");
+        StringBuilder sb = new StringBuilder("--- screen (t=" + Time.time.ToString("0.00") + "s; panels:");
+        foreach (Transform window in Singleton<UIMG>.Ins.UIRoot.transform)
+            if (window.gameObject.activeSelf)
+                sb.Append(" " + window.name);
+        sb.Append(")\n");
         foreach (GameObject root in PlayerLoop.Roots())
             foreach (UILabel label in root.GetComponentsInChildren<UILabel>())
                 if (label.text.Length > 0)
                     sb.AppendFormat("{0} [x={1:0}]: {2}\n", Path(label.transform), label.transform.position.x, label.text);
+        foreach (string text in GUILayout.labels)
+            sb.AppendFormat("GUILayout: {0}\n", text);
         return sb.Append("---").ToString();
     }
 

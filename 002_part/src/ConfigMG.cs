@@ -6,6 +6,7 @@ public class ConfigMG : Singleton<ConfigMG>
     public ActorCommonTable m_ActorCommonTable = new ActorCommonTable();
     public IPConfigTable m_IPConfigTable = new IPConfigTable();
     public InviteFriendTable m_InviteFriendTable = new InviteFriendTable();
+    public JumpInterfaceTable m_JumpInterfaceTable = new JumpInterfaceTable();
     public MessageTable m_MessageTable = new MessageTable();
     public MineTable m_MineTable = new MineTable();
     public MonomerBuffTable m_MonomerBuffTable = new MonomerBuffTable();

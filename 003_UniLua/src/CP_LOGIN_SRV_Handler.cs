@@ -1,5 +1,8 @@
+using UnityEngine;
+
 /// <summary>
-/// The reply to entering the game on a server: the player's role.
+/// The reply to entering the game on a server: the player's role. The main scene then takes the
+/// start screen's place.
 /// </summary>
 public class CP_LOGIN_SRV_Handler : IBaseMsgHandler
 {
@@ -15,5 +18,9 @@ public class CP_LOGIN_SRV_Handler : IBaseMsgHandler
         Cmd.Role_Reponse role = ProtoBuf.SerializerFunc.Deserialize<Cmd.Role_Reponse>(_MsgBuffer);
         Singleton<DataCenter>.Ins.InitRoleReponse(role);
         DebugEx.Info("Entered the game as " + Singleton<DataCenter>.Ins.m_PlayerData.PlayerName + ", VIP " + Singleton<DataCenter>.Ins.m_PlayerData.VIPLevel);
+        GameObject start;
+        if (UiFactory.Ins.cachePrefab.TryGetValue(UiPrefabName.StartGamePanel, out start))
+            UiFactory.Ins.UnshowUI(start);
+        UiFactory.Ins.ShowUI(UiPrefabName.MainScene, true, false);
     }
 }

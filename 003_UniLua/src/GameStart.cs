@@ -16,9 +16,12 @@ public class GameStart : MonoBehaviour
         hub.m_IThirdPlatformLoginMG = new ThirdPlatformLoginMG();
         hub.m_LoginControl = new LoginMG();
         hub.m_ChatMsgController = new ChatMsgController();
+        hub.m_PlayDataController = new PlayDataController();
+        hub.m_VIPController = new VIPController();
         Singleton<DataCenter>.Ins.initialize();
         hub.m_ChargeController = ChargeController.Initialize();
         UiFactory.Ins.InitPrefabPath();
+        Singleton<PanelJumpMG>.Ins.Init();
     }
 
     IEnumerator Start()

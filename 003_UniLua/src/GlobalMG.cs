@@ -7,4 +7,7 @@ public class GlobalMG : Singleton<GlobalMG>
     public IThirdPlatformLoginMG m_IThirdPlatformLoginMG;
     public IChargeController m_ChargeController;
     public ChatMsgController m_ChatMsgController;
+    public PlayDataController m_PlayDataController;
+    public VIPController m_VIPController;
+    public MainSceneUiScript m_MainScene;
 }

@@ -10,6 +10,12 @@ public class TextureAtlasMG : Singleton<TextureAtlasMG>
 {
     private readonly Dictionary<string, Texture> m_Atlases = new Dictionary<string, Texture>();
 
+    /// <summary>Sets the atlases up afresh: each is loaded again on first use.</summary>
+    public void initializeSingleton()
+    {
+        m_Atlases.Clear();
+    }
+
     public TexTexture getTextureByName(string name, string atlasName, Action<TexTexture> onLoaded = null)
     {
         Texture atlas;

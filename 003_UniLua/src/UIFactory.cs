@@ -473,7 +473,7 @@ public class UiFactory : MonoBehaviour
         return go;
     }
 
-	public GameObject ShowModelessUI(UiPrefabName uiprefabname, bool bmutex,UIEffectType effectType = UIEffectType.None)
+	public GameObject ShowModelessUI(UiPrefabName uiprefabname, bool bmutex = false,UIEffectType effectType = UIEffectType.None)
 	{
 		return ShowModelessUI(uiprefabname,bmutex,new Vector3(0,0,0),effectType);
 	}
@@ -502,7 +502,7 @@ public class UiFactory : MonoBehaviour
         return go;
     }
 
-	public GameObject ShowModalUI(UiPrefabName uiprefabname, bool bmutex, UIEffectType effectType = UIEffectType.None)
+	public GameObject ShowModalUI(UiPrefabName uiprefabname, bool bmutex = false, UIEffectType effectType = UIEffectType.None)
 	{
 		return ShowModalUI(uiprefabname,bmutex,new Vector3(0,0,0),effectType);
 	}

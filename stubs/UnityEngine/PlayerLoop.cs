@@ -1,6 +1,6 @@
 // The engine's player loop, as the stand-in runs it: the host and the tests call RunFrame, which
 // advances Time by a fixed step and makes the lifecycle calls the engine makes (Start, Update,
-// Invoke, coroutines, LateUpdate, then the destroys that fall due). A script's exception is logged
+// Invoke, coroutines, LateUpdate, OnGUI, then the destroys that fall due). A script's exception is logged
 // and the loop goes on, as in the engine.
 using System;
 using System.Collections;
@@ -86,6 +86,12 @@ namespace UnityEngine
             foreach (MonoBehaviour b in s_Behaviours.ToArray())
                 if (b.m_Started && Runs(b))
                     Call(b, "LateUpdate");
+
+            GUILayout.BeginPass();
+            foreach (MonoBehaviour b in s_Behaviours.ToArray())
+                if (b.m_Started && Runs(b))
+                    Call(b, "OnGUI");
+            GUILayout.EndPass();
 
             foreach (KeyValuePair<Object, float> pending in s_Destroys.ToArray())
             {

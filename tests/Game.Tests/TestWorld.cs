@@ -19,6 +19,21 @@ public static class TestWorld
         Frames(2);
     }
 
+    /// <summary>Boots, logs in as a guest and enters the game with the role (a plain one when none is given).</summary>
+    public static void EnterGame(Cmd.Role_Reponse role = null)
+    {
+        Boot();
+        Cmd.Balance_Reponse balance = new Cmd.Balance_Reponse { uid = 10001 };
+        balance.srvlist.Add(new Cmd.Balance_Reponse.Server { sid = 1, name = "Dusk", state = 0 });
+        TestData.Reply(Net.NetProtocol.CP_LOGIN_VISITOR, balance);
+        TestData.Reply(Net.NetProtocol.CP_LOGIN_SRV, role ?? new Cmd.Role_Reponse { rolename = "Aster", viplevel = 3, mclevel = 12 });
+        Click("EnterGameBtn");
+        RunUntil(() => !string.IsNullOrEmpty(Label("SrvName")));
+        Click("StartGameBtn");
+        RunUntil(() => UiFactory.Ins.cachePrefab.ContainsKey(UiPrefabName.MainScene));
+        Frames(1);
+    }
+
     public static void Clear(bool keepSave = false)
     {
         TestData.Use();
