@@ -58,5 +58,6 @@ namespace ChatProtocol
     [ProtoContract]
     public class RoleUid_Request
     {
+        [ProtoMember(1)] public int uid;
     }
 }

@@ -38,6 +38,7 @@ namespace Cmd
     [ProtoContract]
     public class ActiveInvitationCode_Request
     {
+        [ProtoMember(1)] public string code;
     }
 
     [ProtoContract]
@@ -362,6 +363,7 @@ namespace Cmd
     [ProtoContract]
     public class CreateRole_Request
     {
+        [ProtoMember(1)] public string name;
     }
 
     [ProtoContract]
@@ -472,16 +474,21 @@ namespace Cmd
     [ProtoContract]
     public class FriendEnergy_Request
     {
+        [ProtoMember(1)] public int uid;
     }
 
     [ProtoContract]
     public class FriendEnergy_Response
     {
+        [ProtoMember(1)] public int uid;
+        [ProtoMember(2)] public int updatetime;
     }
 
     [ProtoContract]
     public class FriendEnergyData
     {
+        [ProtoMember(1)] public int isaward;
+        [ProtoMember(2)] public int getcount;
     }
 
     [ProtoContract]
@@ -502,6 +509,13 @@ namespace Cmd
     [ProtoContract]
     public class FriendLog
     {
+        [ProtoMember(1)] public int type;
+        [ProtoMember(2)] public int from;
+        [ProtoMember(3)] public string from_name;
+        [ProtoMember(4)] public string to_name;
+        [ProtoMember(5)] public int val;
+        [ProtoMember(6)] public int time;
+
         public enum FriendLogType
         {
         }
@@ -510,21 +524,27 @@ namespace Cmd
     [ProtoContract]
     public class FriendLog_List
     {
+        [ProtoMember(1)] public List<FriendLog> log_list = new List<FriendLog>();
     }
 
     [ProtoContract]
     public class FriendPraiseDropInfo
     {
+        [ProtoMember(1)] public int reward_idx;
+        [ProtoMember(2)] public int itemid;
+        [ProtoMember(3)] public int itemnum;
     }
 
     [ProtoContract]
     public class FriendPraiseDropList
     {
+        [ProtoMember(1)] public List<FriendPraiseDropInfo> list = new List<FriendPraiseDropInfo>();
     }
 
     [ProtoContract]
     public class FriendPvPEnter_Request
     {
+        [ProtoMember(1)] public int targetuid;
     }
 
     [ProtoContract]
@@ -545,11 +565,13 @@ namespace Cmd
     [ProtoContract]
     public class GetInviteReward
     {
+        [ProtoMember(1)] public int tid;
     }
 
     [ProtoContract]
     public class GetPlatformFriendRole
     {
+        [ProtoMember(1)] public List<string> platform_friends_list = new List<string>();
     }
 
     [ProtoContract]
@@ -704,6 +726,16 @@ namespace Cmd
         [ProtoMember(1)] public int herotid;
         [ProtoMember(2)] public int herolv;
         [ProtoMember(3)] public int advlv;
+        [ProtoMember(4)] public int quality;
+        [ProtoMember(5)] public int qualexp;
+        [ProtoMember(6)] public int tid_1;
+        [ProtoMember(7)] public int lev_1;
+        [ProtoMember(8)] public int tid_2;
+        [ProtoMember(9)] public int lev_2;
+        [ProtoMember(10)] public int tid_3;
+        [ProtoMember(11)] public int lev_3;
+        [ProtoMember(12)] public int tid_4;
+        [ProtoMember(13)] public int lev_4;
     }
 
     [ProtoContract]
@@ -734,11 +766,14 @@ namespace Cmd
     [ProtoContract]
     public class HeroIdx_Request
     {
+        [ProtoMember(1)] public int uid;
+        [ProtoMember(2)] public int herotid;
     }
 
     [ProtoContract]
     public class HeroIdxList_Request
     {
+        [ProtoMember(1)] public List<HeroIdx_Request> list = new List<HeroIdx_Request>();
     }
 
     [ProtoContract]
@@ -778,6 +813,7 @@ namespace Cmd
         [ProtoMember(1)] public int idx;
         [ProtoMember(2)] public int tid;
         [ProtoMember(3)] public int num;
+        [ProtoMember(4)] public int herotid;
     }
 
     [ProtoContract]
@@ -788,6 +824,7 @@ namespace Cmd
     [ProtoContract]
     public class ItemList_Response
     {
+        [ProtoMember(1)] public List<ItemData_Response> list = new List<ItemData_Response>();
     }
 
     [ProtoContract]
@@ -1022,6 +1059,7 @@ namespace Cmd
     [ProtoContract]
     public class Praise_Request
     {
+        [ProtoMember(1)] public int uid;
     }
 
     [ProtoContract]
@@ -1072,6 +1110,7 @@ namespace Cmd
     [ProtoContract]
     public class RecvPraiseReward_Request
     {
+        [ProtoMember(1)] public int reward_idx;
     }
 
     [ProtoContract]
@@ -1096,6 +1135,8 @@ namespace Cmd
         [ProtoMember(12)] public int skilllv;
         [ProtoMember(13)] public int rename_count;
         [ProtoMember(14)] public int avatar;
+        [ProtoMember(15)] public int gold;
+        [ProtoMember(16)] public int token;
     }
 
     [ProtoContract]
@@ -1106,6 +1147,13 @@ namespace Cmd
     [ProtoContract]
     public class RoleFriendInfo
     {
+        [ProtoMember(1)] public SimpleRole_List friends;
+        [ProtoMember(2)] public int praise_count;
+        [ProtoMember(3)] public int bepraise_count;
+        [ProtoMember(4)] public List<int> praised_friend = new List<int>();
+        [ProtoMember(5)] public List<FriendPraiseDropInfo> drop_list = new List<FriendPraiseDropInfo>();
+        [ProtoMember(6)] public List<int> received_praise_reward_list = new List<int>();
+        [ProtoMember(7)] public int friend_pvp_cdtime;
     }
 
     [ProtoContract]
@@ -1116,6 +1164,7 @@ namespace Cmd
     [ProtoContract]
     public class RoleInfo_List
     {
+        [ProtoMember(1)] public List<SimpleRoleInfo> list = new List<SimpleRoleInfo>();
     }
 
     [ProtoContract]
@@ -1128,6 +1177,7 @@ namespace Cmd
     [ProtoContract]
     public class RoleList_Request
     {
+        [ProtoMember(1)] public List<int> uids = new List<int>();
     }
 
     [ProtoContract]
@@ -1143,6 +1193,7 @@ namespace Cmd
     [ProtoContract]
     public class RoleUid_Request
     {
+        [ProtoMember(1)] public int uid;
     }
 
     [ProtoContract]
@@ -1159,6 +1210,9 @@ namespace Cmd
     public class SimpleRole
     {
         [ProtoMember(1)] public int uid;
+        [ProtoMember(2)] public string rolename;
+        [ProtoMember(3)] public int level;
+        [ProtoMember(4)] public int getenergyts;
     }
 
     [ProtoContract]
@@ -1170,6 +1224,7 @@ namespace Cmd
     [ProtoContract]
     public class SimpleRoleInfo
     {
+        [ProtoMember(1)] public byte[] rolename;
     }
 
     [ProtoContract]

@@ -4,9 +4,12 @@
 public class ConfigMG : Singleton<ConfigMG>
 {
     public ActorCommonTable m_ActorCommonTable = new ActorCommonTable();
+    public FriendPraiseTable m_FriendPraiseTable = new FriendPraiseTable();
     public IPConfigTable m_IPConfigTable = new IPConfigTable();
     public InviteFriendTable m_InviteFriendTable = new InviteFriendTable();
+    public ItemTable m_ItemTable = new ItemTable();
     public JumpInterfaceTable m_JumpInterfaceTable = new JumpInterfaceTable();
+    public KeyWordTable m_KeyWordTable = new KeyWordTable();
     public MessageTable m_MessageTable = new MessageTable();
     public MineTable m_MineTable = new MineTable();
     public MonomerBuffTable m_MonomerBuffTable = new MonomerBuffTable();
@@ -35,6 +38,7 @@ public class ConfigMG : Singleton<ConfigMG>
     public QidaoSub2Table m_QidaoSub2Table = new QidaoSub2Table();
     public QidaoSubTable m_QidaoSubTable = new QidaoSubTable();
     public SettingTable m_SettingTable = new SettingTable();
+    public Setting1Table m_Setting1Table = new Setting1Table();
     public SoundTable m_SoundTable = new SoundTable();
     public VipTable m_VipTable = new VipTable();
 }

@@ -7,6 +7,7 @@ public class IPConfigConfig
     public string PID;
     public string IP;
     public int Port;
+    public string FacebookFanPage;
 
     public IPConfigConfig()
     {

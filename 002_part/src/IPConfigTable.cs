@@ -71,6 +71,7 @@ public class IPConfigTable
             config.PID = configData[1];
             config.IP = configData[2];
             config.Port = TypeFunc.GetIntFromString(configData[3]);
+            config.FacebookFanPage = configData[4];
         }
         catch (Exception e)
         {

@@ -5,6 +5,7 @@ public class VipConfig
 {
     public int ID;
     public int FriendPraiseNum;
+    public int MaxNumOfFriends;
 
     public VipConfig()
     {

@@ -69,6 +69,7 @@ public class VipTable
         {
             config.ID = TypeFunc.GetIntFromString(configData[0]);
             config.FriendPraiseNum = TypeFunc.GetIntFromString(configData[1]);
+            config.MaxNumOfFriends = TypeFunc.GetIntFromString(configData[2]);
         }
         catch (Exception e)
         {

@@ -7,6 +7,22 @@ public class AlertMsgData : BaseMonoMG<AlertMsgData>
 {
     private GameObject m_SecondAlert;
 
+    /// <summary>
+    /// Shows the alert of the message id that the data carries first, through the message panel;
+    /// the buttons' callbacks go to its dialog. A second alert is the dialog that this call shows.
+    /// </summary>
+    public void addPopGameAlert(ProvisoAlertType proviso, GameAlertType alertType, MsgAlertType msgType, CombatEventData data, MsgPanelBoxDelegate button1Del = null, MsgPanelBoxDelegate button2Del = null)
+    {
+        GameObject shown;
+        UiFactory.Ins.cachePrefab.TryGetValue(UiPrefabName.MsgPanel, out shown);
+        if (alertType == GameAlertType.kPopWithCombatEventData)
+            Singleton<NotificationMG>.Ins.Broadcast<CombatEventData, MsgPanelBoxDelegate, MsgPanelBoxDelegate>(AllEvent.Popup_One_Message_With_CombatEventData, data, button1Del, button2Del);
+        else
+            Singleton<NotificationMG>.Ins.Broadcast<int, MsgPanelBoxDelegate, MsgPanelBoxDelegate>(AllEvent.Popup_One_Message, (int)data.m_FirstObject, button1Del, button2Del);
+        if (msgType == MsgAlertType.kMsgSecondAlert && UiFactory.Ins.cachePrefab[UiPrefabName.MsgPanel] != shown)
+            m_SecondAlert = UiFactory.Ins.cachePrefab[UiPrefabName.MsgPanel];
+    }
+
     /// <summary>Closes the second alert, if one is up.</summary>
     public void CloseSecondAlert()
     {

@@ -198,6 +198,7 @@ public class DataCenter : Singleton<DataCenter>
     public void InitRoleReponse(Cmd.Role_Reponse rd)
     {
         mGameLoginLogicData.loginInfo.role_Name = rd.rolename;
+        m_PlayerData.PlayerId = mGameLoginLogicData.loginInfo.u_id;
         m_PlayerData.PlayerName = rd.rolename;
         m_PlayerData.VIPLevel = rd.viplevel;
         m_PlayerData.VIPexp = rd.viptub;
@@ -214,6 +215,8 @@ public class DataCenter : Singleton<DataCenter>
         m_PlayerData.finalSkillLv = rd.skilllv;
         m_PlayerData.renameCount = rd.rename_count;
         m_PlayerData.headIconID = rd.avatar;//头像
+        m_PlayerData.gold = rd.gold;
+        m_PlayerData.token = rd.token;
 
         EventMG.GameEvent.PostEvent(GameEventType.LoginVIPUser, null, null, EventHandleType.InUpdate);
         Singleton<SystemMG>.Ins.Init();

@@ -19,4 +19,16 @@ public class EventData
     {
         return ((EventData)eventData).m_FirstObject;
     }
+
+    /// <summary>The second value of an EventData handed as an object.</summary>
+    public static object Second(object eventData)
+    {
+        return ((EventData)eventData).m_SecondObject;
+    }
+
+    /// <summary>The third value of an EventData handed as an object.</summary>
+    public static object Third(object eventData)
+    {
+        return ((EventData)eventData).m_ThirdObject;
+    }
 }

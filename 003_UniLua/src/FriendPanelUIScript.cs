@@ -124,6 +124,7 @@ public class FriendPanelUIScript : MonoBehaviour {
 		// FriendCD is configured in minutes, so it is multiplied by 60 to give seconds, the unit
 		// every countdown in this class uses.
 		_getEnergyInterval								= Singleton<ConfigMG>.Ins.m_Setting1Table.GetConfigByKey("FriendCD").Value * 60;
+		FindResources();
 		//注册按钮事件
 		UIEventListener.Get(BackBtn).onClick			= OnBackBtnClicked;
 		UIEventListener.Get(SearchBtn).onClick			= OnSearchBtnClicked;
@@ -582,7 +583,7 @@ public class FriendPanelUIScript : MonoBehaviour {
 	
 	void OnFriendItemGetEnergyBtnClicked(GameObject go)
 	{
-		int uid							= go.GetComponent<FriendItemUILogic>().RoleInfor.uid;
+		int uid							= go.transform.parent.GetComponent<FriendItemUILogic>().RoleInfor.uid;
 		
 		FriendEnergy_Request request 	= new FriendEnergy_Request();
 		request.uid 					= uid;
@@ -809,6 +810,7 @@ public class FriendPanelUIScript : MonoBehaviour {
 		{
 			Singleton<DataCenter>.Ins.m_FriendData.m_FriendTeamList.Add(_currentSelectedRoleInfor.uid, teamList);
 		}
+		FillInData();
 	}
 	
 	void OnRecieveFriendSendEnergyData(FriendEnergyData data)

@@ -6,4 +6,6 @@ public enum GameEventType
     LoginVIPUser,
     RechargeToken,
     RechargeRokenToady,
+    AddFriends,
+    StealPhysicalTimes,
 }

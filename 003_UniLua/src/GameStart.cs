@@ -19,6 +19,7 @@ public class GameStart : MonoBehaviour
         hub.m_PlayDataController = new PlayDataController();
         hub.m_VIPController = new VIPController();
         Singleton<DataCenter>.Ins.initialize();
+        hub.m_FriendController = FriendControllerMG.Initialize();
         hub.m_ChargeController = ChargeController.Initialize();
         UiFactory.Ins.InitPrefabPath();
         Singleton<PanelJumpMG>.Ins.Init();

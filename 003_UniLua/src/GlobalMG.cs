@@ -9,5 +9,6 @@ public class GlobalMG : Singleton<GlobalMG>
     public ChatMsgController m_ChatMsgController;
     public PlayDataController m_PlayDataController;
     public VIPController m_VIPController;
+    public IFriendController m_FriendController;
     public MainSceneUiScript m_MainScene;
 }

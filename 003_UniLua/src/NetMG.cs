@@ -40,6 +40,19 @@ public class NetMG : BaseMonoMG<NetMG>
         RegisterHandler(NetProtocol.CP_PLATFORM_CHECK, new CP_PLATFORM_CHECK_Handler());
         RegisterHandler(NetProtocol.CP_PLATFORM_ORDER, new CP_PLATFORM_ORDER_Handler());
         RegisterHandler(NetProtocol.CP_NOTIFY_NEW_BANNER, new CP_NOTIFY_NEW_BANNER_Handler());
+        RegisterHandler(NetProtocol.CP_LOAD_FRIEND, new CP_LOAD_FRIEND_Handler());
+        RegisterHandler(NetProtocol.CP_FIND_ROLE, new CP_FIND_ROLE_Handler());
+        RegisterHandler(NetProtocol.CP_SEEK_ROLE, new CP_SEEK_ROLE_Handler());
+        RegisterHandler(NetProtocol.CP_ADD_FRIEND, new CP_ADD_FRIEND_Handler());
+        RegisterHandler(NetProtocol.CP_DEL_FRIEND, new CP_DEL_FRIEND_Handler());
+        RegisterHandler(NetProtocol.CP_LOAD_FRIENDSENERGY, new CP_LOAD_FRIENDSENERGY_Handler());
+        RegisterHandler(NetProtocol.CP_GET_FRIENDSENERGY, new CP_GET_FRIENDSENERGY_Handler());
+        RegisterHandler(NetProtocol.CP_AWARD_FRIENDSENERGY, new CP_AWARD_FRIENDSENERGY_Handler());
+        RegisterHandler(NetProtocol.CP_ROLE_PRAISE, new CP_ROLE_PRAISE_Handler());
+        RegisterHandler(NetProtocol.CP_RECV_PRAISE_REWARD, new CP_RECV_PRAISE_REWARD_Handler());
+        RegisterHandler(NetProtocol.CP_REFRESH_PRAISE_REWARD, new CP_REFRESH_PRAISE_REWARD_Handler());
+        RegisterHandler(NetProtocol.CP_LOAD_FRIEND_LOG, new CP_LOAD_FRIEND_LOG_Handler());
+        RegisterHandler(NetProtocol.CP_TEAM_HEROS, new CP_TEAM_HEROS_Handler());
     }
 
     public void RegisterHandler(NetProtocol code, IBaseMsgHandler handler)

@@ -9,6 +9,8 @@ public class PlayerData
     public string PlayerName;
     public int VIPLevel;
     public int VIPexp;
+    public int gold;
+    public int token;
     public int _CorpsLevel;
     public int _CorpsExp;
     public int _LastMainQuest;

@@ -4,4 +4,5 @@
 public enum SysEventType
 {
     UISys_EnableUI,
+    UISys_DisableUI,
 }

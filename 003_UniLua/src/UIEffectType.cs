@@ -6,4 +6,6 @@ public enum UIEffectType
     None,
     /// <summary>Fades in as it pops out.</summary>
     PopOut,
+    /// <summary>Goes as it switches out.</summary>
+    SwitchOut,
 }

@@ -8,4 +8,5 @@ public class YuanzhengData
     public bool isInYuanzheng;
     public List<RoleData> choosedRole = new List<RoleData>();
     public PlayerData m_ChallengePlayer;
+    public Cmd.SimpleRoleInfo m_SimpleRoleInfo;
 }

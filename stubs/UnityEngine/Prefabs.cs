@@ -1,14 +1,19 @@
 // The stand-in's prefabs. A prefab file is plain text, one object a line, root first:
-//   <path from the root>\t<Component>[,<Component>...]
-// (the root's line holds its name). A script's serialized reference field (public or
-// [SerializeField], of a UnityEngine.Object type) is bound to the object of its name in the
-// prefab, or that object's component of the field's type (else a component of that type on the
-// script's own object); a line "@<field>\t<resource path>" binds
-// it to another prefab; a field left unbound gets a blank placeholder child named after it, with
-// that component. Instantiate clones a tree, copying the serialized fields as the engine does.
+//   <path from the root>\t<Component>[,<Component>...][\t<field>=<value> ...]
+// (the root's line holds its name). The third cell, pairs split by spaces, sets fields of the
+// line's components as the editor saves them: a number, true/false, a name of an enum or a text
+// (no spaces); a reference field takes the name of an object in the prefab (an array, names split
+// by commas); "active=false" saves the object inactive. A script's serialized reference field
+// (public or [SerializeField], of a UnityEngine.Object type) left unset is bound to the object of
+// its name in the prefab, the nearest one under the script's own object first, or that object's
+// component of the field's type (else a component of that type on the script's own object); a
+// line "@<field>\t<resource path>" binds it to another prefab; a field left unbound gets a blank
+// placeholder child named after it, with that component. Instantiate clones a tree, copying the
+// serialized fields as the engine does.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 
@@ -30,6 +35,7 @@ namespace UnityEngine
         {
             GameObject root = null;
             Dictionary<string, string> links = new Dictionary<string, string>();
+            List<KeyValuePair<GameObject, string>> values = new List<KeyValuePair<GameObject, string>>();
             foreach (string raw in File.ReadAllLines(file))
             {
                 string line = raw.TrimEnd('\r');
@@ -59,15 +65,63 @@ namespace UnityEngine
                             go.AddComponentRaw(type);
                     }
                 }
+                if (cells.Length > 2)
+                    values.Add(new KeyValuePair<GameObject, string>(go, cells[2]));
             }
             root.name = Path.GetFileNameWithoutExtension(file);
             cache[key] = root;
             Queue<Component> pending = new Queue<Component>();
             foreach (Component c in root.GetComponentsInChildren<Component>(true))
                 pending.Enqueue(c);
+            foreach (KeyValuePair<GameObject, string> line in values)
+                foreach (string pair in line.Value.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                    SetValue(file, line.Key, pair.Substring(0, pair.IndexOf('=')), pair.Substring(pair.IndexOf('=') + 1), root, pending);
             while (pending.Count > 0)
                 Bind(pending.Dequeue(), root, links, pending);
             return root;
+        }
+
+        /// <summary>Sets the field of that name of the object's components (or the object's active state) from its text.</summary>
+        private static void SetValue(string file, GameObject go, string name, string text, GameObject root, Queue<Component> pending)
+        {
+            if (name == "active")
+            {
+                go.m_ActiveSelf = bool.Parse(text);
+                return;
+            }
+            foreach (Component c in go.m_Components)
+            {
+                FieldInfo field = SerializedFields(c.GetType()).Find(f => f.Name == name);
+                if (field == null)
+                    continue;
+                Type type = field.FieldType;
+                object value;
+                if (type.IsArray && typeof(Object).IsAssignableFrom(type.GetElementType()))
+                {
+                    string[] names = text.Split(',');
+                    Array array = Array.CreateInstance(type.GetElementType(), names.Length);
+                    for (int i = 0; i < names.Length; i++)
+                        array.SetValue(ValueOn(NamedOrFail(file, root, names[i]), type.GetElementType(), pending), i);
+                    value = array;
+                }
+                else if (typeof(Object).IsAssignableFrom(type))
+                    value = ValueOn(NamedOrFail(file, root, text), type, pending);
+                else if (type.IsEnum)
+                    value = Enum.Parse(type, text);
+                else
+                    value = Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+                field.SetValue(c, value);
+                return;
+            }
+            throw new InvalidDataException(file + ": no field " + name + " on " + go.name);
+        }
+
+        private static GameObject NamedOrFail(string file, GameObject root, string name)
+        {
+            GameObject named = Named(root, name);
+            if (named == null)
+                throw new InvalidDataException(file + ": no object named " + name);
+            return named;
         }
 
         private static GameObject At(GameObject root, string path)
@@ -109,7 +163,7 @@ namespace UnityEngine
                 }
                 else if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
                 {
-                    GameObject named = Named(root, field.Name);
+                    GameObject named = Named(component.gameObject, field.Name) ?? Named(root, field.Name);
                     if (named == null && type != typeof(GameObject) && type != typeof(Transform) && component.gameObject.GetComponent(type) != null)
                         named = component.gameObject;
                     if (named == null)

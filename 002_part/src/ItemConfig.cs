@@ -1,0 +1,13 @@
+/// <summary>
+/// One row of the "Item" table; the fields are filled by ItemTable in column order.
+/// </summary>
+public class ItemConfig
+{
+    public int ID;
+    public string IconAtlas;
+    public string IconName;
+
+    public ItemConfig()
+    {
+    }
+}

@@ -1,0 +1,13 @@
+/// <summary>Makes the hero data of the game's roles.</summary>
+public static class RoleDataMG
+{
+    /// <summary>A hero of a player's team: the hero of that id (its config id too) at that level.</summary>
+    public static RoleData GetRoleDataForPlayer(int heroId, int level)
+    {
+        RoleData role = new RoleData();
+        role.heroID = heroId;
+        role._ConfigId = heroId;
+        role._Level = level;
+        return role;
+    }
+}
