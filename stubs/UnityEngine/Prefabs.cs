@@ -71,13 +71,14 @@ namespace UnityEngine
             root.name = Path.GetFileNameWithoutExtension(file);
             cache[key] = root;
             Queue<Component> pending = new Queue<Component>();
+            HashSet<GameObject> placeholders = new HashSet<GameObject>();
             foreach (Component c in root.GetComponentsInChildren<Component>(true))
                 pending.Enqueue(c);
             foreach (KeyValuePair<GameObject, string> line in values)
                 foreach (string pair in line.Value.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
                     SetValue(file, line.Key, pair.Substring(0, pair.IndexOf('=')), pair.Substring(pair.IndexOf('=') + 1), root, pending);
             while (pending.Count > 0)
-                Bind(pending.Dequeue(), root, links, pending);
+                Bind(pending.Dequeue(), root, links, pending, placeholders);
             return root;
         }
 
@@ -140,7 +141,7 @@ namespace UnityEngine
             return current.gameObject;
         }
 
-        private static void Bind(Component component, GameObject root, Dictionary<string, string> links, Queue<Component> pending)
+        private static void Bind(Component component, GameObject root, Dictionary<string, string> links, Queue<Component> pending, HashSet<GameObject> placeholders)
         {
             foreach (FieldInfo field in SerializedFields(component.GetType()))
             {
@@ -163,13 +164,20 @@ namespace UnityEngine
                 }
                 else if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
                 {
-                    GameObject named = Named(component.gameObject, field.Name) ?? Named(root, field.Name);
+                    GameObject named = Named(component.gameObject, field.Name);
+                    if (named == null)
+                    {
+                        named = Named(root, field.Name);
+                        if (named != null && placeholders.Contains(named))
+                            named = null;
+                    }
                     if (named == null && type != typeof(GameObject) && type != typeof(Transform) && component.gameObject.GetComponent(type) != null)
                         named = component.gameObject;
                     if (named == null)
                     {
                         named = new GameObject(field.Name, true);
                         named.transform.SetParent(component.transform);
+                        placeholders.Add(named);
                     }
                     value = ValueOn(named, type, pending);
                 }
