@@ -13,14 +13,14 @@ public class AlertMsgData : BaseMonoMG<AlertMsgData>
     /// </summary>
     public void addPopGameAlert(ProvisoAlertType proviso, GameAlertType alertType, MsgAlertType msgType, CombatEventData data, MsgPanelBoxDelegate button1Del = null, MsgPanelBoxDelegate button2Del = null)
     {
-        GameObject shown;
-        UiFactory.Ins.cachePrefab.TryGetValue(UiPrefabName.MsgPanel, out shown);
+        GameObject before, shown;
+        UiFactory.Ins.cachePrefab.TryGetValue(UiPrefabName.MsgPanel, out before);
         if (alertType == GameAlertType.kPopWithCombatEventData)
             Singleton<NotificationMG>.Ins.Broadcast<CombatEventData, MsgPanelBoxDelegate, MsgPanelBoxDelegate>(AllEvent.Popup_One_Message_With_CombatEventData, data, button1Del, button2Del);
         else
             Singleton<NotificationMG>.Ins.Broadcast<int, MsgPanelBoxDelegate, MsgPanelBoxDelegate>(AllEvent.Popup_One_Message, (int)data.m_FirstObject, button1Del, button2Del);
-        if (msgType == MsgAlertType.kMsgSecondAlert && UiFactory.Ins.cachePrefab[UiPrefabName.MsgPanel] != shown)
-            m_SecondAlert = UiFactory.Ins.cachePrefab[UiPrefabName.MsgPanel];
+        if (msgType == MsgAlertType.kMsgSecondAlert && UiFactory.Ins.cachePrefab.TryGetValue(UiPrefabName.MsgPanel, out shown) && shown != before)
+            m_SecondAlert = shown;
     }
 
     /// <summary>Closes the second alert, if one is up.</summary>
