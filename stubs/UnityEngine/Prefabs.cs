@@ -8,8 +8,8 @@
 // its name in the prefab, the nearest one under the script's own object first, or that object's
 // component of the field's type (else a component of that type on the script's own object); a
 // line "@<field>\t<resource path>" binds it to another prefab; a field left unbound gets a blank
-// placeholder child named after it, with that component. Instantiate clones a tree, copying the
-// serialized fields as the engine does.
+// placeholder child of its own, named after it, with that component. Instantiate clones a tree,
+// copying the serialized fields as the engine does.
 using System;
 using System.Collections;
 using System.Collections.Generic;
