@@ -58,6 +58,9 @@ namespace Cmd
     [ProtoContract]
     public class ActivityInfo_Response
     {
+        [ProtoMember(1)] public List<NewActivityConf> activity_conf_list = new List<NewActivityConf>();
+        [ProtoMember(2)] public List<NewActivityState> activity_list = new List<NewActivityState>();
+        [ProtoMember(3)] public List<int> history_activity_list = new List<int>();
     }
 
     [ProtoContract]
@@ -83,11 +86,15 @@ namespace Cmd
     [ProtoContract]
     public class AllRankingData
     {
+        [ProtoMember(1)] public string rolename;
+        [ProtoMember(2)] public int num;
+        [ProtoMember(3)] public int ranking;
     }
 
     [ProtoContract]
     public class AllRankingList
     {
+        [ProtoMember(1)] public List<RankingList> rank_list = new List<RankingList>();
     }
 
     [ProtoContract]
@@ -953,6 +960,12 @@ namespace Cmd
     [ProtoContract]
     public class NewActivityCondition
     {
+        [ProtoMember(1)] public int type;
+        [ProtoMember(2)] public List<int> target = new List<int>();
+        [ProtoMember(3)] public int init_value;
+        [ProtoMember(4)] public int finish_value;
+        [ProtoMember(5)] public int count;
+
         public enum CAL_TYPE
         {
         }
@@ -969,16 +982,41 @@ namespace Cmd
     [ProtoContract]
     public class NewActivityConf
     {
+        [ProtoMember(1)] public int tid;
+        [ProtoMember(2)] public int title_type;
+        [ProtoMember(3)] public int repeat;
+        [ProtoMember(4)] public int cycle;
+        [ProtoMember(5)] public int show_type;
+        [ProtoMember(6)] public string title;
+        [ProtoMember(7)] public int begin_time;
+        [ProtoMember(8)] public int end_time;
+        [ProtoMember(9)] public string time_show;
+        [ProtoMember(10)] public string message;
+        [ProtoMember(11)] public string condition_word;
+        [ProtoMember(12)] public List<NewActivityCondition> condition_list = new List<NewActivityCondition>();
+        [ProtoMember(13)] public int jump_ui;
+        [ProtoMember(14)] public string before_text;
+        [ProtoMember(15)] public string after_text;
+        [ProtoMember(16)] public List<NewActivityReward> reward_list = new List<NewActivityReward>();
+        [ProtoMember(17)] public int progress_hide;
     }
 
     [ProtoContract]
     public class NewActivityReward
     {
+        [ProtoMember(1)] public int item_idx;
+        [ProtoMember(2)] public int item_num;
     }
 
     [ProtoContract]
     public class NewActivityState
     {
+        [ProtoMember(1)] public int tid;
+        [ProtoMember(2)] public int state;
+        [ProtoMember(3)] public long time;
+        [ProtoMember(4)] public int repeat_count;
+        [ProtoMember(5)] public List<NewActivityCondition> condition_list = new List<NewActivityCondition>();
+
         public enum STATE
         {
         }
@@ -1042,6 +1080,7 @@ namespace Cmd
     [ProtoContract]
     public class Ranking_Request
     {
+        [ProtoMember(1)] public int requesttype;
     }
 
     [ProtoContract]
@@ -1052,6 +1091,9 @@ namespace Cmd
     [ProtoContract]
     public class RankingList
     {
+        [ProtoMember(1)] public int type;
+        [ProtoMember(2)] public List<AllRankingData> data_list = new List<AllRankingData>();
+        [ProtoMember(3)] public AllRankingData myself;
     }
 
     [ProtoContract]
@@ -1111,6 +1153,7 @@ namespace Cmd
     [ProtoContract]
     public class RoleGuild_Response
     {
+        [ProtoMember(1)] public int consumecb;
     }
 
     [ProtoContract]

@@ -4,9 +4,12 @@
 public class ConfigMG : Singleton<ConfigMG>
 {
     public ActorCommonTable m_ActorCommonTable = new ActorCommonTable();
+    public GameEventTable m_GameEventTable = new GameEventTable();
     public IPConfigTable m_IPConfigTable = new IPConfigTable();
     public InviteFriendTable m_InviteFriendTable = new InviteFriendTable();
+    public ItemTable m_ItemTable = new ItemTable();
     public JumpInterfaceTable m_JumpInterfaceTable = new JumpInterfaceTable();
+    public MercenaryTable m_MercenaryTable = new MercenaryTable();
     public MessageTable m_MessageTable = new MessageTable();
     public MineTable m_MineTable = new MineTable();
     public MonomerBuffTable m_MonomerBuffTable = new MonomerBuffTable();
@@ -34,6 +37,7 @@ public class ConfigMG : Singleton<ConfigMG>
     public QidaoAllTable m_QidaoAllTable = new QidaoAllTable();
     public QidaoSub2Table m_QidaoSub2Table = new QidaoSub2Table();
     public QidaoSubTable m_QidaoSubTable = new QidaoSubTable();
+    public QuestTable m_QuestTable = new QuestTable();
     public SettingTable m_SettingTable = new SettingTable();
     public SoundTable m_SoundTable = new SoundTable();
     public VipTable m_VipTable = new VipTable();

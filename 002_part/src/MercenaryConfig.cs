@@ -3,4 +3,10 @@
 /// </summary>
 public class MercenaryConfig
 {
+    public int ID;
+    public int GameEventID;
+
+    public MercenaryConfig()
+    {
+    }
 }

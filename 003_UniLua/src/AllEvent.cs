@@ -13,6 +13,7 @@ public static class AllEvent
     public const string Get_Has_Authorize_FaceBook_Friends_List = "Get_Has_Authorize_FaceBook_Friends_List";
     public const string Get_Invite_Reward_Success = "Get_Invite_Reward_Success";
     public const string Get_My_Invite_Info = "Get_My_Invite_Info";
+    public const string Get_New_Activity_Award_Success = "Get_New_Activity_Award_Success";
     public const string Invite_FaceBook_Success = "Invite_FaceBook_Success";
     public const string Player_Buy_Product_Success = "Player_Buy_Product_Success";
     public const string Player_Token_Change = "Player_Token_Change";

@@ -167,13 +167,13 @@ public class BenefitActivityLogic1 : MonoBehaviour
                     {
                         // Ranks above 10000 are shown as a localized text instead of a number.
                         string rank = _config.ConditionList[0].currentValue > 10000 ? Localization.instance.Get("NewActivity_005") : _config.ConditionList[0].currentValue.ToString();
-                        description = string.Format(_config.Message, rank, Singleton<DataCenter>.Ins.m_GuildData.getMyGuildDetailInfo().guildname);
+                        description = string.Format(Localization.instance.Get(_config.Message), rank, Singleton<DataCenter>.Ins.m_GuildData.getMyGuildDetailInfo().guildname);
                         break;
                     }
                 case ActivityRankType.GuildBossDamageRank:
                     {
                         string rank = _config.ConditionList[0].currentValue > 10000 ? Localization.instance.Get("NewActivity_005") : _config.ConditionList[0].currentValue.ToString();
-                        description = string.Format(_config.Message, rank, Singleton<DataCenter>.Ins.m_GuildData.getMyGuildDetailInfo().guildname);
+                        description = string.Format(Localization.instance.Get(_config.Message), rank, Singleton<DataCenter>.Ins.m_GuildData.getMyGuildDetailInfo().guildname);
                         break;
                     }
                 default:
@@ -331,6 +331,8 @@ public class BenefitActivityLogic1 : MonoBehaviour
             index++;
         }
         // No matching row is shown, so there is nothing to refresh.
+        if (index >= rightDragPanel.ItemMaxCount)
+            child = null;
         if (child == null)
         {
             return;
@@ -809,10 +811,12 @@ public class BenefitActivityLogic1 : MonoBehaviour
             {
                 delTitle(_newActivityConf.TitleType);
             }
-
+            else
+            {
             UnityUtility.ResetScrollListView(rightActivityView.gameObject, rightActivityView.gameObject);
             // The count shrinks by one to match the removed row.
             updateAllItems(rightDragPanel, rightDragPanel.ItemMaxCount - 1);
+            }
         }
         else if (_newActivityConf.ShowType == (int)NewActivityType.Exchange)
         {
@@ -1012,4 +1016,12 @@ public class BenefitActivityLogic1 : MonoBehaviour
     }
 
 
+    /// <summary>Shows the rows of the title again when it is the one shown.</summary>
+    public void UpdateChildAllItems(int _titleType)
+    {
+        if (preSelectedItemLeft != null && preSelectedItemLeft.GetComponent<BenefitActivityItem>().NewActivityTitleType == _titleType)
+        {
+            showDetailInfoRight(_titleType, preSelectedItemLeft.GetComponent<BenefitActivityItem>());
+        }
+    }
 }

@@ -19,4 +19,10 @@ public class EventData
     {
         return ((EventData)eventData).m_FirstObject;
     }
+
+    /// <summary>The second value of an EventData handed as an object.</summary>
+    public static object Second(object eventData)
+    {
+        return ((EventData)eventData).m_SecondObject;
+    }
 }

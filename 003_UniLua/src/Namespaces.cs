@@ -2,3 +2,6 @@
 namespace Protocol.Member { }
 namespace Protocol.Some { }
 namespace UI { }
+namespace EventCenter { }
+namespace Message { }
+namespace Ghost.Utils { }

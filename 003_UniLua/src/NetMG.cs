@@ -40,6 +40,10 @@ public class NetMG : BaseMonoMG<NetMG>
         RegisterHandler(NetProtocol.CP_PLATFORM_CHECK, new CP_PLATFORM_CHECK_Handler());
         RegisterHandler(NetProtocol.CP_PLATFORM_ORDER, new CP_PLATFORM_ORDER_Handler());
         RegisterHandler(NetProtocol.CP_NOTIFY_NEW_BANNER, new CP_NOTIFY_NEW_BANNER_Handler());
+        RegisterHandler(NetProtocol.CP_LOAD_NEW_ACTIVITY, new CP_LOAD_NEW_ACTIVITY_Handler());
+        RegisterHandler(NetProtocol.CP_SYNC_NEW_ACTIVITY_STATE, new CP_SYNC_NEW_ACTIVITY_STATE_Handler());
+        RegisterHandler(NetProtocol.CP_RECV_NEW_ACTIVITY_REWARD, new CP_RECV_NEW_ACTIVITY_REWARD_Handler());
+        RegisterHandler(NetProtocol.CP_LOAD_RANKING, new CP_LOAD_RANKING_Handler());
     }
 
     public void RegisterHandler(NetProtocol code, IBaseMsgHandler handler)

@@ -26,6 +26,7 @@ public class NewActivityMG : Singleton<NewActivityMG>
 		// Unhooks the old event listeners before the data they point to is replaced.
 		delNewActivityEvent();
 		saveNewActivityInfo(_response);
+		setNewActivityEvent();
 	}
 	//更新活动数据
 	public void updateNewActivityInfo(Cmd.NewActivityState _state)
@@ -303,8 +304,11 @@ public class NewActivityMG : Singleton<NewActivityMG>
 				}
 				//赋值
 				int j = 0;
-				// Requires the tid to be in the config list and the state to have at least as many
-				// conditions as the config; otherwise the exception leaves the rebuild unfinished.
+				// A state of an activity not in the config list is skipped. The state must have at
+				// least as many conditions as the config; otherwise the exception leaves the rebuild
+				// unfinished.
+				if (!Singleton<DataCenter>.Ins.m_NewActivityData.ContainsKey(i.tid))
+					continue;
 				var conditions = Singleton<DataCenter>.Ins.m_NewActivityData[i.tid];
 				foreach (var c in conditions.ConditionList)
 				{

@@ -1,6 +1,61 @@
+using System.Collections.Generic;
+
 /// <summary>
 /// The player's resources and items, read from the player's data for the panels.
 /// </summary>
 public class PlayDataController
 {
+    /// <summary>Whether the player has at least num of the resource (for CONSUME_ITEM, of the item itemId).</summary>
+    public bool GetResourceIsEnoughOrNotAndPopBox(ResourceType type, int num, bool popBox, int itemId)
+    {
+        int count = 0;
+        foreach (ItemData item in Singleton<DataCenter>.Ins.m_PlayerData.m_ItemDatas.Values)
+            if (item._ConfigId == itemId)
+                count += item._Num;
+        return count >= num;
+    }
+
+    /// <summary>The player's item of that idx, or null.</summary>
+    public ItemData GetItemDataById(int id)
+    {
+        ItemData item;
+        Singleton<DataCenter>.Ins.m_PlayerData.m_ItemDatas.TryGetValue(id, out item);
+        return item;
+    }
+
+    /// <summary>Takes num of the items of that config id from the player; an item used up goes.</summary>
+    public void DeleteItemFromConfigID(int configId, int num)
+    {
+        Dictionary<int, ItemData> items = Singleton<DataCenter>.Ins.m_PlayerData.m_ItemDatas;
+        foreach (ItemData item in new List<ItemData>(items.Values))
+        {
+            if (num <= 0)
+                break;
+            if (item._ConfigId != configId)
+                continue;
+            int taken = item._Num < num ? item._Num : num;
+            item._Num -= taken;
+            num -= taken;
+            if (item._Num == 0)
+                items.Remove(item._Idx);
+        }
+    }
+
+    /// <summary>
+    /// The player's items of the main type whose member (the quality) is below the value
+    /// (compare 0), above it (1) or equal to it (2).
+    /// </summary>
+    public List<ItemData> GetItemListByLv(ItemDataMemberType member, ItenMainType mainType, int value, int compare)
+    {
+        List<ItemData> list = new List<ItemData>();
+        foreach (ItemData item in Singleton<DataCenter>.Ins.m_PlayerData.m_ItemDatas.Values)
+        {
+            if (Singleton<ConfigMG>.Ins.m_ItemTable.GetConfigByKey(item._ConfigId).MainType != (int)mainType)
+                continue;
+            int order = item._quality.CompareTo(value);
+            if (compare == 2 ? order == 0 : compare == 1 ? order > 0 : order < 0)
+                list.Add(item);
+        }
+        return list;
+    }
 }

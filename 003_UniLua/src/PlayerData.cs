@@ -22,11 +22,17 @@ public class PlayerData
     public int headIconID;
     public List<RoleData> choosedRole;
     public Dictionary<int, RoleData> m_RoleDatas;
+    /// <summary>The player's items by their idx.</summary>
+    public Dictionary<int, ItemData> m_ItemDatas;
+    /// <summary>The arcade (challenge) points spent; -10000 until the count is first taken.</summary>
+    public int ConmuseArcadePoint;
 
     /// <summary>Starts the player with no heroes and an empty team.</summary>
     public void initialize()
     {
         choosedRole = new List<RoleData>();
         m_RoleDatas = new Dictionary<int, RoleData>();
+        m_ItemDatas = new Dictionary<int, ItemData>();
+        ConmuseArcadePoint = -10000;
     }
 }

@@ -4,4 +4,5 @@
 public enum SysEventType
 {
     UISys_EnableUI,
+    QuestSys_UpdateData,
 }

@@ -23,4 +23,34 @@ public static class UnityUtility
     {
         return ProtoBuf.SerializerFunc.Deserialize<T>(Convert.FromBase64String(text));
     }
+
+    /// <summary>The seconds from 1970-01-01 UTC to the date.</summary>
+    public static double ConvertToUnixTimestamp(DateTime date)
+    {
+        return Math.Floor((date.ToUniversalTime() - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds);
+    }
+
+    /// <summary>A time of the server (seconds from 1970 UTC) as the local date and time, without the seconds.</summary>
+    public static string GetSerTimeToLocalTimeStringNotSeconds(int serverTime)
+    {
+        return new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(serverTime).ToLocalTime().ToString("yyyy-MM-dd HH:mm");
+    }
+
+    /// <summary>Lays the list's rows out again and scrolls its panel (when given) back to the top.</summary>
+    public static void ResetScrollListView(GameObject list, GameObject draggablePanel)
+    {
+        UIGrid grid = list.GetComponent<UIGrid>();
+        if (grid != null)
+            grid.Reposition();
+        if (draggablePanel != null)
+            draggablePanel.GetComponent<UIDraggablePanelEx>().ResetPosition();
+    }
+
+    /// <summary>Shows or hides the child at the path.</summary>
+    public static void SetChildObjectVisible(GameObject parent, string childPath, bool visible)
+    {
+        Transform child = parent.transform.Find(childPath);
+        if (child != null)
+            child.gameObject.SetActive(visible);
+    }
 }

@@ -40,6 +40,17 @@ public static class TestData
             "210000002\t2\t3\tMsg_Saved\t\t\t\t\t0",
             "210000003\t1\t3\tMsg_Name {0}\tBtn_Ok\tBtn_No\t\t\t0");
         Table("Vip", "320000000\t5", "320000003\t8");
+        Table("Item",
+            "100001\tIconAtlas\titem_gold\t2\t0\t0",
+            "100002\tIconAtlas\titem_energy\t2\t0\t0",
+            "100003\tIconAtlas\titem_token\t2\t0\t0",
+            "40001\tIconAtlas\titem_key\t2\t0\t0",
+            "50001\tIconAtlas\tsword\t1\t2\t3",
+            "50002\tIconAtlas\tbanner\t1\t7\t3",
+            "50003\tIconAtlas\tshield\t1\t1\t2");
+        Table("GameEvent", "900001\t" + (int)GameEventType.UpgradeHero + "\t0\t2", "900002\t" + (int)GameEventType.UseGuildContribution + "\t0\t100");
+        Table("Quest", "1\t0", "2\t900001", "3\t900001");
+        Table("Mercenary", "1\t0", "2\t900002");
     }
 
     /// <summary>Makes sure the data folder is in place.</summary>

@@ -19,10 +19,12 @@ public static class TestWorld
         Frames(2);
     }
 
-    /// <summary>Boots, logs in as a guest and enters the game with the role (a plain one when none is given).</summary>
-    public static void EnterGame(Cmd.Role_Reponse role = null)
+    /// <summary>Boots, logs in as a guest and enters the game with the role (a plain one when none is given), after setting the other replies.</summary>
+    public static void EnterGame(Cmd.Role_Reponse role = null, Action replies = null)
     {
         Boot();
+        if (replies != null)
+            replies();
         Cmd.Balance_Reponse balance = new Cmd.Balance_Reponse { uid = 10001 };
         balance.srvlist.Add(new Cmd.Balance_Reponse.Server { sid = 1, name = "Dusk", state = 0 });
         TestData.Reply(Net.NetProtocol.CP_LOGIN_VISITOR, balance);

@@ -20,6 +20,19 @@ public static class NGUITools
         return go;
     }
 
+    /// <summary>The game's own form: an instance under the parent that keeps the prefab's place, turn and scale when asked.</summary>
+    public static GameObject AddChild(GameObject parent, GameObject prefab, bool keepPrefabTransform)
+    {
+        GameObject go = AddChild(parent, prefab);
+        if (keepPrefabTransform)
+        {
+            go.transform.localPosition = prefab.transform.localPosition;
+            go.transform.localRotation = prefab.transform.localRotation;
+            go.transform.localScale = prefab.transform.localScale;
+        }
+        return go;
+    }
+
     /// <summary>The text without its colour tags ([RRGGBB] and [-]).</summary>
     public static string StripSymbols(string text)
     {

@@ -1,6 +1,8 @@
 // Stand-in of NGUI 2.x UIEventListener and UICamera. UICamera.Click delivers a click the way the
 // UI camera does: the ray through the object's centre hits the nearest enabled collider (lowest
 // z); the object gets OnPress(true), OnPress(false) and OnClick only when that collider is its own.
+// A click selects its object: the object selected before gets OnSelect(false), the new one
+// OnSelect(true).
 using UnityEngine;
 
 public class UIEventListener : MonoBehaviour
@@ -26,6 +28,9 @@ public class UIEventListener : MonoBehaviour
 
 public static class UICamera
 {
+    /// <summary>The object the last click selected.</summary>
+    public static GameObject selectedObject { get; private set; }
+
     /// <summary>Clicks the object; false when it is inactive, has no enabled collider, or something nearer covers it.</summary>
     public static bool Click(GameObject target)
     {
@@ -47,6 +52,13 @@ public static class UICamera
             }
         }
         target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        if (selectedObject != target)
+        {
+            if (selectedObject != null)
+                selectedObject.SendMessage("OnSelect", false, SendMessageOptions.DontRequireReceiver);
+            selectedObject = target;
+            target.SendMessage("OnSelect", true, SendMessageOptions.DontRequireReceiver);
+        }
         target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
         target.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
         return true;

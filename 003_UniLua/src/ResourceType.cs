@@ -1,0 +1,5 @@
+/// <summary>The player's resources that a cost is paid in.</summary>
+public enum ResourceType
+{
+    CONSUME_ITEM,
+}
