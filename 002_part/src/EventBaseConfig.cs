@@ -1,6 +1,6 @@
 /// <summary>
-/// One row of the "EventBase" table: a shown event's parameters, which EventBaseConfigEx reads
-/// (a packed text colour, a life time and a head image scale in thousandths, a text key).
+/// A shown event's parameters, as EventBaseConfigEx reads them: a packed text colour, a life time
+/// and a head image scale in thousandths, and a text key.
 /// </summary>
 public class EventBaseConfig
 {

@@ -100,9 +100,13 @@ public class ActivityTests
         TestWorld.Frames(2);
         List<UiPrefabName> shown = new List<UiPrefabName>();
         Singleton<NotificationMG>.Ins.AddListener<UiPrefabName, GameObject>(AllEvent.UiFactory_Displayed_Prefab, (name, go) => shown.Add(name));
+        TestData.Reply(Net.NetProtocol.CP_RECV_NEW_ACTIVITY_REWARD, null, 5);
+        Assert.NotEmpty(TestData.Errors(() => Claim("m_getRewardBtn")));
+        Assert.Contains(UiPrefabName.WaitProBar, shown);
+        Assert.Equal(2, Rows().Count);
+        TestData.Reply(Net.NetProtocol.CP_RECV_NEW_ACTIVITY_REWARD, null);
         Claim("m_getRewardBtn");
         Assert.Equal(1002, LastClaim());
-        Assert.Contains(UiPrefabName.WaitProBar, shown);
         Assert.Equal(new[] { "conditionLabel: Cond1001" }, Rows());
         Assert.True(Singleton<NewActivityMG>.Ins.getConfigById(1002).HasGetReward);
         Assert.False(RedPoint("BenefitActivityItem(Clone)1"));
