@@ -6,6 +6,9 @@ public class ItemConfig
     public int ID;
     public string IconAtlas;
     public string IconName;
+    public int MainType;
+    public int Type;
+    public int Quality;
 
     public ItemConfig()
     {

@@ -70,6 +70,9 @@ public class ItemTable
             config.ID = TypeFunc.GetIntFromString(configData[0]);
             config.IconAtlas = configData[1];
             config.IconName = configData[2];
+            config.MainType = TypeFunc.GetIntFromString(configData[3]);
+            config.Type = TypeFunc.GetIntFromString(configData[4]);
+            config.Quality = TypeFunc.GetIntFromString(configData[5]);
         }
         catch (Exception e)
         {

@@ -3,4 +3,5 @@ public enum ResourceType
 {
     GOLD,
     TOKEN,
+    CONSUME_ITEM,
 }

@@ -5,4 +5,5 @@ public enum SysEventType
 {
     UISys_EnableUI,
     UISys_DisableUI,
+    QuestSys_UpdateData,
 }

@@ -52,4 +52,12 @@ public static class UnityUtility
         if (draggablePanel != null)
             draggablePanel.GetComponent<UIDraggablePanelEx>().ResetPosition();
     }
+
+    /// <summary>Shows or hides the child at the path.</summary>
+    public static void SetChildObjectVisible(GameObject parent, string childPath, bool visible)
+    {
+        Transform child = parent.transform.Find(childPath);
+        if (child != null)
+            child.gameObject.SetActive(visible);
+    }
 }
