@@ -303,6 +303,7 @@ namespace Cmd
     [ProtoContract]
     public class CancelGuildApply_Request
     {
+        [ProtoMember(1)] public int guildidx;
     }
 
     [ProtoContract]
@@ -353,6 +354,7 @@ namespace Cmd
     [ProtoContract]
     public class CreateGuild_Request
     {
+        [ProtoMember(1)] public string guildname;
     }
 
     [ProtoContract]
@@ -585,21 +587,33 @@ namespace Cmd
     public class Guild_Response
     {
         [ProtoMember(1)] public string guildname;
+        [ProtoMember(2)] public int guildidx;
+        [ProtoMember(3)] public int guildlv;
+        [ProtoMember(4)] public int guildexp;
+        [ProtoMember(5)] public string chairmanname;
+        [ProtoMember(6)] public int memnum;
+        [ProtoMember(7)] public int guildrank;
     }
 
     [ProtoContract]
     public class GuildApply_Request
     {
+        [ProtoMember(1)] public int guildidx;
     }
 
     [ProtoContract]
     public class GuildApplyData
     {
+        [ProtoMember(1)] public int uid;
+        [ProtoMember(2)] public string rolename;
+        [ProtoMember(3)] public int level;
+        [ProtoMember(4)] public int fightpoint;
     }
 
     [ProtoContract]
     public class GuildApplyList
     {
+        [ProtoMember(1)] public List<GuildApplyData> list = new List<GuildApplyData>();
     }
 
     [ProtoContract]
@@ -655,21 +669,30 @@ namespace Cmd
     [ProtoContract]
     public class GuildList
     {
+        [ProtoMember(1)] public List<Guild_Response> list = new List<Guild_Response>();
     }
 
     [ProtoContract]
     public class GuildList_Request
     {
+        [ProtoMember(1)] public int start;
+        [ProtoMember(2)] public int count;
     }
 
     [ProtoContract]
     public class GuildLog_Request
     {
+        [ProtoMember(1)] public int start;
+        [ProtoMember(2)] public int count;
     }
 
     [ProtoContract]
     public class GuildLog_Response
     {
+        [ProtoMember(1)] public int type;
+        [ProtoMember(2)] public int time;
+        [ProtoMember(3)] public string rolename;
+
         public enum GUILDLOG_TYPE
         {
         }
@@ -678,6 +701,7 @@ namespace Cmd
     [ProtoContract]
     public class GuildLogList
     {
+        [ProtoMember(1)] public List<GuildLog_Response> list = new List<GuildLog_Response>();
     }
 
     [ProtoContract]
@@ -688,16 +712,23 @@ namespace Cmd
     [ProtoContract]
     public class GuildMemberData
     {
+        [ProtoMember(1)] public int uid;
+        [ProtoMember(2)] public string rolename;
+        [ProtoMember(3)] public int guildpost;
+        [ProtoMember(4)] public bool online;
+        [ProtoMember(5)] public int todaycb;
     }
 
     [ProtoContract]
     public class GuildMemberList
     {
+        [ProtoMember(1)] public List<GuildMemberData> list = new List<GuildMemberData>();
     }
 
     [ProtoContract]
     public class GuildMemberList_Request
     {
+        [ProtoMember(1)] public int guildidx;
     }
 
     [ProtoContract]
@@ -708,6 +739,8 @@ namespace Cmd
     [ProtoContract]
     public class GuildReview_Request
     {
+        [ProtoMember(1)] public int deal;
+        [ProtoMember(2)] public List<int> uids = new List<int>();
     }
 
     [ProtoContract]
@@ -1118,6 +1151,15 @@ namespace Cmd
     {
     }
 
+    /// <summary>The error code of a reply (our own numbers: the server's are not here).</summary>
+    public enum RESULT : ushort
+    {
+        SUCCESS = 0,
+        LOGIC_GUILD_NAME_INVALID = 4201,
+        LOGIC_GUILD_HAVE = 4202,
+        LOGIC_GUILD_HAVE_SOMEONE = 4203,
+    }
+
     [ProtoContract]
     public class Role_Reponse
     {
@@ -1159,6 +1201,10 @@ namespace Cmd
     [ProtoContract]
     public class RoleGuild_Response
     {
+        [ProtoMember(1)] public int guildpost;
+        [ProtoMember(2)] public Guild_Response guild;
+        [ProtoMember(3)] public List<int> applylist = new List<int>();
+        [ProtoMember(4)] public List<int> awardlist = new List<int>();
     }
 
     [ProtoContract]

@@ -40,5 +40,6 @@ public class ConfigMG : Singleton<ConfigMG>
     public SettingTable m_SettingTable = new SettingTable();
     public Setting1Table m_Setting1Table = new Setting1Table();
     public SoundTable m_SoundTable = new SoundTable();
+    public UnionMainTable m_UnionMainTable = new UnionMainTable();
     public VipTable m_VipTable = new VipTable();
 }

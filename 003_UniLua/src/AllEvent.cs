@@ -4,9 +4,17 @@
 public static class AllEvent
 {
     public const string Achievement_Data_Store_Recharge_Token = "Achievement_Data_Store_Recharge_Token";
+    public const string Apply_Guild_Success = "Apply_Guild_Success";
+    public const string Cancel_Apply_Guild = "Cancel_Apply_Guild";
     public const string Charge_Token_In_Processed = "Charge_Token_In_Processed";
     public const string Charge_Token_Success = "Charge_Token_Success";
     public const string Chat_Recieve_Broadcast_MSG = "Chat_Recieve_Broadcast_MSG";
+    public const string Check_Guild_Success = "Check_Guild_Success";
+    public const string Check_Guild_Wrong = "Check_Guild_Wrong";
+    public const string Create_Guild_Response = "Create_Guild_Response";
+    public const string Dismiss_Guild_Member_Success = "Dismiss_Guild_Member_Success";
+    public const string Elevate_Guild_Member_Success = "Elevate_Guild_Member_Success";
+    public const string Exit_Guild_Success = "Exit_Guild_Success";
     public const string Friend_Add_Success = "Friend_Add_Success";
     public const string Friend_Challange_Prepare = "Friend_Challange_Prepare";
     public const string Friend_Challange_Start = "Friend_Challange_Start";
@@ -26,12 +34,19 @@ public static class AllEvent
     public const string Friend_Refresh_Friend_List_Success = "Friend_Refresh_Friend_List_Success";
     public const string Friend_Refresh_Praised_Reward_Success = "Friend_Refresh_Praised_Reward_Success";
     public const string Get_Can_Invite_FaceBook_Friends_List = "Get_Can_Invite_FaceBook_Friends_List";
+    public const string Get_Contribution_Reward_Success = "Get_Contribution_Reward_Success";
     public const string Get_FaceBook_Friend_Head_Texture = "Get_FaceBook_Friend_Head_Texture";
     public const string Get_Has_Authorize_FBGame_Friends_List = "Get_Has_Authorize_FBGame_Friends_List";
     public const string Get_Has_Authorize_FaceBook_Friends_List = "Get_Has_Authorize_FaceBook_Friends_List";
     public const string Get_Invite_Reward_Success = "Get_Invite_Reward_Success";
     public const string Get_My_Invite_Info = "Get_My_Invite_Info";
+    public const string Guild_Contribution_Update = "Guild_Contribution_Update";
+    public const string Guild_Notify = "Guild_Notify";
     public const string Invite_FaceBook_Success = "Invite_FaceBook_Success";
+    public const string Load_Guild_Check_Success = "Load_Guild_Check_Success";
+    public const string Load_Guild_Member_List_Success = "Load_Guild_Member_List_Success";
+    public const string Load_Guild_Success = "Load_Guild_Success";
+    public const string Load_Log_Success = "Load_Log_Success";
     public const string Player_Buy_Product_Success = "Player_Buy_Product_Success";
     public const string Player_Energy_Change = "Player_Energy_Change";
     public const string Player_Gold_Change = "Player_Gold_Change";
@@ -41,6 +56,7 @@ public static class AllEvent
     public const string Popup_One_Message_With_CombatEventData = "Popup_One_Message_With_CombatEventData";
     public const string Popup_One_Message_With_Text = "Popup_One_Message_With_Text";
     public const string Refresh_CurrentSrv = "Refresh_CurrentSrv";
+    public const string Relegate_Guild_Member_Success = "Relegate_Guild_Member_Success";
     public const string UiFactory_Destroyed_Prefab = "UiFactory_Destroyed_Prefab";
     public const string UiFactory_Displayed_Prefab = "UiFactory_Displayed_Prefab";
 }

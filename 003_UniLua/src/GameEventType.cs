@@ -8,4 +8,5 @@ public enum GameEventType
     RechargeRokenToady,
     AddFriends,
     StealPhysicalTimes,
+    CreateOrAddGuild,
 }

@@ -59,7 +59,7 @@ public class GuildHallPanelLogic : MonoBehaviour
     private int currentLoadGuildListCount = 10;
 
     /// <summary>
-    /// Paging cursor for the log list, advanced by the size of each log response received.
+    /// Paging cursor for the log list: the size of the last log response, which holds every row so far.
     /// </summary>
     private int currentLoadLogListIndex = 0;
     private int currentLoadLogListCount = 10;
@@ -89,6 +89,7 @@ public class GuildHallPanelLogic : MonoBehaviour
         UIEventListener.Get(RuleBtn).onClick = OnRuleBtnClick;
         UIEventListener.Get(ExitGuildBtn).onClick = OnExitGuildBtnClick;
         UIEventListener.Get(PostOfferBtn).onClick = OnPostOfferBtnClick;
+        UIEventListener.Get(IgnoreAllApplyBtn).onClick = OnIgnoreAllApplyBtnClick;
 		
 		// setText also fills the level progress through UpdateGuildContribution, so the guild
 		// detail info must already be present when the panel wakes.
@@ -169,14 +170,13 @@ public class GuildHallPanelLogic : MonoBehaviour
         {
             return;
         }
-        // The cursor moves by the response size, e.g. two pages of 10 give an index of 20 for the
-        // next request, while M_LogList takes the whole response, so the response is expected to
-        // hold every row shown so far.
-        currentLoadLogListIndex += response.Count;
+        // The response holds every row loaded so far, so the next page starts at its size, e.g.
+        // two pages of 10 give an index of 20 for the next request.
+        currentLoadLogListIndex = response.Count;
         M_LogList = response;
         // Row objects are built only on the first page; later pages reuse them and only the item
         // count changes.
-        if (DragPanel.transform.childCount == 0)
+        if (m_DragPanelEx.GetChildObject(0) == null)
         {
             GameObject templateObj = Singleton<InputOutputMG>.Ins.LoadResource("Prefab/UI/Guild/GuildLogItem");
             for (int i = 0; i < PrefabItemNums; i++)
@@ -224,12 +224,11 @@ public class GuildHallPanelLogic : MonoBehaviour
         {
             return;
         }
-        // The response is taken as the full list so far; the cursor then becomes old index plus
-        // response size.
-        currentLoadGuildListIndex += response.Count;
+        // The response is taken as the full list so far; the cursor then becomes its size.
+        currentLoadGuildListIndex = response.Count;
         m_GuildList = response;
         UnityUtility.ResetScrollListView(DragPanel, DragPanel);
-        if (DragPanel.transform.childCount == 0)
+        if (m_DragPanelEx.GetChildObject(0) == null)
         {
             GameObject templateObj = Singleton<InputOutputMG>.Ins.LoadResource("Prefab/UI/Guild/GuildHallItemArea");
             for (int i = 0; i < PrefabItemNums; i++)
@@ -330,7 +329,7 @@ public class GuildHallPanelLogic : MonoBehaviour
                 }
             case EGuildHallLoadType.LoadRank:
                 {
-                    go.GetComponent<GuildHallItemAreaLogic>().setData(m_GuildList[iInDataIndex]);
+                    go.GetComponent<GuildItemAreaLogic>().setData(m_GuildList[iInDataIndex]);
                     break;
                 }
             default:

@@ -12,7 +12,9 @@ using UnityEngine;
 /// address of the platform's IPConfig row. A frame is the length of the rest (4 bytes), the
 /// protocol code (2), the error code (2) and the body, little-endian. The server's messages are
 /// read off the connection on a thread of their own and handed, in Update on the main thread, to
-/// the handler registered for their code, with the bytes of the request each answers.
+/// the handler registered for their code, with the bytes of the request each answers; then each is
+/// posted to the protocol event of its code, as an EventData of the error code, the body and the
+/// request's bytes.
 /// </summary>
 public class NetMG : BaseMonoMG<NetMG>
 {
@@ -53,6 +55,16 @@ public class NetMG : BaseMonoMG<NetMG>
         RegisterHandler(NetProtocol.CP_REFRESH_PRAISE_REWARD, new CP_REFRESH_PRAISE_REWARD_Handler());
         RegisterHandler(NetProtocol.CP_LOAD_FRIEND_LOG, new CP_LOAD_FRIEND_LOG_Handler());
         RegisterHandler(NetProtocol.CP_TEAM_HEROS, new CP_TEAM_HEROS_Handler());
+        RegisterHandler(NetProtocol.CP_LOAD_ROLEGUILD, new CP_LOAD_ROLEGUILD_Handler());
+        RegisterHandler(NetProtocol.CP_LOAD_GUILDLIST, new CP_LOAD_GUILDLIST_Handler());
+        RegisterHandler(NetProtocol.CP_LOAD_GUILDLOG, new CP_LOAD_GUILDLOG_Handler());
+        RegisterHandler(NetProtocol.CP_LOAD_GUILDMEMBER, new CP_LOAD_GUILDMEMBER_Handler());
+        RegisterHandler(NetProtocol.CP_LOAD_GUILDAPPLY, new CP_LOAD_GUILDAPPLY_Handler());
+        RegisterHandler(NetProtocol.CP_GUILD_APPLY, new CP_GUILD_APPLY_Handler());
+        RegisterHandler(NetProtocol.CP_GUILD_CANCEL_APPLY, new CP_GUILD_CANCEL_APPLY_Handler());
+        RegisterHandler(NetProtocol.CP_GUILD_REVIEW, new CP_GUILD_REVIEW_Handler());
+        RegisterHandler(NetProtocol.CP_EXIT_GUILD, new CP_EXIT_GUILD_Handler());
+        RegisterHandler(NetProtocol.CP_NOTIFY_NEW_GUILD_APPLY, new CP_NOTIFY_NEW_GUILD_APPLY_Handler());
     }
 
     public void RegisterHandler(NetProtocol code, IBaseMsgHandler handler)
@@ -189,8 +201,7 @@ public class NetMG : BaseMonoMG<NetMG>
             IBaseMsgHandler handler;
             if (m_Handlers.TryGetValue(frame.code, out handler))
                 handler.HandleMsg(frame.error, frame.body, sent);
-            else
-                DebugEx.Info("No handler for server message " + (NetProtocol)frame.code);
+            EventMG.ProtocolEvent.PostEvent((NetProtocol)frame.code, new EventData(frame.error, frame.body, sent));
         }
     }
 

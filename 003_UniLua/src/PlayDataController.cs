@@ -6,10 +6,11 @@ public class PlayDataController
     /// <summary>The message that a resource is short (our own id: the game's is not known).</summary>
     private const int ResourceShortMsg = 210000047;
 
-    /// <summary>Follows the changes of the player's gold.</summary>
+    /// <summary>Follows the changes of the player's gold and tokens.</summary>
     public PlayDataController()
     {
         Singleton<NotificationMG>.Ins.AddListener<int>(AllEvent.Player_Gold_Change, OnGoldChange);
+        Singleton<NotificationMG>.Ins.AddListener<int>(AllEvent.Player_Token_Change, OnTokenChange);
     }
 
     /// <summary>Whether the player has at least that much of the resource.</summary>
@@ -37,5 +38,10 @@ public class PlayDataController
     private void OnGoldChange(int change)
     {
         Singleton<DataCenter>.Ins.m_PlayerData.gold += change;
+    }
+
+    private void OnTokenChange(int change)
+    {
+        Singleton<DataCenter>.Ins.m_PlayerData.token += change;
     }
 }

@@ -18,6 +18,22 @@ public static class UnityUtility
         child.GetComponent<UILabel>().text = value;
     }
 
+    /// <summary>Finds the descendant of that name (depth first) and puts it in found; found stays as it is when there is none.</summary>
+    public static bool FindChildTraversing(Transform parent, string name, ref GameObject found)
+    {
+        foreach (Transform child in parent)
+        {
+            if (child.name == name)
+            {
+                found = child.gameObject;
+                return true;
+            }
+            if (FindChildTraversing(child, name, ref found))
+                return true;
+        }
+        return false;
+    }
+
     /// <summary>The message written in the text as base-64 protocol bytes.</summary>
     public static T StringToObject<T>(string text)
     {

@@ -2,8 +2,11 @@
 // the rest as 4 bytes, the protocol code as 2, the error code as 2, then the body; little-endian),
 // logs each request (code and body length), and answers it with the same code: the body is the
 // file <folder>/<code>.bin when there is one (else empty), the error code the number in
-// <folder>/<code>.error (else 0). On standard input, "push <code> <file>" sends the file's bytes
-// to every client as a message of that code, unasked.
+// <folder>/<code>.error (else 0). A list served a page at a time stands in <folder>/<code>.list in
+// place of the .bin: a message whose rows are its field 1; the request's field 1 is the start of
+// the page and its field 2 the count, and the reply holds those rows (the list's other fields as
+// they are). On standard input, "push <code> <file>" sends the file's bytes to every client as a
+// message of that code, unasked.
 //   dotnet run --project stubs/GameServer -- [port] [reply folder]
 using System;
 using System.Collections.Generic;
@@ -97,9 +100,10 @@ public class GameServer
                     m_Requests.Add(new KeyValuePair<ushort, byte[]>(code, body));
                 m_Log.WriteLine("request " + code + " " + body.Length);
                 string reply = Path.Combine(m_Folder, code + ".bin");
+                string list = Path.Combine(m_Folder, code + ".list");
                 string error = Path.Combine(m_Folder, code + ".error");
                 Send(stream, code, File.Exists(error) ? ushort.Parse(File.ReadAllText(error).Trim()) : (ushort)0,
-                    File.Exists(reply) ? File.ReadAllBytes(reply) : new byte[0]);
+                    File.Exists(list) ? Page(File.ReadAllBytes(list), body) : File.Exists(reply) ? File.ReadAllBytes(reply) : new byte[0]);
             }
         }
         catch (IOException)
@@ -110,6 +114,66 @@ public class GameServer
         }
         lock (m_Clients)
             m_Clients.Remove(stream);
+    }
+
+    /// <summary>The list's rows (field 1) from the request's start (its field 1) for its count (field 2), in protobuf's wire format.</summary>
+    private static byte[] Page(byte[] list, byte[] request)
+    {
+        long start = 0, count = 0;
+        int at = 0;
+        while (at < request.Length)
+        {
+            long key = Varint(request, ref at);
+            if (key == 8)
+                start = Varint(request, ref at);
+            else if (key == 16)
+                count = Varint(request, ref at);
+            else
+                Skip(request, ref at, (int)(key & 7));
+        }
+        MemoryStream page = new MemoryStream();
+        int row = 0;
+        at = 0;
+        while (at < list.Length)
+        {
+            int from = at;
+            long key = Varint(list, ref at);
+            Skip(list, ref at, (int)(key & 7));
+            bool isRow = key >> 3 == 1;
+            if (!isRow || (row >= start && row < start + count))
+                page.Write(list, from, at - from);
+            if (isRow)
+                row++;
+        }
+        return page.ToArray();
+    }
+
+    private static long Varint(byte[] bytes, ref int at)
+    {
+        long value = 0;
+        for (int shift = 0; ; shift += 7)
+        {
+            byte b = bytes[at++];
+            value |= (long)(b & 0x7f) << shift;
+            if ((b & 0x80) == 0)
+                return value;
+        }
+    }
+
+    /// <summary>Steps over a field's value of that wire type.</summary>
+    private static void Skip(byte[] bytes, ref int at, int wireType)
+    {
+        if (wireType == 0)
+            Varint(bytes, ref at);
+        else if (wireType == 1)
+            at += 8;
+        else if (wireType == 2)
+        {
+            int length = (int)Varint(bytes, ref at);
+            at += length;
+        }
+        else if (wireType == 5)
+            at += 4;
     }
 
     private static bool ReadFully(Stream stream, byte[] buffer)

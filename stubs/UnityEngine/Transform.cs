@@ -65,6 +65,10 @@ namespace UnityEngine
 
         public Transform FindChild(string name) { return Find(name); }
 
+        public int childCount { get { return m_Children.Count; } }
+
+        public Transform GetChild(int index) { return m_Children[index]; }
+
         public IEnumerator GetEnumerator() { return m_Children.ToArray().GetEnumerator(); }
 
         public Vector3 position

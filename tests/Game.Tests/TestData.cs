@@ -40,11 +40,15 @@ public static class TestData
             "210000002\t2\t3\tMsg_Saved\t\t\t\t\t0",
             "210000003\t1\t3\tMsg_Name {0}\tBtn_Ok\tBtn_No\t\t\t0",
             "210000047\t1\t4\tMsg_Short\tBtn_Ok\t\t\t\t0",
+            "210000149\t1\t4\tMsg_210000149\tBtn_Ok\t\t\t\t0",
             "210100015\t2\t3\tMsg_Added\t\t\t\t\t0",
             "210100060\t2\t3\tMsg_FriendsFull\t\t\t\t\t0",
             "210100078\t2\t3\tMsg_BannedWord\t\t\t\t\t0",
             "210100099\t2\t3\tMsg_EnergyDone\t\t\t\t\t0",
-            "210100125\t2\t3\tMsg_NoPraise\t\t\t\t\t0");
+            "210100125\t2\t3\tMsg_NoPraise\t\t\t\t\t0",
+            "210100131\t2\t3\tMsg_210100131\t\t\t\t\t0",
+            "210100141\t2\t3\tMsg_210100141\t\t\t\t\t0",
+            "210100142\t2\t3\tMsg_210100142\t\t\t\t\t0");
         Table("Vip", "320000000\t5\t2", "320000003\t8\t5");
     }
 

@@ -87,10 +87,20 @@ public class UIPanel : MonoBehaviour
     public Vector4 clipRange;
 }
 
-/// <summary>A text field; the host types into it and submits it.</summary>
+/// <summary>A text field; the host types into it and submits it. Its label (when set) shows the text.</summary>
 public class UIInput : MonoBehaviour
 {
     [SerializeField] private string mText = string.Empty;
+    public UILabel label;
 
-    public string text { get { return mText; } set { mText = value ?? string.Empty; } }
+    public string text
+    {
+        get { return mText; }
+        set
+        {
+            mText = value ?? string.Empty;
+            if (label != null)
+                label.text = mText;
+        }
+    }
 }
