@@ -10,6 +10,7 @@ public enum GameEventType
     RechargeRokenToady,
     AddFriends,
     StealPhysicalTimes,
+    CreateOrAddGuild,
     UpgradeHero = 201,
     UpgradeEquip = 202,
     UseAppointItem = 203,
