@@ -130,7 +130,7 @@ public static class Host
         sb.Append(")\n");
         foreach (GameObject root in PlayerLoop.Roots())
             foreach (UILabel label in root.GetComponentsInChildren<UILabel>())
-                if (label.text.Length > 0)
+                if (label.text.Length > 0 && label.enabled)
                     sb.AppendFormat("{0} [x={1:0}]: {2}\n", Path(label.transform), label.transform.position.x, label.text);
         foreach (string text in GUILayout.labels)
             sb.AppendFormat("GUILayout: {0}\n", text);

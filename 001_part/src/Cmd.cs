@@ -401,21 +401,32 @@ namespace Cmd
     [ProtoContract]
     public class Email_Response
     {
+        [ProtoMember(1)] public string emailidx;
+        [ProtoMember(2)] public string title;
+        [ProtoMember(3)] public string sname;
+        [ProtoMember(4)] public string text;
+        [ProtoMember(5)] public int timestamp;
+        [ProtoMember(6)] public List<EmailItem_Response> list = new List<EmailItem_Response>();
     }
 
     [ProtoContract]
     public class EmailIdx_Request
     {
+        [ProtoMember(1)] public string emailidx;
     }
 
     [ProtoContract]
     public class EmailItem_Response
     {
+        [ProtoMember(1)] public int templateidx;
+        [ProtoMember(2)] public int itemnum;
     }
 
     [ProtoContract]
     public class EmailList_Response
     {
+        [ProtoMember(1)] public List<Email_Response> list = new List<Email_Response>();
+        [ProtoMember(2)] public List<Log_Response> loglist = new List<Log_Response>();
     }
 
     [ProtoContract]
@@ -872,6 +883,9 @@ namespace Cmd
     [ProtoContract]
     public class Log_Response
     {
+        [ProtoMember(1)] public int templateidx;
+        [ProtoMember(2)] public int uid;
+        [ProtoMember(3)] public string name;
     }
 
     [ProtoContract]
@@ -992,6 +1006,10 @@ namespace Cmd
         [ProtoMember(1)] public int mclv;
         [ProtoMember(2)] public int charge_count;
         [ProtoMember(3)] public int charge_num;
+        [ProtoMember(4)] public int uid;
+        [ProtoMember(5)] public string name;
+        [ProtoMember(6)] public int service_id;
+        [ProtoMember(7)] public int avatar;
     }
 
     [ProtoContract]
@@ -1215,6 +1233,7 @@ namespace Cmd
     {
         [ProtoMember(1)] public List<MyInvitePlayer> my_invite_list = new List<MyInvitePlayer>();
         [ProtoMember(2)] public List<int> recved_invite_reward = new List<int>();
+        [ProtoMember(3)] public int inviter;
     }
 
     [ProtoContract]

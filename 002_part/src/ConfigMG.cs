@@ -12,6 +12,8 @@ public class ConfigMG : Singleton<ConfigMG>
     public JumpInterfaceTable m_JumpInterfaceTable = new JumpInterfaceTable();
     public KeyWordTable m_KeyWordTable = new KeyWordTable();
     public MercenaryTable m_MercenaryTable = new MercenaryTable();
+    public MailTable m_MailTable = new MailTable();
+    public MercenaryHeadTable m_MercenaryHeadTable = new MercenaryHeadTable();
     public MessageTable m_MessageTable = new MessageTable();
     public MineTable m_MineTable = new MineTable();
     public MonomerBuffTable m_MonomerBuffTable = new MonomerBuffTable();

@@ -8,6 +8,8 @@ public class IPConfigConfig
     public string IP;
     public int Port;
     public string FacebookFanPage;
+    public string FBShareLink;
+    public string FBSharePicLink;
 
     public IPConfigConfig()
     {

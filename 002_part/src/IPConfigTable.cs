@@ -72,6 +72,8 @@ public class IPConfigTable
             config.IP = configData[2];
             config.Port = TypeFunc.GetIntFromString(configData[3]);
             config.FacebookFanPage = configData[4];
+            config.FBShareLink = configData[5];
+            config.FBSharePicLink = configData[6];
         }
         catch (Exception e)
         {

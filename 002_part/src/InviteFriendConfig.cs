@@ -7,6 +7,15 @@ public class InviteFriendConfig
     public int ConditionType;
     public int ConditionNum;
     public int PlayerNum;
+    public string RewardDesc;
+    public int RewardItemID1;
+    public int RewardItemNum1;
+    public int RewardItemID2;
+    public int RewardItemNum2;
+    public int RewardItemID3;
+    public int RewardItemNum3;
+    public int RewardItemID4;
+    public int RewardItemNum4;
 
     public InviteFriendConfig()
     {

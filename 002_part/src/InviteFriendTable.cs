@@ -71,6 +71,15 @@ public class InviteFriendTable
             config.ConditionType = TypeFunc.GetIntFromString(configData[1]);
             config.ConditionNum = TypeFunc.GetIntFromString(configData[2]);
             config.PlayerNum = TypeFunc.GetIntFromString(configData[3]);
+            config.RewardDesc = configData[4];
+            config.RewardItemID1 = TypeFunc.GetIntFromString(configData[5]);
+            config.RewardItemNum1 = TypeFunc.GetIntFromString(configData[6]);
+            config.RewardItemID2 = TypeFunc.GetIntFromString(configData[7]);
+            config.RewardItemNum2 = TypeFunc.GetIntFromString(configData[8]);
+            config.RewardItemID3 = TypeFunc.GetIntFromString(configData[9]);
+            config.RewardItemNum3 = TypeFunc.GetIntFromString(configData[10]);
+            config.RewardItemID4 = TypeFunc.GetIntFromString(configData[11]);
+            config.RewardItemNum4 = TypeFunc.GetIntFromString(configData[12]);
         }
         catch (Exception e)
         {

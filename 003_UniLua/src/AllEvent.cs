@@ -7,6 +7,7 @@ public static class AllEvent
     public const string Charge_Token_In_Processed = "Charge_Token_In_Processed";
     public const string Charge_Token_Success = "Charge_Token_Success";
     public const string Chat_Recieve_Broadcast_MSG = "Chat_Recieve_Broadcast_MSG";
+    public const string Confirm_Invitation_Code = "Confirm_Invitation_Code";
     public const string Friend_Add_Success = "Friend_Add_Success";
     public const string Friend_Challange_Prepare = "Friend_Challange_Prepare";
     public const string Friend_Challange_Start = "Friend_Challange_Start";
@@ -33,6 +34,8 @@ public static class AllEvent
     public const string Get_My_Invite_Info = "Get_My_Invite_Info";
     public const string Get_New_Activity_Award_Success = "Get_New_Activity_Award_Success";
     public const string Invite_FaceBook_Success = "Invite_FaceBook_Success";
+    public const string Mail_Item_Update = "Mail_Item_Update";
+    public const string Menu_Notice_Update = "Menu_Notice_Update";
     public const string Player_Buy_Product_Success = "Player_Buy_Product_Success";
     public const string Player_Energy_Change = "Player_Energy_Change";
     public const string Player_Gold_Change = "Player_Gold_Change";
@@ -42,6 +45,7 @@ public static class AllEvent
     public const string Popup_One_Message_With_CombatEventData = "Popup_One_Message_With_CombatEventData";
     public const string Popup_One_Message_With_Text = "Popup_One_Message_With_Text";
     public const string Refresh_CurrentSrv = "Refresh_CurrentSrv";
+    public const string Select_Invite_Friend = "Select_Invite_Friend";
     public const string UiFactory_Destroyed_Prefab = "UiFactory_Destroyed_Prefab";
     public const string UiFactory_Displayed_Prefab = "UiFactory_Displayed_Prefab";
 }

@@ -221,6 +221,7 @@ public class DataCenter : Singleton<DataCenter>
         EventMG.GameEvent.PostEvent(GameEventType.LoginVIPUser, null, null, EventHandleType.InUpdate);
         Singleton<SystemMG>.Ins.Init();
         BaseMonoMG<NetMG>.Ins.SendToMainSrv<object>(Net.NetProtocol.CP_LOAD_NEW_ACTIVITY, null);
+        BaseMonoMG<NetMG>.Ins.SendToMainSrv<object>(Net.NetProtocol.CP_LOAD_EMAIL, null);
     }
 
     /// <summary>

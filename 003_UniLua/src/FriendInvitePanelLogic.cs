@@ -316,6 +316,7 @@ public class FriendInvitePanelLogic : MonoBehaviour
                 FriendData friendData = Singleton<DataCenter>.Ins.m_FriendData;
                 // Drop rewards the server says are already received. Entries removed here are gone
                 // from the list until the panel is rebuilt.
+                if (friendData.m_myInviteInfo != null)
                 foreach (int id in friendData.m_myInviteInfo.recved_invite_reward)
                 {
                     for (int i = 0; i < m_InviteRewardList.Count; ++i)
@@ -480,7 +481,7 @@ public class FriendInvitePanelLogic : MonoBehaviour
         inputInvitationCode = InputInvitationCodeNodeInput.text;
 
         // Zero means no inviter is bound yet.
-        if (Singleton<DataCenter>.Ins.m_FriendData.m_myInviteInfo.inviter != 0)
+        if (Singleton<DataCenter>.Ins.m_FriendData.m_myInviteInfo != null && Singleton<DataCenter>.Ins.m_FriendData.m_myInviteInfo.inviter != 0)
         {
             HasInputInvitationLabel.gameObject.SetActive(true);
             InputInvitationCodeNode.SetActive(false);
@@ -588,6 +589,7 @@ public class FriendInvitePanelLogic : MonoBehaviour
 
         ResetNodeState();
         InviteRewardNode.SetActive(true);
+        UpdateAllItems(FriendInvitePanelCheckType.InviteReward);
     }
 
     private void OnInputInvitationCodeCheckBoxActivate(bool IsActivate)

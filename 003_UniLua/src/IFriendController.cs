@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 /// <summary>The roles found by a search or a recommendation.</summary>
 public delegate void SearchFriendByNameCallBack(Cmd.SimpleRole_List roles);
 
@@ -29,4 +31,18 @@ public interface IFriendController
     void RefreshBePraisedRewardList();
 
     void GetHasAuthorizeFBFriendList();
+
+    void AddNewFriend(int uid, FriendAddSuccessCallBack callback);
+
+    void GetCanInviteFBFriendList();
+
+    void InviteFBFriends(List<string> _fbIdList);
+
+    void FeedToFBFriends(string _link, string _title, string _desc, string _caption, string _picUrl);
+
+    void GetHasInvitedFriendsList();
+
+    void SendActivateInvitationCodeRequest(string code);
+
+    void sendInviteRewardRequest(int id);
 }

@@ -104,7 +104,20 @@ public class MailUiLogic : MonoBehaviour
         // its entries; removals elsewhere rely on that.
         mAwardList = Singleton<DataCenter>.Ins.mEmailItemList;
 
+        foreach (Cmd.Log_Response log in mLogList)
+        {
+            addLogItem(log);
+        }
+
         AwardItemsInit();
+    }
+
+    // A log row names the player it tells of; its button asks that player to be a friend.
+    private void addLogItem( Cmd.Log_Response log )
+    {
+        GameObject go = NGUITools.AddChild( LogItemLayer, Singleton<InputOutputMG>.Ins.LoadResource( "Prefab/UI/Mail/MailLogItem" ), true );
+        go.GetComponent<MailLogItem>().nameLaber.text = log.name;
+        go.GetComponent<MailLogItem>().FrinedUid = log.uid;
     }
 
     /// <summary>

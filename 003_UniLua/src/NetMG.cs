@@ -57,6 +57,12 @@ public class NetMG : BaseMonoMG<NetMG>
         RegisterHandler(NetProtocol.CP_SYNC_NEW_ACTIVITY_STATE, new CP_SYNC_NEW_ACTIVITY_STATE_Handler());
         RegisterHandler(NetProtocol.CP_RECV_NEW_ACTIVITY_REWARD, new CP_RECV_NEW_ACTIVITY_REWARD_Handler());
         RegisterHandler(NetProtocol.CP_LOAD_RANKING, new CP_LOAD_RANKING_Handler());
+        RegisterHandler(NetProtocol.CP_LOAD_INVITE_INFO, new CP_LOAD_INVITE_INFO_Handler());
+        RegisterHandler(NetProtocol.CP_GET_INVITE_REWARD, new CP_GET_INVITE_REWARD_Handler());
+        RegisterHandler(NetProtocol.CP_ACTIVE_INVITATION_CODE, new CP_ACTIVE_INVITATION_CODE_Handler());
+        RegisterHandler(NetProtocol.CP_LOAD_EMAIL, new CP_LOAD_EMAIL_Handler());
+        RegisterHandler(NetProtocol.CP_EMAIL_ITEMS, new CP_EMAIL_ITEMS_Handler());
+        RegisterHandler(NetProtocol.TP_NOTIFY_EMAIL_BC, new TP_NOTIFY_EMAIL_BC_Handler());
     }
 
     public void RegisterHandler(NetProtocol code, IBaseMsgHandler handler)

@@ -27,7 +27,7 @@ public static class TestData
         Application.dataPath = Root;
         Application.persistentDataPath = Path.Combine(Root, "persistent");
         int port = Server.Start(0);
-        Table("IPConfig", "KuaifaSDK\t1001\t127.0.0.1\t" + port + "\thttp://127.0.0.1/fanpage");
+        Table("IPConfig", "KuaifaSDK\t1001\t127.0.0.1\t" + port + "\thttp://127.0.0.1/fanpage\thttp://127.0.0.1/share\thttp://127.0.0.1/share.png");
         Table("Mine",
             "1\t2\t30\t4\t500",
             "2\t2\tx\t4\t600",

@@ -42,6 +42,9 @@ public class UILabel : UIWidget
 
 public class UISprite : UIWidget
 {
+    [SerializeField] private string mSpriteName;
+
+    public string spriteName { get { return mSpriteName; } set { mSpriteName = value; } }
 }
 
 public class UITexture : UIWidget
