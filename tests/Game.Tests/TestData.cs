@@ -44,7 +44,8 @@ public static class TestData
             "210100060\t2\t3\tMsg_FriendsFull\t\t\t\t\t0",
             "210100078\t2\t3\tMsg_BannedWord\t\t\t\t\t0",
             "210100099\t2\t3\tMsg_EnergyDone\t\t\t\t\t0",
-            "210100125\t2\t3\tMsg_NoPraise\t\t\t\t\t0");
+            "210100125\t2\t3\tMsg_NoPraise\t\t\t\t\t0",
+            "210100148\t2\t3\tMsg_OwnCode\t\t\t\t\t0");
         Table("Vip", "320000000\t5\t2", "320000003\t8\t5");
         Table("Item",
             "100001\tIconAtlas\titem_gold\t2\t0\t0",
