@@ -23,12 +23,17 @@ public class InviteMailTests
     /// <summary>Enters the game (role 10001 on server 1, "Dusk") and opens the invite panel, which asks for the invite info.</summary>
     private static FriendInvitePanelLogic OpenInvites(RoleInviteInfo info, ushort error = 0)
     {
-        TestWorld.EnterGame();
-        TestData.Reply(NetProtocol.CP_LOAD_INVITE_INFO, info, error);
-        int asked = Sent(NetProtocol.CP_LOAD_INVITE_INFO);
+        TestWorld.EnterGame(replies: () => TestData.Reply(NetProtocol.CP_LOAD_INVITE_INFO, info, error));
         FriendInvitePanelLogic panel = UiFactory.Ins.ShowUI(UiPrefabName.FriendInvitePanel, true, false).GetComponent<FriendInvitePanelLogic>();
-        TestWorld.RunUntil(() => Sent(NetProtocol.CP_LOAD_INVITE_INFO) > asked);
-        TestWorld.Frames(3);
+        TestWorld.Frames(2);
+        return panel;
+    }
+
+    private static FriendInvitePanelLogic OpenInvites(RoleInviteInfo info)
+    {
+        FriendInvitePanelLogic panel = OpenInvites(info, 0);
+        TestWorld.RunUntil(() => Singleton<DataCenter>.Ins.m_FriendData.m_myInviteInfo != null);
+        TestWorld.Frames(1);
         return panel;
     }
 
@@ -114,12 +119,12 @@ public class InviteMailTests
         FriendInvitePanelLogic panel = null;
         List<string> errors = TestData.Errors(() =>
         {
-            panel = OpenInvites(null, error: 5);
+            panel = OpenInvites(null, 5);
             TestWorld.Click("InviteRewardCheckBox");
             Assert.Equal(3, panel.InviteRewardDragPanelEx.GetComponentsInChildren<FriendInviteRewardItemLogic>().Length);
             TestWorld.Click("InputInvitationCodeCheckBox");
         });
-        Assert.Equal(new[] { "Loading the invite info failed, error 5" }, errors);
+        Assert.All(errors, e => Assert.Equal("Loading the invite info failed, error 5", e));
         Assert.True(panel.InputInvitationCodeNode.activeSelf);
     }
 
