@@ -15,6 +15,7 @@ public static class AllEvent
     public const string Dismiss_Guild_Member_Success = "Dismiss_Guild_Member_Success";
     public const string Elevate_Guild_Member_Success = "Elevate_Guild_Member_Success";
     public const string Exit_Guild_Success = "Exit_Guild_Success";
+    public const string Confirm_Invitation_Code = "Confirm_Invitation_Code";
     public const string Friend_Add_Success = "Friend_Add_Success";
     public const string Friend_Challange_Prepare = "Friend_Challange_Prepare";
     public const string Friend_Challange_Start = "Friend_Challange_Start";
@@ -48,6 +49,8 @@ public static class AllEvent
     public const string Load_Guild_Member_List_Success = "Load_Guild_Member_List_Success";
     public const string Load_Guild_Success = "Load_Guild_Success";
     public const string Load_Log_Success = "Load_Log_Success";
+    public const string Mail_Item_Update = "Mail_Item_Update";
+    public const string Menu_Notice_Update = "Menu_Notice_Update";
     public const string Player_Buy_Product_Success = "Player_Buy_Product_Success";
     public const string Player_Energy_Change = "Player_Energy_Change";
     public const string Player_Gold_Change = "Player_Gold_Change";
@@ -58,6 +61,7 @@ public static class AllEvent
     public const string Popup_One_Message_With_Text = "Popup_One_Message_With_Text";
     public const string Refresh_CurrentSrv = "Refresh_CurrentSrv";
     public const string Relegate_Guild_Member_Success = "Relegate_Guild_Member_Success";
+    public const string Select_Invite_Friend = "Select_Invite_Friend";
     public const string UiFactory_Destroyed_Prefab = "UiFactory_Destroyed_Prefab";
     public const string UiFactory_Displayed_Prefab = "UiFactory_Displayed_Prefab";
 }

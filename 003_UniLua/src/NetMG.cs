@@ -69,6 +69,12 @@ public class NetMG : BaseMonoMG<NetMG>
         RegisterHandler(NetProtocol.CP_GUILD_REVIEW, new CP_GUILD_REVIEW_Handler());
         RegisterHandler(NetProtocol.CP_EXIT_GUILD, new CP_EXIT_GUILD_Handler());
         RegisterHandler(NetProtocol.CP_NOTIFY_NEW_GUILD_APPLY, new CP_NOTIFY_NEW_GUILD_APPLY_Handler());
+        RegisterHandler(NetProtocol.CP_LOAD_INVITE_INFO, new CP_LOAD_INVITE_INFO_Handler());
+        RegisterHandler(NetProtocol.CP_GET_INVITE_REWARD, new CP_GET_INVITE_REWARD_Handler());
+        RegisterHandler(NetProtocol.CP_ACTIVE_INVITATION_CODE, new CP_ACTIVE_INVITATION_CODE_Handler());
+        RegisterHandler(NetProtocol.CP_LOAD_EMAIL, new CP_LOAD_EMAIL_Handler());
+        RegisterHandler(NetProtocol.CP_EMAIL_ITEMS, new CP_EMAIL_ITEMS_Handler());
+        RegisterHandler(NetProtocol.TP_NOTIFY_EMAIL_BC, new TP_NOTIFY_EMAIL_BC_Handler());
     }
 
     public void RegisterHandler(NetProtocol code, IBaseMsgHandler handler)

@@ -27,7 +27,7 @@ public static class TestData
         Application.dataPath = Root;
         Application.persistentDataPath = Path.Combine(Root, "persistent");
         int port = Server.Start(0);
-        Table("IPConfig", "KuaifaSDK\t1001\t127.0.0.1\t" + port + "\thttp://127.0.0.1/fanpage");
+        Table("IPConfig", "KuaifaSDK\t1001\t127.0.0.1\t" + port + "\thttp://127.0.0.1/fanpage\thttp://127.0.0.1/share\thttp://127.0.0.1/share.png");
         Table("Mine",
             "1\t2\t30\t4\t500",
             "2\t2\tx\t4\t600",
@@ -48,7 +48,8 @@ public static class TestData
             "210100125\t2\t3\tMsg_NoPraise\t\t\t\t\t0",
             "210100131\t2\t3\tMsg_210100131\t\t\t\t\t0",
             "210100141\t2\t3\tMsg_210100141\t\t\t\t\t0",
-            "210100142\t2\t3\tMsg_210100142\t\t\t\t\t0");
+            "210100142\t2\t3\tMsg_210100142\t\t\t\t\t0",
+            "210100148\t2\t3\tMsg_OwnCode\t\t\t\t\t0");
         Table("Vip", "320000000\t5\t2", "320000003\t8\t5");
         Table("Item",
             "100001\tIconAtlas\titem_gold\t2\t0\t0",
