@@ -33,8 +33,9 @@ public class BannerTests
     {
         TestWorld.Boot();
         TestData.Reply(Net.NetProtocol.CP_HEART_BEAT, new HeartBeat_Response { time = 1800000000 });
+        int logins = TestData.Server.Requests.Count(r => r.Key == (ushort)Net.NetProtocol.CP_LOGIN_VISITOR);
         TestWorld.Click("EnterGameBtn");
-        TestWorld.RunUntil(() => TestData.Server.Requests.Any(r => r.Key == (ushort)Net.NetProtocol.CP_LOGIN_VISITOR));
+        TestWorld.RunUntil(() => TestData.Server.Requests.Count(r => r.Key == (ushort)Net.NetProtocol.CP_LOGIN_VISITOR) > logins);
         BannerList list = new BannerList();
         list.list.Add(Banner("Welcome <a name=\"name\" href=\"42\">Aster</a>", 2, 1, 1900000000));
         list.list.Add(Banner("<font color=\"#FFCC00\">Double</font> drop", 1, 1, 1900000000));
