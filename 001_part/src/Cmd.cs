@@ -272,11 +272,14 @@ namespace Cmd
     public class BusinessData_Response
     {
         [ProtoMember(1)] public int buycount;
+        [ProtoMember(2)] public int templateidx;
     }
 
     [ProtoContract]
     public class BusinessDataList
     {
+        [ProtoMember(1)] public List<BusinessData_Response> businesslist = new List<BusinessData_Response>();
+        [ProtoMember(2)] public List<int> nofirstchargelist = new List<int>();
     }
 
     [ProtoContract]

@@ -6,6 +6,8 @@ public class VipConfig
     public int ID;
     public int FriendPraiseNum;
     public int MaxNumOfFriends;
+    /// <summary>The VIP exp that reaches the next level.</summary>
+    public int CrystalNeedded;
 
     public VipConfig()
     {

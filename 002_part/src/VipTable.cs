@@ -70,6 +70,7 @@ public class VipTable
             config.ID = TypeFunc.GetIntFromString(configData[0]);
             config.FriendPraiseNum = TypeFunc.GetIntFromString(configData[1]);
             config.MaxNumOfFriends = TypeFunc.GetIntFromString(configData[2]);
+            config.CrystalNeedded = TypeFunc.GetIntFromString(configData[3]);
         }
         catch (Exception e)
         {

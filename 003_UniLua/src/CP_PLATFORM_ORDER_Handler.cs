@@ -43,6 +43,7 @@ public class CP_PLATFORM_ORDER_Handler : IBaseMsgHandler
         else
         {
             DebugEx.Error(" CP_PLATFORM_ORDER error" + _usErrorcode);
+            MoreMessageSpin.Ins.Hide();
         }
     }
 }

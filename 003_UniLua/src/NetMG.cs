@@ -39,6 +39,7 @@ public class NetMG : BaseMonoMG<NetMG>
         RegisterHandler(NetProtocol.CP_LOGIN_SRV, new CP_LOGIN_SRV_Handler());
         RegisterHandler(NetProtocol.CP_PLATFORM_CHECK, new CP_PLATFORM_CHECK_Handler());
         RegisterHandler(NetProtocol.CP_PLATFORM_ORDER, new CP_PLATFORM_ORDER_Handler());
+        RegisterHandler(NetProtocol.CP_LOAD_PFMDATA, new CP_LOAD_PFMDATA_Handler());
         RegisterHandler(NetProtocol.CP_NOTIFY_NEW_BANNER, new CP_NOTIFY_NEW_BANNER_Handler());
         RegisterHandler(NetProtocol.CP_LOAD_FRIEND, new CP_LOAD_FRIEND_Handler());
         RegisterHandler(NetProtocol.CP_FIND_ROLE, new CP_FIND_ROLE_Handler());

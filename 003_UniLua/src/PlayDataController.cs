@@ -8,10 +8,18 @@ public class PlayDataController
     /// <summary>The message that a resource is short (our own id: the game's is not known).</summary>
     private const int ResourceShortMsg = 210000047;
 
-    /// <summary>Follows the changes of the player's gold.</summary>
+    /// <summary>Follows the changes of the player's gold and tokens.</summary>
     public PlayDataController()
     {
         Singleton<NotificationMG>.Ins.AddListener<int>(AllEvent.Player_Gold_Change, OnGoldChange);
+        Singleton<NotificationMG>.Ins.AddListener<int>(AllEvent.Player_Token_Change, OnTokenChange);
+    }
+
+    /// <summary>How much of the currency (gold or tokens) the player has.</summary>
+    public int GetCurrencyNum(ResourceType type)
+    {
+        PlayerData player = Singleton<DataCenter>.Ins.m_PlayerData;
+        return type == ResourceType.GOLD ? player.gold : player.token;
     }
 
     /// <summary>Whether the player has at least num of the resource (for CONSUME_ITEM, of the item itemId).</summary>
@@ -46,6 +54,11 @@ public class PlayDataController
     private void OnGoldChange(int change)
     {
         Singleton<DataCenter>.Ins.m_PlayerData.gold += change;
+    }
+
+    private void OnTokenChange(int change)
+    {
+        Singleton<DataCenter>.Ins.m_PlayerData.token += change;
     }
 
     /// <summary>The player's item of that idx, or null.</summary>

@@ -8,4 +8,6 @@ public enum UIEffectType
     PopOut,
     /// <summary>Goes as it switches out.</summary>
     SwitchOut,
+    /// <summary>Comes as it switches in.</summary>
+    SwitchIn,
 }

@@ -11,6 +11,10 @@ public class VIPController
         {
             case VIPDataType.MaxNumOfFriends:
                 return config.MaxNumOfFriends;
+            case VIPDataType.CurrentVIPExp:
+                return Singleton<DataCenter>.Ins.m_PlayerData.VIPexp;
+            case VIPDataType.CrystalNeedded:
+                return config.CrystalNeedded;
             default:
                 DebugEx.Error("No VIP data of the kind " + type);
                 return 0;

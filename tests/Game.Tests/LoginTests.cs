@@ -221,12 +221,13 @@ public class LoginTests
         BusinessCheck_Response reply = new BusinessCheck_Response { viplevel = 5, vipexp = 60, tokennum = 300 };
         reply.product_idx_list.Add(3);
         TestData.Reply(Net.NetProtocol.CP_PLATFORM_CHECK, reply);
+        int today = Singleton<DataCenter>.Ins.RechargeTokenTodayNums;
         Assets.HJRSDKKitUnityCore.Instance.PayAnswer = "{\"status\":1}";
         PlatformMG.Ins.StartCoroutine("PurchaseAsyn", Order("O-2"));
         TestWorld.RunUntil(() => bought.Count > 0);
 
         Assert.Equal(5, Singleton<DataCenter>.Ins.m_PlayerData.VIPLevel);
-        Assert.Equal(300, Singleton<DataCenter>.Ins.RechargeTokenTodayNums);
+        Assert.Equal(today + 300, Singleton<DataCenter>.Ins.RechargeTokenTodayNums);
         Assert.Null(LibKuaifaSDKInterface.GetUncheckOrder());
         Assert.Contains("onPay 6 O-2", Assets.HJRSDKKitUnityCore.Instance.Reports);
     }

@@ -45,7 +45,7 @@ public static class TestData
             "210100078\t2\t3\tMsg_BannedWord\t\t\t\t\t0",
             "210100099\t2\t3\tMsg_EnergyDone\t\t\t\t\t0",
             "210100125\t2\t3\tMsg_NoPraise\t\t\t\t\t0");
-        Table("Vip", "320000000\t5\t2", "320000003\t8\t5");
+        Table("Vip", "320000000\t5\t2\t10", "320000003\t8\t5\t500", "320000004\t8\t5\t1000");
         Table("Item",
             "100001\tIconAtlas\titem_gold\t2\t0\t0",
             "100002\tIconAtlas\titem_energy\t2\t0\t0",
