@@ -15,6 +15,13 @@ public class PlayDataController
         Singleton<NotificationMG>.Ins.AddListener<int>(AllEvent.Player_Token_Change, OnTokenChange);
     }
 
+    /// <summary>How much of the currency (gold or tokens) the player has.</summary>
+    public int GetCurrencyNum(ResourceType type)
+    {
+        PlayerData player = Singleton<DataCenter>.Ins.m_PlayerData;
+        return type == ResourceType.GOLD ? player.gold : player.token;
+    }
+
     /// <summary>Whether the player has at least num of the resource (for CONSUME_ITEM, of the item itemId).</summary>
     public bool GetResourceIsEnoughOrNot(ResourceType type, int num, int itemId = 0)
     {
@@ -47,6 +54,11 @@ public class PlayDataController
     private void OnGoldChange(int change)
     {
         Singleton<DataCenter>.Ins.m_PlayerData.gold += change;
+    }
+
+    private void OnTokenChange(int change)
+    {
+        Singleton<DataCenter>.Ins.m_PlayerData.token += change;
     }
 
     /// <summary>The player's item of that idx, or null.</summary>
@@ -91,10 +103,5 @@ public class PlayDataController
                 list.Add(item);
         }
         return list;
-    }
-
-    private void OnTokenChange(int change)
-    {
-        Singleton<DataCenter>.Ins.m_PlayerData.token += change;
     }
 }

@@ -50,7 +50,7 @@ public static class TestData
             "210100141\t2\t3\tMsg_210100141\t\t\t\t\t0",
             "210100142\t2\t3\tMsg_210100142\t\t\t\t\t0",
             "210100148\t2\t3\tMsg_OwnCode\t\t\t\t\t0");
-        Table("Vip", "320000000\t5\t2", "320000003\t8\t5");
+        Table("Vip", "320000000\t5\t2\t10", "320000003\t8\t5\t500", "320000004\t8\t5\t1000");
         Table("Item",
             "100001\tIconAtlas\titem_gold\t2\t0\t0",
             "100002\tIconAtlas\titem_energy\t2\t0\t0",
