@@ -99,11 +99,12 @@ public class GameServer
                 lock (m_Requests)
                     m_Requests.Add(new KeyValuePair<ushort, byte[]>(code, body));
                 m_Log.WriteLine("request " + code + " " + body.Length);
-                string reply = Path.Combine(m_Folder, code + ".bin");
-                string list = Path.Combine(m_Folder, code + ".list");
-                string error = Path.Combine(m_Folder, code + ".error");
-                Send(stream, code, File.Exists(error) ? ushort.Parse(File.ReadAllText(error).Trim()) : (ushort)0,
-                    File.Exists(list) ? Page(File.ReadAllBytes(list), body) : File.Exists(reply) ? File.ReadAllBytes(reply) : new byte[0]);
+                byte[] reply = ReadReply(code + ".bin");
+                byte[] list = ReadReply(code + ".list");
+                byte[] error = ReadReply(code + ".error");
+                ushort errorCode;
+                ushort.TryParse(error == null ? "" : System.Text.Encoding.ASCII.GetString(error).Trim(), out errorCode);
+                Send(stream, code, errorCode, list != null ? Page(list, body) : reply ?? new byte[0]);
             }
         }
         catch (IOException)
@@ -114,6 +115,19 @@ public class GameServer
         }
         lock (m_Clients)
             m_Clients.Remove(stream);
+    }
+
+    /// <summary>The bytes of the reply file, or null when there is none (or it goes while being read).</summary>
+    private byte[] ReadReply(string name)
+    {
+        try
+        {
+            return File.ReadAllBytes(Path.Combine(m_Folder, name));
+        }
+        catch (IOException)
+        {
+            return null;
+        }
     }
 
     /// <summary>The list's rows (field 1) from the request's start (its field 1) for its count (field 2), in protobuf's wire format.</summary>

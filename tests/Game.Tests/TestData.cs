@@ -78,9 +78,16 @@ public static class TestData
         string body = Path.Combine(Replies, (int)code + ".bin");
         string errorFile = Path.Combine(Replies, (int)code + ".error");
         if (message == null) File.Delete(body);
-        else File.WriteAllBytes(body, (byte[])typeof(ProtoBuf.SerializerFunc).GetMethod("Serialize").MakeGenericMethod(message.GetType()).Invoke(null, new[] { message }));
+        else Write(body, (byte[])typeof(ProtoBuf.SerializerFunc).GetMethod("Serialize").MakeGenericMethod(message.GetType()).Invoke(null, new[] { message }));
         if (error == 0) File.Delete(errorFile);
-        else File.WriteAllText(errorFile, error.ToString());
+        else Write(errorFile, System.Text.Encoding.ASCII.GetBytes(error.ToString()));
+    }
+
+    /// <summary>Replaces the file whole, so the server never reads it half written.</summary>
+    private static void Write(string path, byte[] bytes)
+    {
+        File.WriteAllBytes(path + ".tmp", bytes);
+        File.Move(path + ".tmp", path, true);
     }
 
     /// <summary>The errors logged while the action runs.</summary>
