@@ -1451,6 +1451,7 @@ namespace Cmd
     [ProtoContract]
     public class TowerIdx_Request
     {
+        [ProtoMember(1)] public int toweridx;
     }
 
     [ProtoContract]
@@ -1476,6 +1477,10 @@ namespace Cmd
     [ProtoContract]
     public class TowerResult_Request
     {
+        [ProtoMember(1)] public int num;
+        [ProtoMember(2)] public int appraise;
+        [ProtoMember(3)] public int passtime;
+        [ProtoMember(4)] public List<int> list = new List<int>();
     }
 
     [ProtoContract]

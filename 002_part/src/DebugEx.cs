@@ -10,6 +10,17 @@ public static class DebugEx
         Debug.LogError(message);
     }
 
+    public static void Warn(object message)
+    {
+        Debug.LogWarning(message);
+    }
+
+    /// <summary>A line of debug information: what is measured, and its value.</summary>
+    public static void PrintInfo(string key, string value)
+    {
+        Debug.Log(key + ": " + value);
+    }
+
     public static void Info(object message)
     {
         Debug.Log(message);

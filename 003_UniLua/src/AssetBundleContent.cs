@@ -32,6 +32,8 @@ public class AssetBundleContent : MonoBehaviour
 	public void load()
 	{
 		DebugEx.Warn("Load" + asseturl);
+
+		StartCoroutine(_load());
 	}
 
 	public IEnumerator _load()

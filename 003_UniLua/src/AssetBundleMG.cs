@@ -89,10 +89,10 @@ public class AssetBundleMG : MonoBehaviour
 					case RuntimePlatform.OSXEditor:
 					case RuntimePlatform.OSXPlayer:
 					case RuntimePlatform.IPhonePlayer:
-						return "http://assets.example/tower/IOS";
+						return Singleton<ConfigMG>.Ins.m_SettingTable.GetConfigByKey("AssetBundleUrlIOS").Value;
 	
 					default:
-						return "http://assets.example/tower/Android";
+						return Singleton<ConfigMG>.Ins.m_SettingTable.GetConfigByKey("AssetBundleUrlAndroid").Value;
 				}
 	}	
 	public void init()

@@ -153,6 +153,14 @@ public class TestFunc : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The address of a probe's target, a setting of the config DB.
+    /// </summary>
+    static string Setting(string key)
+    {
+        return Singleton<ConfigMG>.Ins.m_SettingTable.GetConfigByKey(key).Value;
+    }
+
     //TestBegin GetHost
     void GetHost()
     {
@@ -170,7 +178,7 @@ public class TestFunc : MonoBehaviour
             // Set before the call so the pending state is visible even if the callback comes back
             // at once.
             m_DNSDelay = Time.deltaTime;
-            Dns.BeginGetHostEntry("login.game.example", new AsyncCallback(GetHostEntryCallback), null);
+            Dns.BeginGetHostEntry(Setting("ProbeLoginHost"), new AsyncCallback(GetHostEntryCallback), null);
         }
         catch (Exception e)
         {
@@ -223,7 +231,7 @@ public class TestFunc : MonoBehaviour
             // A fresh client for each attempt; the callback closes it whether or not the connect
             // succeeded.
             m_LogicNetSrv = new TcpClient();
-            m_LogicNetSrv.BeginConnect("203.0.113.10", 11111, new AsyncCallback(ConnectLogicSrvCallback), null);
+            m_LogicNetSrv.BeginConnect(Setting("ProbeLogicHost"), int.Parse(Setting("ProbeServerPort")), new AsyncCallback(ConnectLogicSrvCallback), null);
         }
         catch (Exception e)
         {
@@ -268,7 +276,7 @@ public class TestFunc : MonoBehaviour
         {
             m_ConnLoginServerDelay = Time.deltaTime;
             m_LoginNetSrv = new TcpClient();
-            m_LoginNetSrv.BeginConnect("login.game.example", 11111, new AsyncCallback(ConnectLoginSrvCallback), null);
+            m_LoginNetSrv.BeginConnect(Setting("ProbeLoginHost"), int.Parse(Setting("ProbeServerPort")), new AsyncCallback(ConnectLoginSrvCallback), null);
         }
         catch (Exception e)
         {
@@ -311,7 +319,7 @@ public class TestFunc : MonoBehaviour
         {
             m_ConnSinaDelay = Time.deltaTime;
             m_NetSina = new TcpClient();
-            m_NetSina.BeginConnect("www.sina.com.cn", 80, new AsyncCallback(ConnectSinaCallback), null);
+            m_NetSina.BeginConnect(Setting("ProbeOutsideHost"), 80, new AsyncCallback(ConnectSinaCallback), null);
         }
         catch (Exception e)
         {
@@ -359,7 +367,7 @@ public class TestFunc : MonoBehaviour
     IEnumerator UnityConnectSrvAsynFunc()
     {
         float fTime = Time.realtimeSinceStartup;
-        NetworkConnectionError _Error = Network.Connect("login.game.example", 11111);
+        NetworkConnectionError _Error = Network.Connect(Setting("ProbeLoginHost"), int.Parse(Setting("ProbeServerPort")));
         // The error code is taken as returned; the delay covers only the call and one yielded
         // frame.
         yield return _Error;
@@ -396,7 +404,7 @@ public class TestFunc : MonoBehaviour
     IEnumerator UnityConnectSinaAsynFunc()
     {
         float fTime = Time.realtimeSinceStartup;
-        m_WWW = new WWW("www.sina.com.cn");
+        m_WWW = new WWW(Setting("ProbeOutsideHost"));
         while (!m_WWW.isDone) //请求完毕没有
         {
             yield return null;

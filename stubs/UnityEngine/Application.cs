@@ -1,7 +1,9 @@
 // Stand-in of UnityEngine.Application: the data folders follow Unity's layout beside the running
-// program; the host and the tests may point them elsewhere.
+// program; the host and the tests may point them elsewhere. The platform and the network are this
+// machine's.
 using System;
 using System.IO;
+using System.Net.NetworkInformation;
 
 namespace UnityEngine
 {
@@ -23,6 +25,14 @@ namespace UnityEngine
 
         /// <summary>The writable folder kept across runs, in Unity's layout (~/.config/unity3d/...).</summary>
         public static string persistentDataPath { get { return s_PersistentDataPath; } set { s_PersistentDataPath = value; } }
+
+        /// <summary>This machine: a desktop, so a network that is up is a local one.</summary>
+        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+
+        public static NetworkReachability internetReachability
+        {
+            get { return NetworkInterface.GetIsNetworkAvailable() ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable; }
+        }
 
         /// <summary>Raised by Quit; the host ends the run.</summary>
         public static event Action quitting;
@@ -49,5 +59,13 @@ namespace UnityEngine
             if (callback != null)
                 callback(text, "", type);
         }
+    }
+
+    public enum RuntimePlatform
+    {
+        OSXEditor = 0,
+        OSXPlayer = 1,
+        IPhonePlayer = 8,
+        LinuxPlayer = 13
     }
 }

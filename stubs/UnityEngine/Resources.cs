@@ -1,5 +1,6 @@
 // Stand-in of UnityEngine.Resources and TextAsset: Load(path) reads Assets/Resources/<path>.prefab
-// (a plain prefab file, see Prefabs) or a text file (.txt, .bytes, .json) as a TextAsset.
+// (a plain prefab file, see Prefabs) or a text file (.txt, .bytes, .json) as a TextAsset; an
+// AssetBundle reads its folder the same way.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,25 +18,30 @@ namespace UnityEngine
 
         public static Object Load(string path, Type systemTypeInstance)
         {
-            string file = Path.Combine(Application.dataPath, "Resources", path);
+            return LoadFile(Path.Combine(Application.dataPath, "Resources", path), systemTypeInstance, s_Loaded);
+        }
+
+        /// <summary>The prefab or text file of that path less its extension (an asset bundle's too), once read kept in the cache.</summary>
+        internal static Object LoadFile(string file, Type systemTypeInstance, Dictionary<string, Object> cache)
+        {
             Object loaded;
-            lock (s_Loaded)
+            lock (cache)
             {
-                if (!s_Loaded.TryGetValue(file, out loaded))
+                if (!cache.TryGetValue(file, out loaded))
                 {
                     if (File.Exists(file + ".prefab"))
-                        loaded = Prefabs.Load(file + ".prefab", s_Loaded, file);
+                        loaded = Prefabs.Load(file + ".prefab", cache, file);
                     else
                     {
                         foreach (string extension in s_TextExtensions)
                         {
                             if (File.Exists(file + extension))
                             {
-                                loaded = new TextAsset(File.ReadAllBytes(file + extension)) { name = Path.GetFileName(path) };
+                                loaded = new TextAsset(File.ReadAllBytes(file + extension)) { name = Path.GetFileName(file) };
                                 break;
                             }
                         }
-                        s_Loaded[file] = loaded;
+                        cache[file] = loaded;
                     }
                 }
             }

@@ -1,5 +1,5 @@
 // Stand-in of UnityEngine.Time: game time advances by PlayerLoop.FrameStep a frame, so a run is
-// the same every time.
+// the same every time; realtimeSinceStartup is the real clock.
 namespace UnityEngine
 {
     public static class Time
@@ -8,6 +8,11 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static int frameCount { get; private set; }
         public static float timeScale = 1f;
+
+        private static readonly System.Diagnostics.Stopwatch s_Clock = System.Diagnostics.Stopwatch.StartNew();
+
+        /// <summary>Real seconds since the program started.</summary>
+        public static float realtimeSinceStartup { get { return (float)s_Clock.Elapsed.TotalSeconds; } }
 
         internal static void Advance(float step)
         {
