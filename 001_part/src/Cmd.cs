@@ -573,6 +573,10 @@ namespace Cmd
     [ProtoContract]
     public class FriendPvPResult_Request
     {
+        [ProtoMember(1)] public int result;
+        [ProtoMember(2)] public int appraise;
+        [ProtoMember(3)] public int targetuid;
+        [ProtoMember(4)] public int costtime;
     }
 
     [ProtoContract]

@@ -74,6 +74,10 @@ public class ActorCommonTable
             config.ImageIcon = configData[4];
             config.InsetAtlas = configData[5];
             config.Inset = configData[6];
+            config.DefaultAvatarID = TypeFunc.GetIntFromString(configData[7]);
+            config.BirthEffect = configData[8];
+            config.DefaultAttackID = TypeFunc.GetIntFromString(configData[9]);
+            config.SkillID = TypeFunc.GetIntFromString(configData[10]);
         }
         catch (Exception e)
         {

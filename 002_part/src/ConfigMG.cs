@@ -3,7 +3,11 @@
 /// </summary>
 public class ConfigMG : Singleton<ConfigMG>
 {
+    public ActiveSkillTable m_ActiveSkillTable = new ActiveSkillTable();
+    public ActorAdvancedTable m_ActorAdvancedTable = new ActorAdvancedTable();
     public ActorCommonTable m_ActorCommonTable = new ActorCommonTable();
+    public ActorSkillTable m_ActorSkillTable = new ActorSkillTable();
+    public AvatarEquipmentTable m_AvatarEquipmentTable = new AvatarEquipmentTable();
     public FriendPraiseTable m_FriendPraiseTable = new FriendPraiseTable();
     public GameEventTable m_GameEventTable = new GameEventTable();
     public IPConfigTable m_IPConfigTable = new IPConfigTable();
@@ -11,6 +15,7 @@ public class ConfigMG : Singleton<ConfigMG>
     public ItemTable m_ItemTable = new ItemTable();
     public JumpInterfaceTable m_JumpInterfaceTable = new JumpInterfaceTable();
     public KeyWordTable m_KeyWordTable = new KeyWordTable();
+    public LevelTable m_LevelTable = new LevelTable();
     public MercenaryTable m_MercenaryTable = new MercenaryTable();
     public MailTable m_MailTable = new MailTable();
     public MercenaryHeadTable m_MercenaryHeadTable = new MercenaryHeadTable();
@@ -44,6 +49,10 @@ public class ConfigMG : Singleton<ConfigMG>
     public QuestTable m_QuestTable = new QuestTable();
     public SettingTable m_SettingTable = new SettingTable();
     public Setting1Table m_Setting1Table = new Setting1Table();
+    public SkillBindEffectTable m_SkillBindEffectTable = new SkillBindEffectTable();
+    public SkillFlyEffectTable m_SkillFlyEffectTable = new SkillFlyEffectTable();
+    public SkillMainTable m_SkillMainTable = new SkillMainTable();
+    public SkillPreLoadTable m_SkillPreLoadTable = new SkillPreLoadTable();
     public SoundTable m_SoundTable = new SoundTable();
     public UnionMainTable m_UnionMainTable = new UnionMainTable();
     public VipTable m_VipTable = new VipTable();

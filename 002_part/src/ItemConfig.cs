@@ -9,6 +9,9 @@ public class ItemConfig
     public int MainType;
     public int Type;
     public int Quality;
+    /// <summary>The hero's attribute an equipment raises (by its number), and by how much.</summary>
+    public int Attribute;
+    public int AttributeValue;
 
     public ItemConfig()
     {

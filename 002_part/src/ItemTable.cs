@@ -73,6 +73,8 @@ public class ItemTable
             config.MainType = TypeFunc.GetIntFromString(configData[3]);
             config.Type = TypeFunc.GetIntFromString(configData[4]);
             config.Quality = TypeFunc.GetIntFromString(configData[5]);
+            config.Attribute = TypeFunc.GetIntFromString(configData[6]);
+            config.AttributeValue = TypeFunc.GetIntFromString(configData[7]);
         }
         catch (Exception e)
         {

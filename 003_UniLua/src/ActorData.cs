@@ -4,6 +4,7 @@
 public class ActorData
 {
     public RoleData m_RoleData;
+    public bool isDead;
 
     public ActorData(RoleData role)
     {

@@ -238,6 +238,7 @@ public class DataCenter : Singleton<DataCenter>
         initializeGuildData();
         initializePlayerData();
         initializeLevelData();
+        m_CombatData = new CombatData();
         initializeChatMsgData(); 
         initializeFriendData();  
         initializeChallengeData();

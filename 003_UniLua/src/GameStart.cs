@@ -23,6 +23,7 @@ public class GameStart : MonoBehaviour
         hub.m_ChargeController = ChargeController.Initialize();
         UiFactory.Ins.InitPrefabPath();
         Singleton<PanelJumpMG>.Ins.Init();
+        LevelMG.Ins.Init();
     }
 
     IEnumerator Start()

@@ -7,4 +7,11 @@ public class InputOutputMG : Singleton<InputOutputMG>
     {
         return DynamicResourceMG.Ins.WWWLoadAssetbundlePrefab(path, typeof(GameObject)) as GameObject;
     }
+
+    /// <summary>The text of the text resource; empty when there is none.</summary>
+    public string LoadText(string path)
+    {
+        TextAsset text = DynamicResourceMG.Ins.WWWLoadAssetbundlePrefab(path, typeof(TextAsset)) as TextAsset;
+        return text == null ? string.Empty : text.text;
+    }
 }

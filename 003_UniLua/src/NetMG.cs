@@ -56,6 +56,10 @@ public class NetMG : BaseMonoMG<NetMG>
         RegisterHandler(NetProtocol.CP_REFRESH_PRAISE_REWARD, new CP_REFRESH_PRAISE_REWARD_Handler());
         RegisterHandler(NetProtocol.CP_LOAD_FRIEND_LOG, new CP_LOAD_FRIEND_LOG_Handler());
         RegisterHandler(NetProtocol.CP_TEAM_HEROS, new CP_TEAM_HEROS_Handler());
+        RegisterHandler(NetProtocol.CP_GET_TEAM, new CP_GET_TEAM_Handler());
+        RegisterHandler(NetProtocol.CP_GET_ROLES, new CP_GET_ROLES_Handler());
+        RegisterHandler(NetProtocol.CP_ARENA_ITEMS, new CP_ARENA_ITEMS_Handler());
+        RegisterHandler(NetProtocol.CP_FRIEND_PVP_RESULT, new CP_FRIEND_PVP_RESULT_Handler());
         RegisterHandler(NetProtocol.CP_LOAD_NEW_ACTIVITY, new CP_LOAD_NEW_ACTIVITY_Handler());
         RegisterHandler(NetProtocol.CP_SYNC_NEW_ACTIVITY_STATE, new CP_SYNC_NEW_ACTIVITY_STATE_Handler());
         RegisterHandler(NetProtocol.CP_RECV_NEW_ACTIVITY_REWARD, new CP_RECV_NEW_ACTIVITY_REWARD_Handler());

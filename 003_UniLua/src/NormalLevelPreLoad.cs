@@ -250,7 +250,7 @@ public class NormalLevelPreLoad : MonoBehaviour
                 LoadEffect(_SkillLoadConfig.BindEffect2.ToString(), EffectStyle.Play_Effect_File_Bind_Object);
                 LoadEffect(_SkillLoadConfig.BindEffect3.ToString(), EffectStyle.Play_Effect_File_Bind_Object);
                 LoadEffect(_SkillLoadConfig.FlyEffect1.ToString(), EffectStyle.Play_Effect_File_Fly_Object);
-                LoadEffect(_SkillLoadConfig.FlyEffect1.ToString(), EffectStyle.Play_Effect_File_Fly_Object);
+                LoadEffect(_SkillLoadConfig.FlyEffect2.ToString(), EffectStyle.Play_Effect_File_Fly_Object);
                 break;
         }
     }

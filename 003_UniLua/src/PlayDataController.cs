@@ -45,10 +45,16 @@ public class PlayDataController
         return false;
     }
 
-    /// <summary>Sets the hero's equipment up from its items: the friend challenge's part, not written yet.</summary>
+    /// <summary>Puts the hero's equipment on it: each equipment among the items in the slot of its Type (the Item table's).</summary>
     public void InitHeroEquipment(RoleData role, Cmd.ItemList_Response items)
     {
-        throw new System.NotImplementedException("PlayDataController.InitHeroEquipment");
+        role._Gears.Clear();
+        foreach (Cmd.ItemData_Response item in items.list)
+        {
+            ItemConfig config = Singleton<ConfigMG>.Ins.m_ItemTable.GetConfigByKey(item.tid);
+            if (config != null && config.MainType == (int)ItenMainType.Equipment)
+                role._Gears[(GearType)config.Type] = item.tid;
+        }
     }
 
     private void OnGoldChange(int change)

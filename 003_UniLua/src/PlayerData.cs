@@ -22,12 +22,14 @@ public class PlayerData
     public int finalSkillLv;
     public int renameCount;
     public int headIconID;
-    public List<RoleData> choosedRole;
+    public List<RoleData> choosedRole = new List<RoleData>();
     public Dictionary<int, RoleData> m_RoleDatas;
     /// <summary>The player's items by their idx.</summary>
     public Dictionary<int, ItemData> m_ItemDatas;
     /// <summary>The arcade (challenge) points spent; -10000 until the count is first taken.</summary>
     public int ConmuseArcadePoint;
+    /// <summary>Whether the fight plays itself (as a friend duel does).</summary>
+    public bool IsAutoMode;
 
     /// <summary>Starts the player with no heroes and an empty team.</summary>
     public void initialize()

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 /// <summary>
 /// One hero of the player.
 /// </summary>
@@ -12,6 +14,10 @@ public class RoleData
     public string _ImageIcon;
     public RoleSkillDatas _skillDatas = new RoleSkillDatas();
     public Cmd.ItemList_Response equipList = new Cmd.ItemList_Response();
+    /// <summary>The equipment the hero wears, by slot: the item's config id (the avatar's is its AvatarEquipment row).</summary>
+    public Dictionary<GearType, int> _Gears = new Dictionary<GearType, int>();
+    /// <summary>What the hero's equipment adds to its attributes, by attribute.</summary>
+    public Dictionary<int, int> m_EquipAttributes = new Dictionary<int, int>();
 
     public int GetEvoloveStar()
     {
@@ -34,9 +40,18 @@ public class RoleData
         _Quality = quality;
     }
 
-    /// <summary>The hero's attributes with its equipment: the friend challenge's part, not written yet.</summary>
+    /// <summary>Sums up what the equipment adds to the hero's attributes (each equipment's Attribute and AttributeValue in the Item table).</summary>
     public void CalculateHeroAttribute(Cmd.ItemList_Response equips)
     {
-        throw new System.NotImplementedException("RoleData.CalculateHeroAttribute");
+        m_EquipAttributes.Clear();
+        foreach (Cmd.ItemData_Response item in equips.list)
+        {
+            ItemConfig config = Singleton<ConfigMG>.Ins.m_ItemTable.GetConfigByKey(item.tid);
+            if (config == null || config.MainType != (int)ItenMainType.Equipment)
+                continue;
+            int value;
+            m_EquipAttributes.TryGetValue(config.Attribute, out value);
+            m_EquipAttributes[config.Attribute] = value + config.AttributeValue;
+        }
     }
 }

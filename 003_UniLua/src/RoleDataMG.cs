@@ -10,4 +10,13 @@ public static class RoleDataMG
         role._Level = level;
         return role;
     }
+
+    /// <summary>The ActorAdvanced row of the actor at that evolve star; 0 when there is none.</summary>
+    public static int GetActorAdvancedIdByEvolveStar(int configId, int star)
+    {
+        foreach (ActorAdvancedConfig config in Singleton<ConfigMG>.Ins.m_ActorAdvancedTable.GetConfig().Values)
+            if (config.ActorID == configId && config.EvolveStar == star)
+                return config.ID;
+        return 0;
+    }
 }

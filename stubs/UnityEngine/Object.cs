@@ -43,5 +43,16 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original) { return Prefabs.Clone(original, null); }
 
+        /// <summary>The components of that type on the active objects of the scene, in the scene's order.</summary>
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            List<Object> found = new List<Object>();
+            foreach (GameObject root in PlayerLoop.Roots())
+                foreach (Component c in root.GetComponentsInChildren<Component>())
+                    if (type.IsInstanceOfType(c))
+                        found.Add(c);
+            return found.ToArray();
+        }
+
     }
 }

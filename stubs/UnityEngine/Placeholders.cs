@@ -58,3 +58,22 @@ namespace UnityEngine
         }
     }
 }
+
+namespace UnityEngine
+{
+    public class Material : Object
+    {
+    }
+
+    public class Sprite : Object
+    {
+    }
+
+    public class AnimationClip : Object
+    {
+    }
+
+    public class SpriteRenderer : Component
+    {
+    }
+}

@@ -52,13 +52,38 @@ public static class TestData
             "210100148\t2\t3\tMsg_OwnCode\t\t\t\t\t0");
         Table("Vip", "320000000\t5\t2\t10", "320000003\t8\t5\t500", "320000004\t8\t5\t1000");
         Table("Item",
-            "100001\tIconAtlas\titem_gold\t2\t0\t0",
-            "100002\tIconAtlas\titem_energy\t2\t0\t0",
-            "100003\tIconAtlas\titem_token\t2\t0\t0",
-            "40001\tIconAtlas\titem_key\t2\t0\t0",
-            "50001\tIconAtlas\tsword\t1\t2\t3",
-            "50002\tIconAtlas\tbanner\t1\t7\t3",
-            "50003\tIconAtlas\tshield\t1\t1\t2");
+            "100001\tIconAtlas\titem_gold\t2\t0\t0\t0\t0",
+            "100002\tIconAtlas\titem_energy\t2\t0\t0\t0\t0",
+            "100003\tIconAtlas\titem_token\t2\t0\t0\t0\t0",
+            "40001\tIconAtlas\titem_key\t2\t0\t0\t0\t0",
+            "50001\tIconAtlas\tsword\t1\t2\t3\t1\t120",
+            "50002\tIconAtlas\tbanner\t1\t7\t3\t0\t0",
+            "50003\tIconAtlas\tshield\t1\t1\t2\t2\t80",
+            "60001\tIconAtlas\tzs_skin\t1\t8\t4\t0\t0");
+        // The levels: the friend duel's (3 s), one of seven monsters, and a guild battle's.
+        Table("Level", "130021001\t3\t", "100001\t90\t201,202,203,204,205,206,207", "130050001\t0\t");
+        Table("ActorCommon",
+            "1\tHero_ZS_Name\tHero_ZS_Describe\tHeroAtlas\tzs\tInsetAtlas\tzs_inset\t0\t\t0\t0",
+            "2\tHero_FS_Name\tHero_FS_Describe\tHeroAtlas\tfs\tInsetAtlas\tfs_inset\t0\t\t0\t0",
+            "3\tHero_GJS_Name\tHero_GJS_Describe\tHeroAtlas\tgjs\tInsetAtlas\tgjs_inset\t0\t\t0\t0",
+            "4\tHero_MS_Name\tHero_MS_Describe\tHeroAtlas\tms\tInsetAtlas\tms_inset\t0\t\t0\t0",
+            "201\tGoblin\t\t\t\t\t\t301\tbirth\t401\t501",
+            "202\tGoblin\t\t\t\t\t\t302\tbirth\t0\t0",
+            "203\tGoblin\t\t\t\t\t\t303\tbirth\t0\t0",
+            "204\tGoblin\t\t\t\t\t\t304\tbirth\t0\t0",
+            "205\tGoblin\t\t\t\t\t\t305\tbirth\t0\t0",
+            "206\tGoblin\t\t\t\t\t\t306\tbirth\t0\t0",
+            "207\tGoblin\t\t\t\t\t\t307\tbirth\t0\t0");
+        Table("ActorAdvanced", "1002\t1\t2\t311", "2002\t2\t2\t312");
+        Table("AvatarEquipment", "301\tm1\tatlas_m", "302\tm2\tatlas_m", "303\tm3\tatlas_m", "304\tm4\tatlas_m",
+            "305\tm5\tatlas_m", "306\tm6\tatlas_m", "307\tm7\tatlas_m", "311\tzs\tatlas_zs", "312\tfs\tatlas_fs");
+        Table("SkillMain", "401\t1\t451", "402\t3\t452", "403\t20\t0");
+        Table("NormalAttack", "451\t1\t0\t0\t2\t0\t0\t0\t0\t\t0");
+        Table("ActiveSkill", "452\t1,3\t0\t2");
+        Table("ActorSkill", "501\t402\t403\t0\t0\t0\t0\t0\t0\t0\t0\t0");
+        Table("SkillPreLoad", "403\t3\t0\t0\t2\t4");
+        Table("SkillBindEffect", "1\tstart", "3\tburn");
+        Table("SkillFlyEffect", "2\tarrow", "4\tspear");
         Table("GameEvent", "900001\t" + (int)GameEventType.UpgradeHero + "\t0\t2", "900002\t" + (int)GameEventType.UseGuildContribution + "\t0\t100");
         Table("Quest", "1\t0", "2\t900001", "3\t900001");
         Table("Mercenary", "1\t0", "2\t900002");
