@@ -1246,6 +1246,8 @@ namespace Cmd
         [ProtoMember(14)] public int avatar;
         [ProtoMember(15)] public int gold;
         [ProtoMember(16)] public int token;
+        [ProtoMember(17)] public List<Hero_Response> herolist = new List<Hero_Response>();
+        [ProtoMember(18)] public List<Team_Response> teamlist = new List<Team_Response>();
     }
 
     [ProtoContract]
@@ -1408,6 +1410,11 @@ namespace Cmd
     [ProtoContract]
     public class Team_Response
     {
+        [ProtoMember(1)] public int sit_1;
+        [ProtoMember(2)] public int sit_2;
+        [ProtoMember(3)] public int sit_3;
+        [ProtoMember(4)] public int sit_4;
+        [ProtoMember(5)] public TeamType type;
     }
 
     [ProtoContract]
@@ -1420,6 +1427,10 @@ namespace Cmd
         TeamType_Normal,
         TeamType_Fight,
         tType_FriendDefense,
+        Normal,
+        ChuZhan,
+        Yuanzheng,
+        WuJinChiJie,
     }
 
     [ProtoContract]

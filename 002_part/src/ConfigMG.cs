@@ -4,15 +4,18 @@
 public class ConfigMG : Singleton<ConfigMG>
 {
     public ActiveSkillTable m_ActiveSkillTable = new ActiveSkillTable();
+    public AdvancedNewTable m_AdvancedNewTable = new AdvancedNewTable();
     public ActorAdvancedTable m_ActorAdvancedTable = new ActorAdvancedTable();
     public ActorCommonTable m_ActorCommonTable = new ActorCommonTable();
     public ActorSkillTable m_ActorSkillTable = new ActorSkillTable();
     public AvatarEquipmentTable m_AvatarEquipmentTable = new AvatarEquipmentTable();
     public FriendPraiseTable m_FriendPraiseTable = new FriendPraiseTable();
     public GameEventTable m_GameEventTable = new GameEventTable();
+    public HeroShopTable m_HeroShopTable = new HeroShopTable();
     public IPConfigTable m_IPConfigTable = new IPConfigTable();
     public InviteFriendTable m_InviteFriendTable = new InviteFriendTable();
     public ItemTable m_ItemTable = new ItemTable();
+    public ItemJumpTable m_ItemJumpTable = new ItemJumpTable();
     public JumpInterfaceTable m_JumpInterfaceTable = new JumpInterfaceTable();
     public KeyWordTable m_KeyWordTable = new KeyWordTable();
     public LevelTable m_LevelTable = new LevelTable();

@@ -12,6 +12,11 @@ public class ItemConfig
     /// <summary>The hero's attribute an equipment raises (by its number), and by how much.</summary>
     public int Attribute;
     public int AttributeValue;
+    public string NameKey;
+    /// <summary>The ItemJump rows of the ways to get the item, split by commas ("210200000": none).</summary>
+    public string ItemJumpID;
+    /// <summary>The shop that sells it; 0 for none.</summary>
+    public int ShopId;
 
     public ItemConfig()
     {

@@ -75,6 +75,9 @@ public class ItemTable
             config.Quality = TypeFunc.GetIntFromString(configData[5]);
             config.Attribute = TypeFunc.GetIntFromString(configData[6]);
             config.AttributeValue = TypeFunc.GetIntFromString(configData[7]);
+            config.NameKey = configData[8];
+            config.ItemJumpID = configData[9];
+            config.ShopId = TypeFunc.GetIntFromString(configData[10]);
         }
         catch (Exception e)
         {

@@ -61,6 +61,7 @@ public static class AllEvent
     public const string Popup_One_Message_With_Text = "Popup_One_Message_With_Text";
     public const string Refresh_CurrentSrv = "Refresh_CurrentSrv";
     public const string Relegate_Guild_Member_Success = "Relegate_Guild_Member_Success";
+    public const string Role_Out_Fight_Refresh = "Role_Out_Fight_Refresh";
     public const string Select_Invite_Friend = "Select_Invite_Friend";
     public const string UiFactory_Destroyed_Prefab = "UiFactory_Destroyed_Prefab";
     public const string UiFactory_Displayed_Prefab = "UiFactory_Displayed_Prefab";

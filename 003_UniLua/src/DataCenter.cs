@@ -217,6 +217,7 @@ public class DataCenter : Singleton<DataCenter>
         m_PlayerData.headIconID = rd.avatar;//头像
         m_PlayerData.gold = rd.gold;
         m_PlayerData.token = rd.token;
+        mGameRoleSystemUiData.Initialize(rd);
 
         EventMG.GameEvent.PostEvent(GameEventType.LoginVIPUser, null, null, EventHandleType.InUpdate);
         Singleton<SystemMG>.Ins.Init();

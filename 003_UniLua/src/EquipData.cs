@@ -17,6 +17,8 @@ public class EquipData
     {
         if (equipConfig == null) return null;
         EquipData equipData = new EquipData();
+        equipData.listId = equipConfig.listId;
+        equipData.currentLevel = equipConfig.currentLevel;
         return equipData;
     }
     /// <summary>

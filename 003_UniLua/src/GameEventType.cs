@@ -11,6 +11,7 @@ public enum GameEventType
     AddFriends,
     StealPhysicalTimes,
     CreateOrAddGuild,
+    OutToFightHero,
     UpgradeHero = 201,
     UpgradeEquip = 202,
     UseAppointItem = 203,

@@ -93,6 +93,40 @@ public class GameRoleSystemUiData
     }
 
     /// <summary>
+    /// Initializes afresh, then takes the player's heroes from the role reply: each is hired (its
+    /// role and combat actor with it), the seats of each type's team are laid out, and the ordinary
+    /// team is the heroes of its seats.
+    /// </summary>
+    public void Initialize(Cmd.Role_Reponse role)
+    {
+        Initialize();
+        foreach (Cmd.Hero_Response hero in role.herolist)
+        {
+            RoleData data = RoleDataMG.GetRoleDataForPlayer(hero.herotid, hero.herolv);
+            data.SetQuality(hero.quality, true);
+            data.expQuality = hero.qualexp;
+            data.SetEvoloveStar(hero.advlv);
+            AddHireHero(data);
+        }
+        foreach (Cmd.Team_Response team in role.teamlist)
+        {
+            OutFightTeam seats = new OutFightTeam { sit1_heroID = team.sit_1, sit2_heroID = team.sit_2, sit3_heroID = team.sit_3, sit4_heroID = team.sit_4 };
+            switch (team.type)
+            {
+                case TeamType.Normal: mOutFightTeam = seats; break;
+                case TeamType.Yuanzheng: mYuanzhengOutFightTeam = seats; break;
+                case TeamType.ChuZhan: mArenaOutFightTeam = seats; break;
+                case TeamType.WuJinChiJie: mArcadeOutFightTeam = seats; break;
+            }
+        }
+        PlayerData player = Singleton<DataCenter>.Ins.m_PlayerData;
+        player.choosedRole = new List<RoleData>();
+        foreach (int heroId in new[] { mOutFightTeam.sit1_heroID, mOutFightTeam.sit2_heroID, mOutFightTeam.sit3_heroID, mOutFightTeam.sit4_heroID })
+            if (player.m_RoleDatas.ContainsKey(heroId))
+                player.choosedRole.Add(player.m_RoleDatas[heroId]);
+    }
+
+    /// <summary>
     /// Linear search by template id; returns null when no hero matches.
     /// </summary>
     public Cmd.Hero_Response GetHero_ResponseByHeroId(int heroId)
@@ -108,8 +142,8 @@ public class GameRoleSystemUiData
     }
 
     /// <summary>
-    /// Appends to the hire list and replaces any player role and combat actor already held under
-    /// heroID. Needs m_CombatData to exist.
+    /// Appends to the hire list and to all the heroes, and replaces any player role and combat actor
+    /// already held under heroID. Needs m_CombatData to exist.
     /// </summary>
     public void AddHireHero(RoleData role)
     {
@@ -118,6 +152,7 @@ public class GameRoleSystemUiData
         hir.advlv = role.GetEvoloveStar();
         hir.herotid = role._ConfigId;
         hir.herolv = role._Level;
+        mAllheroList.list.Add(hir);
 		Singleton<DataCenter>.Ins.m_PlayerData.m_RoleDatas[role.heroID] = role;
         ActorData combatData = new ActorData(role);
 		Singleton<DataCenter>.Ins.m_CombatData.m_CombatActorDatas[role.heroID] = combatData;

@@ -522,7 +522,8 @@ public class HeroAvatarSlot : MonoBehaviour {
         }
         RoleData data = null;
         data = Singleton<DataCenter>.Ins.choosedRole[index];
-        Singleton<DataCenter>.Ins.mGameRoleSystemUiData.mHireHeroList.Add(data);
+        if (!Singleton<DataCenter>.Ins.mGameRoleSystemUiData.mHireHeroList.Contains(data))
+            Singleton<DataCenter>.Ins.mGameRoleSystemUiData.mHireHeroList.Add(data);
         Singleton<DataCenter>.Ins.choosedRole.RemoveAt(index);
         
         // Resets the selection when it now points past the shortened team.

@@ -75,6 +75,16 @@ public class PlayDataController
         return item;
     }
 
+    /// <summary>How many of the items of that config id the player has in the bag (a BagType: the items' main type).</summary>
+    public int GetItemNumByConfigId(int configId, int bagType)
+    {
+        int count = 0;
+        foreach (ItemData item in Singleton<DataCenter>.Ins.m_PlayerData.m_ItemDatas.Values)
+            if (item._ConfigId == configId && Singleton<ConfigMG>.Ins.m_ItemTable.GetConfigByKey(configId).MainType == bagType)
+                count += item._Num;
+        return count;
+    }
+
     /// <summary>Takes num of the items of that config id from the player; an item used up goes.</summary>
     public void DeleteItemFromConfigID(int configId, int num)
     {

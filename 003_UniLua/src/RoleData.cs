@@ -18,6 +18,8 @@ public class RoleData
     public Dictionary<GearType, int> _Gears = new Dictionary<GearType, int>();
     /// <summary>What the hero's equipment adds to its attributes, by attribute.</summary>
     public Dictionary<int, int> m_EquipAttributes = new Dictionary<int, int>();
+    /// <summary>The hero's attributes, by attribute (its max HP: [8]._PropertiesChangeByValue[5]).</summary>
+    public Dictionary<int, RoleAttributeData> m_AttributeDatas = new Dictionary<int, RoleAttributeData>();
 
     public int GetEvoloveStar()
     {

@@ -3,4 +3,6 @@
 /// </summary>
 public class ShopHeroData
 {
+    /// <summary>Its row of the HeroShop table.</summary>
+    public HeroShopConfig heroShopConfig;
 }

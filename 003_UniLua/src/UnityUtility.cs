@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -67,6 +68,35 @@ public static class UnityUtility
             grid.Reposition();
         if (draggablePanel != null)
             draggablePanel.GetComponent<UIDraggablePanelEx>().ResetPosition();
+    }
+
+    /// <summary>The text in the colour of the hero quality (the AdvancedNew table's).</summary>
+    public static string GetColourStringByQuality(string text, int quality)
+    {
+        return "[" + Singleton<ConfigMG>.Ins.m_AdvancedNewTable.GetConfigByKey(quality).Colour + "]" + text + "[-]";
+    }
+
+    /// <summary>Tints the sprite in the colour of the hero quality (the AdvancedNew table's).</summary>
+    public static void SetHeroColourByEvolveStar(UISprite sprite, int quality)
+    {
+        AdvancedNewConfig config = Singleton<ConfigMG>.Ins.m_AdvancedNewTable.GetConfigByKey(quality);
+        if (config == null)
+            return;
+        int rgb = Convert.ToInt32(config.Colour, 16);
+        sprite.color = new Color32((byte)(rgb >> 16), (byte)(rgb >> 8), (byte)rgb, 255);
+    }
+
+    /// <summary>
+    /// Lays count objects of the list out from start, interval apart and centred on the centre: in
+    /// a row when horizontal, else in a column.
+    /// </summary>
+    public static void SetUIGameObjectPosCenter(bool horizontal, Vector3 center, float interval, List<Transform> list, int start, int count)
+    {
+        for (int i = 0; i < count && start + i < list.Count; i++)
+        {
+            float offset = (i - (count - 1) / 2f) * interval;
+            list[start + i].localPosition = horizontal ? new Vector3(center.x + offset, center.y, center.z) : new Vector3(center.x, center.y - offset, center.z);
+        }
     }
 
     /// <summary>Shows or hides the child at the path.</summary>

@@ -2,8 +2,8 @@
 //   <path from the root>\t<Component>[,<Component>...][\t<field>=<value> ...]
 // (the root's line holds its name). The third cell, pairs split by spaces, sets fields of the
 // line's components as the editor saves them: a number, true/false, a name of an enum or a text
-// (no spaces); a reference field takes the name of an object in the prefab (an array, names split
-// by commas); "active=false" saves the object inactive. A script's serialized reference field
+// (no spaces); a reference field takes the name of an object in the prefab (an array or a list,
+// names split by commas); "active=false" saves the object inactive. A script's serialized reference field
 // (public or [SerializeField], of a UnityEngine.Object type) left unset is bound to the object of
 // its name in the prefab, the nearest one under the script's own object first, or that object's
 // component of the field's type (else a component of that type on the script's own object); a
@@ -105,6 +105,13 @@ namespace UnityEngine
                         array.SetValue(ValueOn(NamedOrFail(file, root, names[i]), type.GetElementType(), pending), i);
                     value = array;
                 }
+                else if (ObjectList(type) != null)
+                {
+                    IList list = (IList)Activator.CreateInstance(type);
+                    foreach (string named in text.Split(','))
+                        list.Add(ValueOn(NamedOrFail(file, root, named), ObjectList(type), pending));
+                    value = list;
+                }
                 else if (typeof(Object).IsAssignableFrom(type))
                     value = ValueOn(NamedOrFail(file, root, text), type, pending);
                 else if (type.IsEnum)
@@ -115,6 +122,15 @@ namespace UnityEngine
                 return;
             }
             throw new InvalidDataException(file + ": no field " + name + " on " + go.name);
+        }
+
+        /// <summary>The element type of a list of engine objects (which the engine saves as it does an array), else null.</summary>
+        private static Type ObjectList(Type type)
+        {
+            if (!type.IsGenericType || type.GetGenericTypeDefinition() != typeof(List<>))
+                return null;
+            Type element = type.GetGenericArguments()[0];
+            return typeof(Object).IsAssignableFrom(element) ? element : null;
         }
 
         private static GameObject NamedOrFail(string file, GameObject root, string name)
@@ -151,6 +167,11 @@ namespace UnityEngine
                 if (type.IsArray && typeof(Object).IsAssignableFrom(type.GetElementType()))
                 {
                     field.SetValue(component, Array.CreateInstance(type.GetElementType(), 0));
+                    continue;
+                }
+                if (ObjectList(type) != null)
+                {
+                    field.SetValue(component, Activator.CreateInstance(type));
                     continue;
                 }
                 if (!typeof(Object).IsAssignableFrom(type))

@@ -92,6 +92,19 @@ namespace UnityEngine
 
         private static float Divide(float value, float by) { return by == 0f ? 0f : value / by; }
 
+        public Quaternion rotation
+        {
+            get { return m_Parent == null ? localRotation : m_Parent.rotation * localRotation; }
+            set { localRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
+        }
+
+        /// <summary>The rotation in the world as angles in degrees (0 to 360) about x, y and z.</summary>
+        public Vector3 eulerAngles
+        {
+            get { return rotation.eulerAngles; }
+            set { rotation = Quaternion.Euler(value); }
+        }
+
         public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle)); }
 
         public void Rotate(Vector3 eulerAngles) { localRotation = localRotation * Quaternion.Euler(eulerAngles); }

@@ -41,6 +41,11 @@ public static class TestData
             "210000003\t1\t3\tMsg_Name {0}\tBtn_Ok\tBtn_No\t\t\t0",
             "210000047\t1\t4\tMsg_Short\tBtn_Ok\t\t\t\t0",
             "210000149\t1\t4\tMsg_210000149\tBtn_Ok\t\t\t\t0",
+            "210100003\t2\t3\tMsg_KeepOneHero\t\t\t\t\t0",
+            "210100013\t2\t3\tMsg_TeamFull\t\t\t\t\t0",
+            "210100070\t2\t3\tMsg_HeroInTeam\t\t\t\t\t0",
+            "210100111\t2\t3\tMsg_LevelLocked\t\t\t\t\t0",
+            "210100160\t2\t3\tMsg_SystemClosed\t\t\t\t\t0",
             "210100015\t2\t3\tMsg_Added\t\t\t\t\t0",
             "210100060\t2\t3\tMsg_FriendsFull\t\t\t\t\t0",
             "210100078\t2\t3\tMsg_BannedWord\t\t\t\t\t0",
@@ -52,14 +57,23 @@ public static class TestData
             "210100148\t2\t3\tMsg_OwnCode\t\t\t\t\t0");
         Table("Vip", "320000000\t5\t2\t10", "320000003\t8\t5\t500", "320000004\t8\t5\t1000");
         Table("Item",
-            "100001\tIconAtlas\titem_gold\t2\t0\t0\t0\t0",
-            "100002\tIconAtlas\titem_energy\t2\t0\t0\t0\t0",
-            "100003\tIconAtlas\titem_token\t2\t0\t0\t0\t0",
-            "40001\tIconAtlas\titem_key\t2\t0\t0\t0\t0",
-            "50001\tIconAtlas\tsword\t1\t2\t3\t1\t120",
-            "50002\tIconAtlas\tbanner\t1\t7\t3\t0\t0",
-            "50003\tIconAtlas\tshield\t1\t1\t2\t2\t80",
-            "60001\tIconAtlas\tzs_skin\t1\t8\t4\t0\t0");
+            "100001\tIconAtlas\titem_gold\t2\t0\t0\t0\t0\tItem_Gold\t210200000\t0",
+            "100002\tIconAtlas\titem_energy\t2\t0\t0\t0\t0\tItem_Energy\t210200000\t0",
+            "100003\tIconAtlas\titem_token\t2\t0\t0\t0\t0\tItem_Token\t210200000\t0",
+            "40001\tIconAtlas\titem_key\t2\t0\t0\t0\t0\tItem_Key\t210200000\t0",
+            "40002\tIconAtlas\titem_scroll\t2\t0\t4\t0\t0\tItem_Scroll\t210200001,210200003\t7",
+            "40003\tIconAtlas\titem_ore\t2\t0\t1\t0\t0\tItem_Ore\t210200002\t0",
+            "50001\tIconAtlas\tsword\t1\t2\t3\t1\t120\tItem_Sword\t210200000\t0",
+            "50002\tIconAtlas\tbanner\t1\t7\t3\t0\t0\tItem_Banner\t210200000\t0",
+            "50003\tIconAtlas\tshield\t1\t1\t2\t2\t80\tItem_Shield\t210200000\t0",
+            "60001\tIconAtlas\tzs_skin\t1\t8\t4\t0\t0\tItem_Skin\t210200000\t0");
+        // The ways to get an item: none, the friend panel, a level, and one of a closed system (Mercenary 2) from level 30.
+        Table("ItemJump",
+            "210200000\tIconAtlas\tway_none\tWay_None\t0\t0\t0",
+            "210200001\tIconAtlas\tway_friend\tWay_Friend\t2\t1\t1",
+            "210200002\tIconAtlas\tway_level\tWay_Level\t5\t1\t1",
+            "210200003\tIconAtlas\tway_guild\tWay_Guild\t2\t30\t2");
+        Table("JumpInterface", "1\t2\t0", "2\t3\t0", "3\t4\t0", "4\t5\t0", "5\t1\t100001");
         // The levels: the friend duel's (3 s), one of seven monsters, and a guild battle's.
         Table("Level", "130021001\t3\t", "100001\t90\t201,202,203,204,205,206,207", "130050001\t0\t");
         Table("ActorCommon",

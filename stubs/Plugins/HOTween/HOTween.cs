@@ -9,14 +9,15 @@ using UnityEngine;
 
 namespace Holoville.HOTween.Core
 {
-}
-
-namespace Holoville.HOTween
-{
     public class TweenDelegate
     {
         public delegate void TweenCallback();
     }
+}
+
+namespace Holoville.HOTween
+{
+    using Holoville.HOTween.Core;
 
     public class TweenParms
     {

@@ -33,6 +33,23 @@ public static class NGUITools
         return go;
     }
 
+    private static AudioSource mSound;
+
+    /// <summary>Plays the clip once on the UI's sound source (an object of its own, kept across scenes).</summary>
+    public static AudioSource PlaySound(AudioClip clip)
+    {
+        if (clip == null)
+            return null;
+        if (mSound == null)
+        {
+            GameObject go = new GameObject("NGUITools sound");
+            Object.DontDestroyOnLoad(go);
+            mSound = go.AddComponent<AudioSource>();
+        }
+        mSound.PlayOneShot(clip);
+        return mSound;
+    }
+
     /// <summary>The text without its colour tags ([RRGGBB] and [-]).</summary>
     public static string StripSymbols(string text)
     {
