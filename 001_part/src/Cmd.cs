@@ -359,6 +359,7 @@ namespace Cmd
     [ProtoContract]
     public class Count_Request
     {
+        [ProtoMember(1)] public int num;
     }
 
     [ProtoContract]

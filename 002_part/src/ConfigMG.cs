@@ -9,6 +9,8 @@ public class ConfigMG : Singleton<ConfigMG>
     public ActorCommonTable m_ActorCommonTable = new ActorCommonTable();
     public ActorSkillTable m_ActorSkillTable = new ActorSkillTable();
     public AvatarEquipmentTable m_AvatarEquipmentTable = new AvatarEquipmentTable();
+    public ClickGuideTable m_ClickGuideTable = new ClickGuideTable();
+    public EventBaseTable m_EventBaseTable = new EventBaseTable();
     public FriendPraiseTable m_FriendPraiseTable = new FriendPraiseTable();
     public GameEventTable m_GameEventTable = new GameEventTable();
     public HeroShopTable m_HeroShopTable = new HeroShopTable();
@@ -19,9 +21,11 @@ public class ConfigMG : Singleton<ConfigMG>
     public JumpInterfaceTable m_JumpInterfaceTable = new JumpInterfaceTable();
     public KeyWordTable m_KeyWordTable = new KeyWordTable();
     public LevelTable m_LevelTable = new LevelTable();
+    public MainGuideTable m_MainGuideTable = new MainGuideTable();
     public MercenaryTable m_MercenaryTable = new MercenaryTable();
     public MailTable m_MailTable = new MailTable();
     public MercenaryHeadTable m_MercenaryHeadTable = new MercenaryHeadTable();
+    public MessageBoxTable m_MessageBoxTable = new MessageBoxTable();
     public MessageTable m_MessageTable = new MessageTable();
     public MineTable m_MineTable = new MineTable();
     public MonomerBuffTable m_MonomerBuffTable = new MonomerBuffTable();
@@ -57,6 +61,7 @@ public class ConfigMG : Singleton<ConfigMG>
     public SkillMainTable m_SkillMainTable = new SkillMainTable();
     public SkillPreLoadTable m_SkillPreLoadTable = new SkillPreLoadTable();
     public SoundTable m_SoundTable = new SoundTable();
+    public SubGuideTable m_SubGuideTable = new SubGuideTable();
     public UnionMainTable m_UnionMainTable = new UnionMainTable();
     public VipTable m_VipTable = new VipTable();
 }

@@ -13,6 +13,7 @@ public static class AllEvent
     public const string Check_Guild_Wrong = "Check_Guild_Wrong";
     public const string Create_Guild_Response = "Create_Guild_Response";
     public const string Dismiss_Guild_Member_Success = "Dismiss_Guild_Member_Success";
+    public const string Dialog_Finish = "Dialog_Finish";
     public const string Elevate_Guild_Member_Success = "Elevate_Guild_Member_Success";
     public const string Exit_Guild_Success = "Exit_Guild_Success";
     public const string Confirm_Invitation_Code = "Confirm_Invitation_Code";
@@ -63,6 +64,7 @@ public static class AllEvent
     public const string Relegate_Guild_Member_Success = "Relegate_Guild_Member_Success";
     public const string Role_Out_Fight_Refresh = "Role_Out_Fight_Refresh";
     public const string Select_Invite_Friend = "Select_Invite_Friend";
+    public const string Tuto_Fini_One_Talk = "Tuto_Fini_One_Talk";
     public const string UiFactory_Destroyed_Prefab = "UiFactory_Destroyed_Prefab";
     public const string UiFactory_Displayed_Prefab = "UiFactory_Displayed_Prefab";
 }

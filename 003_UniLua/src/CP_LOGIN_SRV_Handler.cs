@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The reply to entering the game on a server: the player's role. The main scene then takes the
-/// start screen's place.
+/// start screen's place, presses are routed to the guide, and the role's guide starts.
 /// </summary>
 public class CP_LOGIN_SRV_Handler : IBaseMsgHandler
 {
@@ -22,5 +22,7 @@ public class CP_LOGIN_SRV_Handler : IBaseMsgHandler
         if (UiFactory.Ins.cachePrefab.TryGetValue(UiPrefabName.StartGamePanel, out start))
             UiFactory.Ins.UnshowUI(start);
         UiFactory.Ins.ShowUI(UiPrefabName.MainScene, true, false);
+        Singleton<OnClickRectMG>.Ins.Init();
+        Singleton<GuideMG>.Ins.CreateMainGuide(Singleton<DataCenter>.Ins.m_PlayerData.m_LastNewbies);
     }
 }

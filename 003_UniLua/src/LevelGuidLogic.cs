@@ -9,6 +9,7 @@ using Object = UnityEngine.Object;
 public class LevelGuidLogic : iCombatLogic
 {
     public CallbackDelegate OnGuidFinishedCallback;
+    private static CallbackDelegate s_OnGuidFinished;
 
     private GameObject _RoleController;
     private GameObject _Tuto;
@@ -40,6 +41,20 @@ public class LevelGuidLogic : iCombatLogic
     }
 
     int currentStepIndex = 0;
+
+    /// <summary>
+    /// The main guide's level guide: the first level's guide made after this calls back when its
+    /// last step ends.
+    /// </summary>
+    public static void Init(CallbackDelegate _Callback)
+    {
+        s_OnGuidFinished = _Callback;
+    }
+
+    void Awake()
+    {
+        OnGuidFinishedCallback = s_OnGuidFinished;
+    }
 
     /// <summary>
     /// Nothing happens until a UI_Show_Dialog event sets start. The controller root is looked up by
@@ -246,6 +261,9 @@ public class LevelGuidLogic : iCombatLogic
     void FinishCurStep()
     {
         currentStepIndex++;
+        // The second cast (step 3) was the last step.
+        if (currentStepIndex == 4 && OnGuidFinishedCallback != null)
+            OnGuidFinishedCallback(null);
     }
 
     /// <summary>

@@ -5,4 +5,6 @@ public class LevelInfo
 {
     /// <summary>Whether the level is still closed to the player.</summary>
     public bool isLocked;
+    /// <summary>Whether the player has passed the level.</summary>
+    public bool isPassed;
 }

@@ -6,8 +6,8 @@ using UnityEngine;
 /// Enters and ends the levels. A level's start data holds 0: its Level row, 1: the team (roles, or
 /// the ids of the player's heroes), 2: in a duel the other side's roles. Preparing a level sets the
 /// combat data up for the mode set in it, preloads the first wave, then starts loading the rest,
-/// makes the mode's logics and lets the player enter the room. A friend challenge's start enters
-/// its level as a friend duel.
+/// makes the mode's logics (and the first level's guide) and lets the player enter the room. A
+/// friend challenge's start enters its level as a friend duel.
 /// </summary>
 public class LevelMG : BaseMonoMG<LevelMG>
 {
@@ -96,6 +96,9 @@ public class LevelMG : BaseMonoMG<LevelMG>
                 m_Logics.Add(new GameObject("LevelWinOrLoseLogic").AddComponent<LevelWinOrLoseLogic>());
                 break;
         }
+        LevelGuidLogic guide = LevelGuidLogic.CreateLevelGuidLogic(combat.m_LevelConfig);
+        if (guide != null)
+            m_Logics.Add(guide);
         DebugEx.Info("Level " + combat.m_LevelConfig.ID + " entered (" + combat.m_Mode + ", " + combat.m_CombatActorDatas.Count + " heroes, time limit " + combat.m_LevelConfig.TimeLimit + " s)");
         CombatSystem.Ins.BroadcastEvent(CombatEvent.Player_Enter_Room, null);
     }

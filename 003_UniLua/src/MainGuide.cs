@@ -78,7 +78,7 @@ public class MainGuide
         }
         else
         {
-            TutorialLevelGuid.Init(FinishMainGuide);
+            LevelGuidLogic.Init(FinishMainGuide);
         }
 
         // A positive DethLevel adds a second event that ends the guide early.
@@ -95,6 +95,9 @@ public class MainGuide
     /// </summary>
     public void FinishMainGuide(object _Obj)
     {
+        // A guide already finished (released) takes no second finish.
+        if (this.m_GuideDataRef == null)
+            return;
         int iMainGuideID = this.m_GuideDataRef._GuideConfig.NextMainGuide;
         Singleton<DataCenter>.Ins.m_PlayerData.m_LastNewbies = iMainGuideID;
 

@@ -141,7 +141,7 @@ public class SubGuide
             this.m_LockDrag = false;
             Singleton<GlobalMG>.Ins.m_MainScene.SetMainSceneBoxCanDrag(true);
         }
-        else if (this.m_GuideDataRef._GuideConfig.EndControlType == 2 && null != this.m_Dialog)
+        if (this.m_GuideDataRef._GuideConfig.EndControlType == 2 && null != this.m_Dialog)
             Singleton<NotificationMG>.Ins.RemoveListener(AllEvent.Tuto_Fini_One_Talk, OnFinishGuide);
     }
 
@@ -358,7 +358,6 @@ public class SubGuide
     /// </summary>
     protected void SkipGuide(object _Obj)
     {
-        this.FinishGuide();
         Singleton<GuideMG>.Ins.FinishMainGuide();
     }
 
@@ -383,6 +382,9 @@ public class SubGuide
                 this.m_LockDrag = false;
                 Singleton<GlobalMG>.Ins.m_MainScene.SetMainSceneBoxCanDrag(true);
             }
+
+            if (null != this.m_Block)
+                UnityEngine.Object.Destroy(this.m_Block.gameObject);
             return;
         }
 

@@ -6,4 +6,5 @@ public enum SysEventType
     UISys_EnableUI,
     UISys_DisableUI,
     QuestSys_UpdateData,
+    GuideSys_FinishSubGuide,
 }

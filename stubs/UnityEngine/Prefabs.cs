@@ -1,9 +1,10 @@
 // The stand-in's prefabs. A prefab file is plain text, one object a line, root first:
 //   <path from the root>\t<Component>[,<Component>...][\t<field>=<value> ...]
 // (the root's line holds its name). The third cell, pairs split by spaces, sets fields of the
-// line's components as the editor saves them: a number, true/false, a name of an enum or a text
-// (no spaces); a reference field takes the name of an object in the prefab (an array or a list,
-// names split by commas); "active=false" saves the object inactive. A script's serialized reference field
+// line's components as the editor saves them: a number, true/false, a name of an enum, a text
+// (no spaces) or a vector ("x,y,z": a collider's size, an object's localPosition); a reference
+// field takes the name of an object in the prefab (an array or a list, names split by commas);
+// "active=false" saves the object inactive. A script's serialized reference field
 // (public or [SerializeField], of a UnityEngine.Object type) left unset is bound to the object of
 // its name in the prefab, the nearest one under the script's own object first, or that object's
 // component of the field's type (else a component of that type on the script's own object); a
@@ -116,6 +117,11 @@ namespace UnityEngine
                     value = ValueOn(NamedOrFail(file, root, text), type, pending);
                 else if (type.IsEnum)
                     value = Enum.Parse(type, text);
+                else if (type == typeof(Vector3))
+                {
+                    string[] v = text.Split(',');
+                    value = new Vector3(float.Parse(v[0], CultureInfo.InvariantCulture), float.Parse(v[1], CultureInfo.InvariantCulture), float.Parse(v[2], CultureInfo.InvariantCulture));
+                }
                 else
                     value = Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
                 field.SetValue(c, value);

@@ -77,6 +77,28 @@ namespace UnityEngine
             set { localPosition = m_Parent == null ? value : m_Parent.InverseTransformPoint(value); }
         }
 
+        /// <summary>The scale in the world: the scales of the object and its parents multiplied.</summary>
+        public Vector3 lossyScale { get { return m_Parent == null ? localScale : Vector3.Scale(m_Parent.lossyScale, localScale); } }
+
+        /// <summary>The matrix taking a point of the world into the object's own space.</summary>
+        public Matrix4x4 worldToLocalMatrix
+        {
+            get
+            {
+                Vector3 o = InverseTransformPoint(Vector3.zero);
+                Vector3 x = InverseTransformPoint(new Vector3(1, 0, 0)) - o;
+                Vector3 y = InverseTransformPoint(new Vector3(0, 1, 0)) - o;
+                Vector3 z = InverseTransformPoint(new Vector3(0, 0, 1)) - o;
+                return new Matrix4x4
+                {
+                    m00 = x.x, m01 = y.x, m02 = z.x, m03 = o.x,
+                    m10 = x.y, m11 = y.y, m12 = z.y, m13 = o.y,
+                    m20 = x.z, m21 = y.z, m22 = z.z, m23 = o.z,
+                    m33 = 1f,
+                };
+            }
+        }
+
         public Vector3 TransformPoint(Vector3 point)
         {
             Vector3 local = localRotation * Vector3.Scale(localScale, point) + localPosition;

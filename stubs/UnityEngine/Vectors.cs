@@ -124,6 +124,22 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>A rectangle from its corner (x, y) and its size; the far edges lie outside it.</summary>
+    public struct Rect
+    {
+        public float x, y, width, height;
+
+        public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+
+        public bool Contains(Vector2 point) { return point.x >= x && point.x < x + width && point.y >= y && point.y < y + height; }
+    }
+
+    /// <summary>A 4x4 matrix, m[row][column].</summary>
+    public struct Matrix4x4
+    {
+        public float m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23, m30, m31, m32, m33;
+    }
+
     public struct Color
     {
         public float r, g, b, a;

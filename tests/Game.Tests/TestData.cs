@@ -75,7 +75,7 @@ public static class TestData
             "210200003\tIconAtlas\tway_guild\tWay_Guild\t2\t30\t2");
         Table("JumpInterface", "1\t2\t0", "2\t3\t0", "3\t4\t0", "4\t5\t0", "5\t1\t100001");
         // The levels: the friend duel's (3 s), one of seven monsters, and a guild battle's.
-        Table("Level", "130021001\t3\t", "100001\t90\t201,202,203,204,205,206,207", "130050001\t0\t");
+        Table("Level", "130021001\t3\t", "100001\t90\t201,202,203,204,205,206,207", "130050001\t0\t", "130000002\t0\t");
         Table("ActorCommon",
             "1\tHero_ZS_Name\tHero_ZS_Describe\tHeroAtlas\tzs\tInsetAtlas\tzs_inset\t0\t\t0\t0",
             "2\tHero_FS_Name\tHero_FS_Describe\tHeroAtlas\tfs\tInsetAtlas\tfs_inset\t0\t\t0\t0",
@@ -98,7 +98,25 @@ public static class TestData
         Table("SkillPreLoad", "403\t3\t0\t0\t2\t4");
         Table("SkillBindEffect", "1\tstart", "3\tburn");
         Table("SkillFlyEffect", "2\tarrow", "4\tspear");
-        Table("GameEvent", "900001\t" + (int)GameEventType.UpgradeHero + "\t0\t2", "900002\t" + (int)GameEventType.UseGuildContribution + "\t0\t100");
+        Table("GameEvent", "900001\t" + (int)GameEventType.UpgradeHero + "\t0\t2", "900002\t" + (int)GameEventType.UseGuildContribution + "\t0\t100",
+            "1\t" + (int)GameEventType.WonLevelStar + "\t0\t0", "900003\t" + (int)GameEventType.UpgradeEquip + "\t0\t1");
+        // The guides: 1 is the shipped one (a click on ActivityBtn, then a talk); 2 waits for two
+        // hero upgrades, ends a step on an equipment upgrade and the next at once, then starts 1;
+        // 3 is the first level's guide; 4 (its one step skippable) starts 1; 5, the level's guide,
+        // ends early on an equipment upgrade and starts 1; 6 locks the drag for a step ended by a talk.
+        Table("MainGuide", "1\t1\t1\t0\t101\t102\t0", "2\t1\t900001\t0\t201\t202\t1", "3\t2\t1\t0\t0\t0\t0",
+            "4\t1\t1\t0\t401\t401\t1", "5\t2\t1\t900003\t0\t0\t1", "6\t1\t1\t0\t601\t602\t0");
+        Table("SubGuide",
+            "101\t2\t3\t0\t102\t101\t101\t101\t1",
+            "102\t2\t2\t0\t0\t0\t102\t0\t1",
+            "201\t2\t1\t900003\t202\t0\t0\t101\t0",
+            "202\t2\t0\t0\t0\t0\t0\t0\t0",
+            "401\t2\t1\t900003\t0\t0\t0\t101\t1",
+            "601\t2\t2\t0\t602\t102\t101\t0\t0",
+            "602\t2\t2\t0\t0\t0\t102\t0\t0");
+        Table("ClickGuide", "101\tActivityBtn\t1\t-200\t1\t1\t1\t0\t0\t1\t0\t60\t0", "102\tActivityBtn\t0\t0\t1\t1\t0\t0\t0\t0\t0\t0\t0");
+        Table("MessageBox", "101\t0\tTuto_Msg_1\t0\t-200");
+        Table("EventBase", "101\t16777215\tTuto_Talk_1", "102\t16777215\tTuto_Talk_2");
         Table("Quest", "1\t0", "2\t900001", "3\t900001");
         Table("Mercenary", "1\t0", "2\t900002");
     }

@@ -39,6 +39,7 @@ public static class TestWorld
     public static void Clear(bool keepSave = false)
     {
         TestData.Use();
+        Singleton<GuideMG>.Ins.CreateMainGuide(0);
         PlayerLoop.Reset();
         Singleton<NotificationMG>.Ins.Cleanup();
         TimeMG.Instance().setServerTime(0);

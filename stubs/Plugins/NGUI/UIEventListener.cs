@@ -2,8 +2,12 @@
 // UI camera does: the ray through the object's centre hits the nearest enabled collider (lowest
 // z); the object gets OnPress(true), OnPress(false) and OnClick only when that collider is its own.
 // A click selects its object: the object selected before gets OnSelect(false), the new one
-// OnSelect(true).
+// OnSelect(true). Each press delivered is first handed to the game's hook, UICamera.OnPress, with
+// currentTouch holding the object pressed and its place on screen (pixels from the bottom left;
+// the UI's origin is the screen's centre).
 using UnityEngine;
+
+public delegate void PressFunc();
 
 public class UIEventListener : MonoBehaviour
 {
@@ -31,6 +35,18 @@ public class UIEventListener : MonoBehaviour
 
 public static class UICamera
 {
+    public class MouseOrTouch
+    {
+        public Vector2 pos;
+        public GameObject pressed;
+    }
+
+    /// <summary>The game's hook, called for each press delivered.</summary>
+    public static PressFunc OnPress;
+
+    /// <summary>The press being delivered.</summary>
+    public static MouseOrTouch currentTouch = new MouseOrTouch();
+
     /// <summary>The object the last click selected.</summary>
     public static GameObject selectedObject { get; private set; }
 
@@ -54,6 +70,9 @@ public static class UICamera
                     return false;
             }
         }
+        currentTouch = new MouseOrTouch { pressed = target, pos = new Vector2(point.x + Screen.width / 2f, point.y + Screen.height / 2f) };
+        if (OnPress != null)
+            OnPress();
         target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
         if (selectedObject != target)
         {
