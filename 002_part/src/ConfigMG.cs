@@ -7,6 +7,7 @@ public class ConfigMG : Singleton<ConfigMG>
     public AdvancedNewTable m_AdvancedNewTable = new AdvancedNewTable();
     public ActorAdvancedTable m_ActorAdvancedTable = new ActorAdvancedTable();
     public ActorCommonTable m_ActorCommonTable = new ActorCommonTable();
+    public ActorExpTable m_ActorExpTable = new ActorExpTable();
     public ActorSkillTable m_ActorSkillTable = new ActorSkillTable();
     public AvatarEquipmentTable m_AvatarEquipmentTable = new AvatarEquipmentTable();
     public FriendPraiseTable m_FriendPraiseTable = new FriendPraiseTable();
@@ -57,6 +58,7 @@ public class ConfigMG : Singleton<ConfigMG>
     public SkillMainTable m_SkillMainTable = new SkillMainTable();
     public SkillPreLoadTable m_SkillPreLoadTable = new SkillPreLoadTable();
     public SoundTable m_SoundTable = new SoundTable();
+    public StoryEffectTable m_StoryEffectTable = new StoryEffectTable();
     public UnionMainTable m_UnionMainTable = new UnionMainTable();
     public VipTable m_VipTable = new VipTable();
 }

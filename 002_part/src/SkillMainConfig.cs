@@ -8,6 +8,8 @@ public class SkillMainConfig
     public int SkillType;
     /// <summary>The row of the skill type's own table (NormalAttack or ActiveSkill).</summary>
     public int SubSkillID;
+    /// <summary>The text key of the skill's name.</summary>
+    public string Name;
 
     public SkillMainConfig()
     {

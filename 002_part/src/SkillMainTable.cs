@@ -70,6 +70,7 @@ public class SkillMainTable
             config.ID = TypeFunc.GetIntFromString(configData[0]);
             config.SkillType = TypeFunc.GetIntFromString(configData[1]);
             config.SubSkillID = TypeFunc.GetIntFromString(configData[2]);
+            config.Name = configData[3];
         }
         catch (Exception e)
         {

@@ -5,6 +5,7 @@ public static class AllEvent
 {
     public const string Achievement_Data_Store_Recharge_Token = "Achievement_Data_Store_Recharge_Token";
     public const string Apply_Guild_Success = "Apply_Guild_Success";
+    public const string ArcadeVictory_Right_Displayed = "ArcadeVictory_Right_Displayed";
     public const string Cancel_Apply_Guild = "Cancel_Apply_Guild";
     public const string Charge_Token_In_Processed = "Charge_Token_In_Processed";
     public const string Charge_Token_Success = "Charge_Token_Success";
@@ -47,6 +48,7 @@ public static class AllEvent
     public const string Invite_FaceBook_Success = "Invite_FaceBook_Success";
     public const string Load_Guild_Check_Success = "Load_Guild_Check_Success";
     public const string Load_Guild_Member_List_Success = "Load_Guild_Member_List_Success";
+    public const string Level_Combat_Cover = "Level_Combat_Cover";
     public const string Load_Guild_Success = "Load_Guild_Success";
     public const string Load_Log_Success = "Load_Log_Success";
     public const string Mail_Item_Update = "Mail_Item_Update";
@@ -61,6 +63,7 @@ public static class AllEvent
     public const string Popup_One_Message_With_Text = "Popup_One_Message_With_Text";
     public const string Refresh_CurrentSrv = "Refresh_CurrentSrv";
     public const string Relegate_Guild_Member_Success = "Relegate_Guild_Member_Success";
+    public const string Role_LevelUp = "Role_LevelUp";
     public const string Role_Out_Fight_Refresh = "Role_Out_Fight_Refresh";
     public const string Select_Invite_Friend = "Select_Invite_Friend";
     public const string UiFactory_Destroyed_Prefab = "UiFactory_Destroyed_Prefab";

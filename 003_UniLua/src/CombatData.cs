@@ -2,7 +2,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The heroes as they fight, by hero id, and the level being played: its mode and design row, how
-/// it stands, its time left and used, its rank and the monsters killed.
+/// it stands, its time left and used, its rank, the monsters killed and what the level's end
+/// brought (its reward items, the exp of a giant challenge, the score of an arcade level).
 /// </summary>
 public class CombatData
 {
@@ -18,4 +19,7 @@ public class CombatData
     /// <summary>Seconds left before the level's time limit; 0 when it has none (or it ran out).</summary>
     public float TimeCountDownInSec;
     public int killed;
+    public List<Cmd.EmailItem_Response> rewardItem = new List<Cmd.EmailItem_Response>();
+    public int expBossChallange;
+    public int ScoreEarned;
 }

@@ -16,14 +16,13 @@ public class DamageItemLogic : MonoBehaviour
 
 	public void setData (ShopHeroData data, int currentValue, int maxValue, bool showStars = false)
 	{
-		HeroIcon.GetComponent<HeroAvatarSlot> ().SetHeroItemData (data, false, false, false, false, showStars);
 		// Quality is overridden only for heroes the player owns.
 		if (data != null && data.heroShopConfig != null) {
 			if (Singleton<DataCenter>.Ins.m_PlayerData.m_RoleDatas.ContainsKey (data.heroShopConfig.ActorHeroID))
 				HeroIcon.GetComponent<HeroAvatarSlot> ().setQuality (Singleton<DataCenter>.Ins.m_PlayerData.m_RoleDatas [data.heroShopConfig.ActorHeroID].GetQuality ());
 		}
-		// A maxValue of 0 gives a non-finite fill.
-		DamageProgressBar.sliderValue = (float)currentValue / (float)maxValue;
+		HeroIcon.GetComponent<HeroAvatarSlot> ().SetHeroItemData (data, false, false, false, false, showStars);
+		DamageProgressBar.sliderValue = maxValue == 0 ? 0f : (float)currentValue / (float)maxValue;
 		DamageLabel.text = currentValue.ToString ();
 	}
 
@@ -34,7 +33,7 @@ public class DamageItemLogic : MonoBehaviour
 		HeroIcon.GetComponent<HeroAvatarSlot>().setQuality(quality);
 		if(showStars)
 			HeroIcon.GetComponent<HeroAvatarSlot>().setStars(star);
-		DamageProgressBar.sliderValue = (float)currentValue / (float)maxValue;
+		DamageProgressBar.sliderValue = maxValue == 0 ? 0f : (float)currentValue / (float)maxValue;
 		DamageLabel.text = currentValue.ToString ();
 	}
 

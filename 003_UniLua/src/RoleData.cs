@@ -8,6 +8,8 @@ public class RoleData
     public int heroID;
     public int _ConfigId;
     public int _Level;
+    /// <summary>The exp gained in the current level.</summary>
+    public int exptub;
     public int _EvoloveStar;
     public int _Quality;
     public int expQuality;

@@ -39,9 +39,17 @@ public class SoundManager : MonoBehaviour
         m_Music.Play();
     }
 
-    public void PlayAudio(string path)
+    /// <summary>Plays the sound effect once, or over and over when looped.</summary>
+    public void PlayAudio(string path, bool loop = false)
     {
-        m_Effect.PlayOneShot(Load(path));
+        if (!loop)
+        {
+            m_Effect.PlayOneShot(Load(path));
+            return;
+        }
+        m_Effect.clip = Load(path);
+        m_Effect.loop = true;
+        m_Effect.Play();
     }
 
     /// <summary>The clip at the path; a blank clip stands in for a missing one.</summary>

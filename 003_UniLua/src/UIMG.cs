@@ -116,6 +116,12 @@ public class UIMG : Singleton<UIMG>
             Object.Destroy(go);
     }
 
+    /// <summary>The size of the screen in pixels.</summary>
+    public static Vector2 GetResolution()
+    {
+        return new Vector2(Screen.width, Screen.height);
+    }
+
     /// <summary>The depth of the front stacked window (0 when none is open).</summary>
     public float GetCurrentUIZValue()
     {

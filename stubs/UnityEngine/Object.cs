@@ -43,6 +43,16 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original) { return Prefabs.Clone(original, null); }
 
+        /// <summary>A clone placed at the position, turned by the rotation.</summary>
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        {
+            Object clone = Instantiate(original);
+            Transform t = clone is GameObject ? ((GameObject)clone).transform : ((Component)clone).transform;
+            t.position = position;
+            t.rotation = rotation;
+            return clone;
+        }
+
         /// <summary>The components of that type on the active objects of the scene, in the scene's order.</summary>
         public static Object[] FindObjectsOfType(Type type)
         {

@@ -25,6 +25,10 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class HideInInspector : Attribute { }
 
+    /// <summary>Lets a script run in the editor too; the player loop runs every script alike.</summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ExecuteInEditMode : Attribute { }
+
     /// <summary>Marks an assembly of stand-ins: its own fields are not bound by the prefab loader.</summary>
     [AttributeUsage(AttributeTargets.Assembly)]
     public sealed class StandInAttribute : Attribute { }

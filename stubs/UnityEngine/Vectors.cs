@@ -164,7 +164,17 @@ namespace UnityEngine
         public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
         public static float Abs(float f) { return Math.Abs(f); }
+        public static int Abs(int value) { return Math.Abs(value); }
         public static int Max(int a, int b) { return a > b ? a : b; }
         public static int Min(int a, int b) { return a < b ? a : b; }
+    }
+
+    /// <summary>Random numbers from a fixed seed, so runs are repeatable.</summary>
+    public static class Random
+    {
+        private static readonly System.Random s_Random = new System.Random(1);
+
+        /// <summary>An int from min to max, max left out.</summary>
+        public static int Range(int min, int max) { return max > min ? s_Random.Next(min, max) : min; }
     }
 }

@@ -68,7 +68,7 @@ public class HeroTests
         TestWorld.RunUntil(() => Sent(NetProtocol.CP_SET_TEAM) > before);
         Assert.Equal(new[] { 1, 2, 3, 0 }, Seats(LastSent<Team_Response>(NetProtocol.CP_SET_TEAM)));
         Assert.Equal(TeamType.Normal, LastSent<Team_Response>(NetProtocol.CP_SET_TEAM).type);
-        Assert.Equal(3, Data.m_CombatData.m_CombatActorDatas[3].m_RoleData._ConfigId);
+        Assert.Equal(3, Data.m_CombatData.m_CombatActorDatas[3]._OriginDatas._ConfigId);
 
         Assert.True(TestWorld.Click("Team1"));
         Assert.Equal(new[] { "Team2", "Team3" }, Slots(panel.TeamGrid));
@@ -178,11 +178,11 @@ public class HeroTests
         heroes.AddHireHero(RoleDataMG.GetRoleDataForPlayer(4, 5));
         Assert.Equal(4, heroes.mHireHeroList.Last().heroID);
         Assert.Equal(5, heroes.GetHero_ResponseByHeroId(4).herolv);
-        Assert.Same(Data.m_PlayerData.m_RoleDatas[4], Data.m_CombatData.m_CombatActorDatas[4].m_RoleData);
+        Assert.Same(Data.m_PlayerData.m_RoleDatas[4], Data.m_CombatData.m_CombatActorDatas[4]._OriginDatas);
         RoleData upgraded = RoleDataMG.GetRoleDataForPlayer(4, 6);
         heroes.UpdateHireHero(upgraded);
         Assert.Same(upgraded, Data.m_PlayerData.m_RoleDatas[4]);
-        Assert.Same(upgraded, Data.m_CombatData.m_CombatActorDatas[4].m_RoleData);
+        Assert.Same(upgraded, Data.m_CombatData.m_CombatActorDatas[4]._OriginDatas);
         heroes.RemoveHireHero(3);
         Assert.Equal(new[] { 1, 2, 3 }, heroes.mHireHeroList.Select(r => r.heroID));
         Assert.False(Data.m_PlayerData.m_RoleDatas.ContainsKey(4));

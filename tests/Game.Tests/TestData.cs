@@ -91,7 +91,7 @@ public static class TestData
         Table("ActorAdvanced", "1002\t1\t2\t311", "2002\t2\t2\t312");
         Table("AvatarEquipment", "301\tm1\tatlas_m", "302\tm2\tatlas_m", "303\tm3\tatlas_m", "304\tm4\tatlas_m",
             "305\tm5\tatlas_m", "306\tm6\tatlas_m", "307\tm7\tatlas_m", "311\tzs\tatlas_zs", "312\tfs\tatlas_fs");
-        Table("SkillMain", "401\t1\t451", "402\t3\t452", "403\t20\t0");
+        Table("SkillMain", "401\t1\t451\tSkill_Slash", "402\t3\t452\tSkill_Fireball", "403\t20\t0\tSkill_Rain");
         Table("NormalAttack", "451\t1\t0\t0\t2\t0\t0\t0\t0\t\t0");
         Table("ActiveSkill", "452\t1,3\t0\t2");
         Table("ActorSkill", "501\t402\t403\t0\t0\t0\t0\t0\t0\t0\t0\t0");

@@ -88,6 +88,9 @@ public class UIPanel : MonoBehaviour
 {
     /// <summary>Centre x, centre y, width and height of the clipped area.</summary>
     public Vector4 clipRange;
+
+    /// <summary>The opacity of the panel's widgets, 0 to 1.</summary>
+    public float alpha = 1f;
 }
 
 /// <summary>A text field; the host types into it and submits it. Its label (when set) shows the text.</summary>
