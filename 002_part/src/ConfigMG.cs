@@ -7,6 +7,7 @@ public class ConfigMG : Singleton<ConfigMG>
     public AdvancedNewTable m_AdvancedNewTable = new AdvancedNewTable();
     public ActorAdvancedTable m_ActorAdvancedTable = new ActorAdvancedTable();
     public ActorCommonTable m_ActorCommonTable = new ActorCommonTable();
+    public ActorExpTable m_ActorExpTable = new ActorExpTable();
     public ActorSkillTable m_ActorSkillTable = new ActorSkillTable();
     public AvatarEquipmentTable m_AvatarEquipmentTable = new AvatarEquipmentTable();
     public ClickGuideTable m_ClickGuideTable = new ClickGuideTable();
@@ -62,6 +63,7 @@ public class ConfigMG : Singleton<ConfigMG>
     public SkillPreLoadTable m_SkillPreLoadTable = new SkillPreLoadTable();
     public SoundTable m_SoundTable = new SoundTable();
     public SubGuideTable m_SubGuideTable = new SubGuideTable();
+    public StoryEffectTable m_StoryEffectTable = new StoryEffectTable();
     public UnionMainTable m_UnionMainTable = new UnionMainTable();
     public VipTable m_VipTable = new VipTable();
 }
