@@ -47,8 +47,12 @@ public class ActivityTests
 
     private static BenefitActivityLogic1 OpenPanel(Cmd.ActivityInfo_Response activities)
     {
+        bool loaded = false;
+        EventCenterWithFunc<Net.NetProtocol>.EventFunc onLoad = _ => loaded = true;
+        EventMG.ProtocolEvent.AddFunc(Net.NetProtocol.CP_LOAD_NEW_ACTIVITY, onLoad);
         TestWorld.EnterGame(null, () => TestData.Reply(Net.NetProtocol.CP_LOAD_NEW_ACTIVITY, activities));
-        TestWorld.RunUntil(() => Singleton<NewActivityMG>.Ins.getConfigById(activities.activity_conf_list[0].tid) != null);
+        TestWorld.RunUntil(() => loaded);
+        EventMG.ProtocolEvent.DelFunc(Net.NetProtocol.CP_LOAD_NEW_ACTIVITY, onLoad);
         UiFactory.Ins.ShowUI(UiPrefabName.BenefitActivityPanel1, true, false);
         TestWorld.Frames(2);
         return BenefitActivityLogic1.s_Instance;
