@@ -34,7 +34,7 @@ public static class Host
                     Run(words.Length > 1 && int.TryParse(words[1], out count) ? count : 1);
                     break;
                 case "click":
-                    GameObject target = words.Length > 1 ? Find(string.Join(" ", words, 1, words.Length - 1)) : null;
+                    GameObject target = words.Length > 1 ? GameObject.Find(string.Join(" ", words, 1, words.Length - 1)) : null;
                     if (target == null)
                         Console.WriteLine("No active object " + (words.Length > 1 ? words[1] : ""));
                     else if (!UICamera.Click(target))
@@ -42,7 +42,7 @@ public static class Host
                     Run(2);
                     break;
                 case "type":
-                    GameObject field = words.Length > 1 ? Find(words[1]) : null;
+                    GameObject field = words.Length > 1 ? GameObject.Find(words[1]) : null;
                     UIInput input = field == null ? null : field.GetComponent<UIInput>();
                     if (input == null)
                         Console.WriteLine("No text field " + (words.Length > 1 ? words[1] : ""));
@@ -92,32 +92,6 @@ public static class Host
             PlayerLoop.RunFrame();
             Thread.Sleep(10);
         }
-    }
-
-    private static GameObject Find(string name)
-    {
-        foreach (GameObject root in PlayerLoop.Roots())
-        {
-            GameObject found = FindIn(root.transform, name);
-            if (found != null)
-                return found;
-        }
-        return null;
-    }
-
-    private static GameObject FindIn(Transform t, string name)
-    {
-        if (!t.gameObject.activeInHierarchy)
-            return null;
-        if (t.name == name)
-            return t.gameObject;
-        foreach (Transform child in t)
-        {
-            GameObject found = FindIn(child, name);
-            if (found != null)
-                return found;
-        }
-        return null;
     }
 
     /// <summary>The panels shown, then the text of every active label, with its object's path and its place on screen.</summary>

@@ -1,22 +1,18 @@
-// Stand-in of the engine's Android bridge. There is no Android here: the objects keep their class
-// name, and calls into Java do nothing and give back the type's default.
+// Stand-in of the engine's Android bridge. There is no Android here: calls into Java do nothing and
+// give back the type's default (an object for an object field).
 using System;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
-        public readonly string className;
-
-        public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+        public AndroidJavaObject(string className, params object[] args) { }
 
         public void Call(string methodName, params object[] args) { }
 
         public T Call<T>(string methodName, params object[] args) { return default(T); }
 
-        public T GetStatic<T>(string fieldName) { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(className + "." + fieldName) : default(T); }
-
-        public void Dispose() { }
+        public T GetStatic<T>(string fieldName) { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(fieldName) : default(T); }
     }
 
     public class AndroidJavaClass : AndroidJavaObject

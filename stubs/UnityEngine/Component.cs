@@ -1,6 +1,5 @@
 // Stand-in of UnityEngine.Component, Behaviour and MonoBehaviour: scripts on a GameObject, with
 // coroutines and Invoke run by the PlayerLoop.
-using System;
 using System.Collections;
 
 namespace UnityEngine
@@ -15,11 +14,7 @@ namespace UnityEngine
 
         public override string name { get { return m_GameObject.name; } set { m_GameObject.name = value; } }
 
-        public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
-
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
-
-        public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
 
         public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
 
@@ -28,11 +23,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>() { return m_GameObject.GetComponentsInChildren<T>(); }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
-
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            m_GameObject.SendMessage(methodName, value, options);
-        }
     }
 
     public class Behaviour : Component
@@ -64,14 +54,12 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName, object value = null)
         {
             IEnumerator routine = PlayerLoop.InvokeByName(this, methodName, value) as IEnumerator;
-            return routine == null ? null : PlayerLoop.StartCoroutine(this, routine, methodName);
+            return routine == null ? null : PlayerLoop.StartCoroutine(this, routine);
         }
 
         public void Invoke(string methodName, float time) { PlayerLoop.AddInvoke(this, methodName, time, -1f); }
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) { PlayerLoop.AddInvoke(this, methodName, time, repeatRate); }
-
-        public void CancelInvoke() { PlayerLoop.CancelInvokes(this, null); }
 
         public void CancelInvoke(string methodName) { PlayerLoop.CancelInvokes(this, methodName); }
 
@@ -92,7 +80,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour m_Owner;
-        internal string m_Name;
         internal IEnumerator m_Routine;
         internal object m_Waiting;
         internal float m_ResumeAt;

@@ -35,10 +35,6 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return this; } }
 
-        public string tag = "Untagged";
-
-        public int layer;
-
         public bool activeSelf { get { return m_ActiveSelf; } }
 
         public bool activeInHierarchy
@@ -112,18 +108,18 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T), false); }
+        public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T)); }
 
-        internal Component GetComponentInChildren(Type type, bool includeInactive)
+        internal Component GetComponentInChildren(Type type)
         {
-            if (!includeInactive && !activeInHierarchy && !m_IsAsset)
+            if (!activeInHierarchy && !m_IsAsset)
                 return null;
             Component own = GetComponent(type);
             if (own != null)
                 return own;
             foreach (Transform child in m_Transform.m_Children)
             {
-                Component found = child.gameObject.GetComponentInChildren(type, includeInactive);
+                Component found = child.gameObject.GetComponentInChildren(type);
                 if (found != null)
                     return found;
             }
@@ -155,7 +151,7 @@ namespace UnityEngine
             foreach (Component c in m_Components.ToArray())
             {
                 if (c is MonoBehaviour && !c.m_Destroyed)
-                    received |= PlayerLoop.CallByName((MonoBehaviour)c, methodName, value, true);
+                    received |= PlayerLoop.CallByName((MonoBehaviour)c, methodName, value);
             }
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");

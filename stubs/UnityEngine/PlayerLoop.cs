@@ -161,7 +161,7 @@ namespace UnityEngine
                         Call(b, "OnEnable");
                     else if (!active && b.m_Awoken && b.enabled)
                     {
-                        StopCoroutines(b, null);
+                        StopCoroutines(b);
                         Call(b, "OnDisable");
                     }
                 }
@@ -218,7 +218,7 @@ namespace UnityEngine
             s_Roots.Remove(go);
         }
 
-        private static void CollectAll(GameObject go, List<GameObject> tree)
+        internal static void CollectAll(GameObject go, List<GameObject> tree)
         {
             tree.Add(go);
             foreach (Transform child in go.transform.m_Children.ToArray())
@@ -236,15 +236,15 @@ namespace UnityEngine
             }
             if (b != null)
             {
-                StopCoroutines(b, null);
+                StopCoroutines(b);
                 CancelInvokes(b, null);
             }
             c.m_Destroyed = true;
         }
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name = null)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            Coroutine c = new Coroutine { m_Owner = owner, m_Routine = routine, m_Name = name };
+            Coroutine c = new Coroutine { m_Owner = owner, m_Routine = routine };
             s_Coroutines.Add(c);
             Step(c);
             return c;
@@ -284,10 +284,10 @@ namespace UnityEngine
             s_Coroutines.Remove(c);
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, string name)
+        internal static void StopCoroutines(MonoBehaviour owner)
         {
             foreach (Coroutine c in s_Coroutines.ToArray())
-                if (c.m_Owner == owner && (name == null || c.m_Name == name))
+                if (c.m_Owner == owner)
                     Stop(c);
         }
 
@@ -312,12 +312,11 @@ namespace UnityEngine
         }
 
         /// <summary>Calls the method of that name, passing the value when it takes one; false when there is none.</summary>
-        internal static bool CallByName(MonoBehaviour b, string method, object value, bool fromMessage)
+        internal static bool CallByName(MonoBehaviour b, string method, object value)
         {
-            MethodInfo[] methods = Methods(b.GetType(), method);
-            if (methods.Length == 0)
+            if (Methods(b.GetType(), method).Length == 0)
                 return false;
-            Invoke(b, Pick(methods, value), Arguments(Pick(methods, value), value));
+            InvokeByName(b, method, value);
             return true;
         }
 

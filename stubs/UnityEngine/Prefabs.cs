@@ -288,7 +288,7 @@ namespace UnityEngine
             }
             copy.name = source.name + "(Clone)";
             List<GameObject> tree = new List<GameObject>();
-            Collect(copy, tree);
+            PlayerLoop.CollectAll(copy, tree);
             foreach (GameObject go in tree)
                 go.m_IsAsset = false;
             copy.transform.m_Parent = null;
@@ -303,19 +303,10 @@ namespace UnityEngine
             return original is GameObject ? (Object)copy : map[original];
         }
 
-        private static void Collect(GameObject go, List<GameObject> tree)
-        {
-            tree.Add(go);
-            foreach (Transform child in go.transform.m_Children)
-                Collect(child.gameObject, tree);
-        }
-
         private static GameObject CloneTree(GameObject source, Dictionary<Object, Object> map)
         {
             GameObject go = new GameObject(source.name, true);
             go.m_ActiveSelf = source.m_ActiveSelf;
-            go.tag = source.tag;
-            go.layer = source.layer;
             go.transform.localPosition = source.transform.localPosition;
             go.transform.localRotation = source.transform.localRotation;
             go.transform.localScale = source.transform.localScale;

@@ -14,8 +14,6 @@ namespace UnityEngine
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
 
-        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-
         public static Object Load(string path, Type systemTypeInstance)
         {
             return LoadFile(Path.Combine(Application.dataPath, "Resources", path), systemTypeInstance, s_Loaded);
@@ -56,8 +54,6 @@ namespace UnityEngine
         public TextAsset(byte[] bytes) { m_Bytes = bytes; }
 
         public string text { get { return System.Text.Encoding.UTF8.GetString(m_Bytes); } }
-
-        public byte[] bytes { get { return m_Bytes; } }
 
         public override string ToString() { return text; }
     }

@@ -6,8 +6,6 @@ namespace UnityEngine
     {
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        public static int frameCount { get; private set; }
-        public static float timeScale = 1f;
 
         private static readonly System.Diagnostics.Stopwatch s_Clock = System.Diagnostics.Stopwatch.StartNew();
 
@@ -16,8 +14,7 @@ namespace UnityEngine
 
         internal static void Advance(float step)
         {
-            frameCount++;
-            deltaTime = step * timeScale;
+            deltaTime = step;
             time += deltaTime;
         }
 
@@ -25,8 +22,6 @@ namespace UnityEngine
         {
             time = 0f;
             deltaTime = 0f;
-            frameCount = 0;
-            timeScale = 1f;
         }
     }
 }

@@ -39,8 +39,6 @@ namespace UnityEngine
                 PlayerLoop.ActiveChanged(gameObject, isActive);
         }
 
-        public Transform root { get { return m_Parent == null ? this : m_Parent.root; } }
-
         /// <summary>The child of that name, or the descendant at that path ("a/b").</summary>
         public Transform Find(string name)
         {
@@ -127,8 +125,6 @@ namespace UnityEngine
             set { rotation = Quaternion.Euler(value); }
         }
 
-        public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle)); }
-
-        public void Rotate(Vector3 eulerAngles) { localRotation = localRotation * Quaternion.Euler(eulerAngles); }
+        public void Rotate(float xAngle, float yAngle, float zAngle) { localRotation = localRotation * Quaternion.Euler(xAngle, yAngle, zAngle); }
     }
 }

@@ -49,10 +49,6 @@ namespace UnityEngine
         /// <summary>Null unless the request failed: then the status or the reason.</summary>
         public string error { get { return isDone ? m_Error : null; } }
 
-        public byte[] bytes { get { return isDone && m_Bytes != null ? m_Bytes : new byte[0]; } }
-
-        public string text { get { return Encoding.UTF8.GetString(bytes); } }
-
         /// <summary>The bundle downloaded (null while loading, or when it is none).</summary>
         public AssetBundle assetBundle
         {

@@ -5,7 +5,7 @@ using UnityEngine;
 
 public static class NGUITools
 {
-    /// <summary>An instance of the prefab under the parent, with the parent's layer and a unit scale.</summary>
+    /// <summary>An instance of the prefab under the parent, with a unit scale.</summary>
     public static GameObject AddChild(GameObject parent, GameObject prefab)
     {
         GameObject go = (GameObject)Object.Instantiate(prefab);
@@ -15,7 +15,6 @@ public static class NGUITools
             go.transform.localPosition = Vector3.zero;
             go.transform.localRotation = Quaternion.identity;
             go.transform.localScale = Vector3.one;
-            go.layer = parent.layer;
         }
         return go;
     }

@@ -6,12 +6,10 @@ using UnityEngine;
 
 public class UICheckbox : MonoBehaviour
 {
-    public UISprite checkSprite;
     public GameObject eventReceiver;
     public string functionName = "OnActivate";
     public bool startsChecked = true;
     public Transform radioButtonRoot;
-    public bool optionCanBeNone;
 
     private bool mChecked = true;
     private bool mStarted;
@@ -19,7 +17,7 @@ public class UICheckbox : MonoBehaviour
     public bool isChecked
     {
         get { return mChecked; }
-        set { if (radioButtonRoot == null || value || optionCanBeNone || !mStarted) Set(value); }
+        set { if (radioButtonRoot == null || value || !mStarted) Set(value); }
     }
 
     void Start()
@@ -53,7 +51,5 @@ public class UICheckbox : MonoBehaviour
             if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
                 eventReceiver.SendMessage(functionName, mChecked, SendMessageOptions.DontRequireReceiver);
         }
-        if (checkSprite != null)
-            checkSprite.alpha = mChecked ? 1f : 0f;
     }
 }

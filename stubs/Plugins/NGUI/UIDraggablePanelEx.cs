@@ -81,7 +81,7 @@ public class UIDraggablePanelEx : MonoBehaviour
     }
 
     /// <summary>Drags the list by rows (down is positive); at the end, a drag down asks for more.</summary>
-    public void Drag(int rows)
+    private void Drag(int rows)
     {
         int last = Mathf.Max(0, ItemMaxCount - m_Rows.Count);
         if (rows > 0 && m_First >= last)

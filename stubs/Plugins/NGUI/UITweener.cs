@@ -52,21 +52,17 @@ public class TweenAlpha : UITweener
     public float from = 1f;
     public float to = 1f;
 
-    /// <summary>The alpha of the widgets on the object.</summary>
-    public float alpha
-    {
-        get { UIWidget w = GetComponent<UIWidget>(); return w != null ? w.alpha : to; }
-        set { foreach (UIWidget w in GetComponents<UIWidget>()) w.alpha = value; }
-    }
+    /// <summary>Sets the alpha of the widgets on the object.</summary>
+    private void SetAlpha(float value) { foreach (UIWidget w in GetComponents<UIWidget>()) w.alpha = value; }
 
-    protected override void OnUpdate(float factor) { alpha = Mathf.Lerp(from, to, factor); }
+    protected override void OnUpdate(float factor) { SetAlpha(Mathf.Lerp(from, to, factor)); }
 
     public static TweenAlpha Begin(GameObject go, float duration, float from, float to)
     {
         TweenAlpha tween = Begin<TweenAlpha>(go, duration);
         tween.from = from;
         tween.to = to;
-        tween.alpha = from;
+        tween.SetAlpha(from);
         return tween;
     }
 }

@@ -15,7 +15,7 @@ namespace Assets
         private const string Success = "{\"status\":1}";
 
         /// <summary>Seconds the login window stays up before it answers.</summary>
-        public const float LoginWaitSeconds = 5f;
+        private const float LoginWaitSeconds = 5f;
 
         private static HJRSDKKitUnityCore s_Instance;
         private string m_Receiver;
