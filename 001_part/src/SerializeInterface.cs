@@ -472,7 +472,7 @@ public sealed partial class SerializeInterface : TypeModel
             Serialize(key, value, dest);
             ProtoWriter.EndSubItem(token, dest);
         }
-        else if (key >= 0 || value is Enum || value is int) { ProtoWriter.WriteFieldHeader(tag, WireType.Variant, dest); if (key >= 0) Serialize(key, value, dest); else ProtoWriter.WriteInt32(Convert.ToInt32(value), dest); }
+        else if (value is Enum || value is int) { ProtoWriter.WriteFieldHeader(tag, WireType.Variant, dest); ProtoWriter.WriteInt32(Convert.ToInt32(value), dest); }
         else if (value is uint) { ProtoWriter.WriteFieldHeader(tag, WireType.Variant, dest); ProtoWriter.WriteUInt32((uint)value, dest); }
         else if (value is long) { ProtoWriter.WriteFieldHeader(tag, WireType.Variant, dest); ProtoWriter.WriteInt64((long)value, dest); }
         else if (value is ulong) { ProtoWriter.WriteFieldHeader(tag, WireType.Variant, dest); ProtoWriter.WriteUInt64((ulong)value, dest); }

@@ -12,8 +12,7 @@ public class CP_LOAD_GUILDMEMBER_Handler : IBaseMsgHandler
             DebugEx.Error("Loading the guild's members failed, error " + _usErrorcode);
             return;
         }
-        GuildDataCenter guild = Singleton<DataCenter>.Ins.m_GuildData;
-        guild.guildMemberList = ProtoBuf.SerializerFunc.Deserialize<Cmd.GuildMemberList>(_MsgBuffer).list;
-        Singleton<NotificationMG>.Ins.Broadcast<List<Cmd.GuildMemberData>>(AllEvent.Load_Guild_Member_List_Success, guild.guildMemberList);
+        List<Cmd.GuildMemberData> members = ProtoBuf.SerializerFunc.Deserialize<Cmd.GuildMemberList>(_MsgBuffer).list;
+        Singleton<NotificationMG>.Ins.Broadcast<List<Cmd.GuildMemberData>>(AllEvent.Load_Guild_Member_List_Success, members);
     }
 }

@@ -10,7 +10,6 @@ public class GuildDataCenter
 
     /// <summary>The player's place in the guild: the post, the guilds applied to, the rewards waiting.</summary>
     public Cmd.RoleGuild_Response myGuildInfo = new Cmd.RoleGuild_Response();
-    public List<Cmd.GuildMemberData> guildMemberList = new List<Cmd.GuildMemberData>();
     public List<Cmd.GuildApplyData> guildApplyList = new List<Cmd.GuildApplyData>();
 
     /// <summary>The guild ranking's pages loaded so far, in order.</summary>
