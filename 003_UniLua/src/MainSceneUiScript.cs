@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The main scene's screen, shown once the role has entered the game; the game reaches it through
-/// GlobalMG and the role system's data. Shown, it tells the systems that the main landscape is the
+/// GlobalMG. Shown, it tells the systems that the main landscape is the
 /// panel on screen. The landscape scrolls sideways (the window moves), dragged by its box.
 /// </summary>
 public class MainSceneUiScript : MonoBehaviour
@@ -15,7 +15,6 @@ public class MainSceneUiScript : MonoBehaviour
     void Awake()
     {
         Singleton<GlobalMG>.Ins.m_MainScene = this;
-        Singleton<DataCenter>.Ins.mGameRoleSystemUiData.mainscene = this;
     }
 
     void OnEnable()

@@ -25,11 +25,10 @@ public class PlayDataController
     /// <summary>Whether the player has at least num of the resource (for CONSUME_ITEM, of the item itemId).</summary>
     public bool GetResourceIsEnoughOrNot(ResourceType type, int num, int itemId = 0)
     {
-        PlayerData player = Singleton<DataCenter>.Ins.m_PlayerData;
         if (type != ResourceType.CONSUME_ITEM)
-            return (type == ResourceType.GOLD ? player.gold : player.token) >= num;
+            return GetCurrencyNum(type) >= num;
         int count = 0;
-        foreach (ItemData item in player.m_ItemDatas.Values)
+        foreach (ItemData item in Singleton<DataCenter>.Ins.m_PlayerData.m_ItemDatas.Values)
             if (item._ConfigId == itemId)
                 count += item._Num;
         return count >= num;
