@@ -269,7 +269,7 @@ public class ActivityTests
         int before = TestData.Server.Requests.Count;
         Singleton<RankMG>.Ins.sendRequestForMyselfRank();
         Singleton<RankMG>.Ins.sendRequestForAllRank();
-        TestWorld.RunUntil(() => Singleton<DataCenter>.Ins.mRankingData.MyselfRankList.ContainsKey(1));
+        TestWorld.RunUntil(() => TestData.Server.Requests.Skip(before).Count(r => r.Key == (ushort)Net.NetProtocol.CP_LOAD_RANKING) == 2 && Singleton<DataCenter>.Ins.mRankingData.MyselfRankList.ContainsKey(1));
 
         List<int> asked = TestData.Server.Requests.Skip(before).Where(r => r.Key == (ushort)Net.NetProtocol.CP_LOAD_RANKING)
             .Select(r => SerializerFunc.Deserialize<Cmd.Ranking_Request>(r.Value).requesttype).ToList();

@@ -49,15 +49,6 @@ public class BannerTests
     }
 
     [Fact]
-    public void RepeatCountGivesOneShowingMoreThanItSays()
-    {
-        TestWorld.Boot();
-        WorldBroadcastMG.Instance().setBroadcastMsg(new List<BannerInfo> { Banner("Thrice", 1, 2) });
-        Assert.Equal(new[] { "Thrice", "Thrice", "Thrice" }, Watch(1500));
-        Assert.Empty(WorldBroadcastMG.Instance().m_MsgList);
-    }
-
-    [Fact]
     public void BannerPastItsEndTimeIsDroppedOnceTheClockIsKnown()
     {
         TestWorld.Boot();

@@ -57,7 +57,7 @@ public class ChargeTests
         TestWorld.Frames(30);
 
         BusinessOrder_Request order = ProtoBuf.SerializerFunc.Deserialize<BusinessOrder_Request>(TestData.Server.Requests.Last(r => r.Key == (ushort)Net.NetProtocol.CP_PLATFORM_ORDER).Value);
-        Assert.Equal((1, 1, "1"), (order.goodsidx, order.goodscount, order.productidx));
+        Assert.Equal(("1001", 1, 1, "1"), (order.formid, order.goodsidx, order.goodscount, order.productidx));
         Assert.Equal("Pay 25 1 Recharge_MonthCard_250_Tokens 1 O-7", Assets.HJRSDKKitUnityCore.Instance.Reports[0]);
         Assert.False(Spinning());
         Assert.Null(LibKuaifaSDKInterface.GetUncheckOrder());
@@ -74,6 +74,7 @@ public class ChargeTests
         BusinessCheck_Response check = new BusinessCheck_Response { viplevel = 4, vipexp = 620, tokennum = 250 };
         check.product_idx_list.Add(1);
         TestData.Reply(Net.NetProtocol.CP_PLATFORM_CHECK, check);
+        int today = Singleton<DataCenter>.Ins.RechargeTokenTodayNums;
         Assets.HJRSDKKitUnityCore.Instance.PayAnswer = "{\"status\":1}";
         BuyMonthCard();
         TestWorld.RunUntil(() => TestWorld.Label("CurrentVipLv") == "VIP4");
@@ -84,6 +85,7 @@ public class ChargeTests
         Assert.Equal(0.62f, shop.ProgressBar.sliderValue, 3);
         Assert.Equal((4, 620, 350, 1024), (Singleton<DataCenter>.Ins.m_PlayerData.VIPLevel, Singleton<DataCenter>.Ins.m_PlayerData.VIPexp, Singleton<DataCenter>.Ins.m_PlayerData.token, Singleton<DataCenter>.Ins.m_PlayerData.m_authcard));
         Assert.Equal(1, Singleton<DataCenter>.Ins.m_BusinessDataList[1].buycount);
+        Assert.Equal(today + 250, Singleton<DataCenter>.Ins.RechargeTokenTodayNums);
         Assert.Null(LibKuaifaSDKInterface.GetUncheckOrder());
         Assert.False(Spinning());
     }

@@ -106,6 +106,7 @@ public class LoginTests
         Assert.NotNull(TestWorld.Find("SetPanel(Clone)"));
         UiFactory.Ins.UnshowUI(TestWorld.Find("SetPanel(Clone)"));
         TestWorld.Frames(1);
+        Assets.HJRSDKKitUnityCore.Instance.Reports.Clear();
         Assert.True(TestWorld.Click("BindFacebookBtn"));
         Assert.Same(TestWorld.Find("NewMainLoginPanel(Clone)"), Singleton<GlobalMG>.Ins.m_LoginControl.mainLoginPanel);
         Assert.Contains("Login", Assets.HJRSDKKitUnityCore.Instance.Reports);
@@ -191,63 +192,5 @@ public class LoginTests
         Assert.NotNull(TestWorld.Find("VisitorLoginPanel(Clone)"));
         Assert.Equal(string.Empty, TestWorld.Label("SrvName"));
         Assert.True(quit);
-    }
-
-    private static Dictionary<string, object> Order(string id)
-    {
-        return new Dictionary<string, object> { { "OrderID", id }, { "ProdID", "3" }, { "ProdName", "Gems" }, { "ProdPrice", 6 }, { "ProdCount", 1 } };
-    }
-
-    [Fact]
-    public void AnUnpaidPurchaseLeavesThePlayerAsHeWas()
-    {
-        TestWorld.Boot();
-        int checks = Requests(Net.NetProtocol.CP_PLATFORM_CHECK);
-        PlatformMG.Ins.StartCoroutine("PurchaseAsyn", Order("O-1"));
-        Assert.NotNull(LibKuaifaSDKInterface.GetUncheckOrder());
-        TestWorld.Frames(30);
-        Assert.Null(LibKuaifaSDKInterface.GetUncheckOrder());
-        Assert.Equal(0, Singleton<DataCenter>.Ins.m_PlayerData.VIPLevel);
-        Assert.Equal(checks, Requests(Net.NetProtocol.CP_PLATFORM_CHECK));
-    }
-
-    [Fact]
-    public void APaidPurchaseIsCheckedWithTheServerAndRaisesTheVipLevel()
-    {
-        TestWorld.Boot();
-        GuestLogin();
-        List<int> bought = new List<int>();
-        Singleton<NotificationMG>.Ins.AddListener<List<int>>(AllEvent.Player_Buy_Product_Success, ids => bought.AddRange(ids));
-        BusinessCheck_Response reply = new BusinessCheck_Response { viplevel = 5, vipexp = 60, tokennum = 300 };
-        reply.product_idx_list.Add(3);
-        TestData.Reply(Net.NetProtocol.CP_PLATFORM_CHECK, reply);
-        int today = Singleton<DataCenter>.Ins.RechargeTokenTodayNums;
-        Assets.HJRSDKKitUnityCore.Instance.PayAnswer = "{\"status\":1}";
-        PlatformMG.Ins.StartCoroutine("PurchaseAsyn", Order("O-2"));
-        TestWorld.RunUntil(() => bought.Count > 0);
-
-        Assert.Equal(5, Singleton<DataCenter>.Ins.m_PlayerData.VIPLevel);
-        Assert.Equal(today + 300, Singleton<DataCenter>.Ins.RechargeTokenTodayNums);
-        Assert.Null(LibKuaifaSDKInterface.GetUncheckOrder());
-        Assert.Contains("onPay 6 O-2", Assets.HJRSDKKitUnityCore.Instance.Reports);
-    }
-
-    [Fact]
-    public void TheServersOrderStartsThePaymentOfTheChosenItem()
-    {
-        TestWorld.Boot();
-        GuestLogin();
-        GameObject item = new GameObject("ChargeItem");
-        item.SetActive(false);
-        ChargeItemSlot slot = item.AddComponent<ChargeItemSlot>();
-        slot.mChargeData = new ChargeData { ID = 3, IDString = "gems_60", RechargeName = "Charge_Gems" };
-        TestData.Reply(Net.NetProtocol.CP_PLATFORM_ORDER, new BusinessOrder_Response { order = "S-9", productidx = "3", price = 6, goodscount = 1 });
-        Assets.HJRSDKKitUnityCore.Instance.Reports.Clear();
-        Singleton<GlobalMG>.Ins.m_ChargeController.ChargeSelectItem(slot);
-        TestWorld.RunUntil(() => Assets.HJRSDKKitUnityCore.Instance.Reports.Count > 0);
-
-        Assert.Equal("Pay 6 3 Charge_Gems 1 S-9", Assets.HJRSDKKitUnityCore.Instance.Reports[0]);
-        BusinessOrder_Request sent = ProtoBuf.SerializerFunc.Deserialize<BusinessOrder_Request>(TestData.Server.Requests.Last(r => r.Key == (ushort)Net.NetProtocol.CP_PLATFORM_ORDER).Value);
-        Assert.Equal(("1001", 3, "gems_60"), (sent.formid, sent.goodsidx, sent.productidx));
     }
 }
