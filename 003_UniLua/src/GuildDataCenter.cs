@@ -5,7 +5,6 @@ using System.Collections.Generic;
 /// </summary>
 public class GuildDataCenter
 {
-    private Cmd.Guild_Response m_MyGuild;
     public List<Cmd.Guild_Response> guildBossDamageRankList = new List<Cmd.Guild_Response>();
 
     /// <summary>The player's place in the guild: the post, the guilds applied to, the rewards waiting.</summary>
@@ -23,31 +22,30 @@ public class GuildDataCenter
     /// <summary>Starts with the player in no guild.</summary>
     public void Init()
     {
-        m_MyGuild = null;
+        myGuildInfo = new Cmd.RoleGuild_Response();
     }
 
     /// <summary>The player's guild, or null when the player is in none.</summary>
     public Cmd.Guild_Response getMyGuildDetailInfo()
     {
-        return m_MyGuild;
+        return myGuildInfo.guild;
     }
 
     public bool isInGuild()
     {
-        return m_MyGuild != null;
+        return myGuildInfo.guild != null;
     }
 
     /// <summary>Takes the player's guild as the server gives it.</summary>
     public void setMyGuildInfo(Cmd.RoleGuild_Response info)
     {
         myGuildInfo = info;
-        m_MyGuild = info.guild;
     }
 
     /// <summary>The id of the player's guild, 0 when the player is in none.</summary>
     public int guildId
     {
-        get { return m_MyGuild == null ? 0 : m_MyGuild.guildidx; }
+        get { return myGuildInfo.guild == null ? 0 : myGuildInfo.guild.guildidx; }
     }
 
     /// <summary>Whether the player has applied to the guild and not yet cancelled.</summary>

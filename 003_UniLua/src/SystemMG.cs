@@ -1,17 +1,14 @@
 /// <summary>
-/// The game's systems open as the player's team levels up; Init takes the level reached, and asks
-/// for the player's guild.
+/// The game's systems open as the player's team levels up; Init, on entering the game, asks for the
+/// player's guild.
 /// </summary>
 public class SystemMG : Singleton<SystemMG>
 {
     /// <summary>The message that a system is not open yet (our own id: the game's is not known).</summary>
     private const int SystemClosedMsg = 210100160;
 
-    public int m_CorpsLevel;
-
     public void Init()
     {
-        m_CorpsLevel = Singleton<DataCenter>.Ins.m_PlayerData._CorpsLevel;
         Singleton<GuildMG>.Ins.LoadRoleGuildData();
     }
 

@@ -175,7 +175,7 @@ public class ActivityTests
         Localization.instance.currentLanguage = "Lang_Activity";
         GuildDataCenter guild = Singleton<DataCenter>.Ins.m_GuildData;
         Cmd.Guild_Response mine = new Cmd.Guild_Response { guildname = "Owls" };
-        typeof(GuildDataCenter).GetField("m_MyGuild", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(guild, mine);
+        guild.myGuildInfo.guild = mine;
         guild.totalGuildInfo.Add(mine);
         guild.totalGuildInfo.Add(new Cmd.Guild_Response { guildname = "Hawks" });
         panel.UpdateChildAllItems(3);

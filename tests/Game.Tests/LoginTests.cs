@@ -40,7 +40,7 @@ public class LoginTests
         Assert.True(TestWorld.Click("StartGameBtn"));
         TestWorld.RunUntil(() => Singleton<DataCenter>.Ins.m_PlayerData.PlayerName == "Aster");
         Assert.Equal(3, Singleton<DataCenter>.Ins.m_PlayerData.VIPLevel);
-        Assert.Equal(12, Singleton<SystemMG>.Ins.m_CorpsLevel);
+        Assert.Equal(12, Singleton<DataCenter>.Ins.m_PlayerData._CorpsLevel);
         TestWorld.Click("StartGameBtn");
         TestWorld.Frames(20);
         Assert.Equal(sent + 1, Requests(Net.NetProtocol.CP_LOGIN_SRV));

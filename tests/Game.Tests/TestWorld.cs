@@ -71,28 +71,7 @@ public static class TestWorld
 
     public static GameObject Find(string name)
     {
-        foreach (GameObject root in PlayerLoop.Roots())
-        {
-            Transform found = Find(root.transform, name);
-            if (found != null)
-                return found.gameObject;
-        }
-        return null;
-    }
-
-    private static Transform Find(Transform t, string name)
-    {
-        if (!t.gameObject.activeInHierarchy)
-            return null;
-        if (t.name == name)
-            return t;
-        foreach (Transform child in t)
-        {
-            Transform found = Find(child, name);
-            if (found != null)
-                return found;
-        }
-        return null;
+        return GameObject.Find(name);
     }
 
     /// <summary>Clicks the active object of that name; false when it takes no click.</summary>
