@@ -35,7 +35,7 @@ public class StoryEffectTable
 
         if (configs.ContainsKey(key) == false)
         {
-            DebugEx.Error("Can't find value for given key " + key + " from Vip");
+            DebugEx.Error("Can't find value for given key " + key + " from StoryEffect");
             return null;
         }
 

@@ -218,6 +218,7 @@ public class DataCenter : Singleton<DataCenter>
         m_PlayerData.gold = rd.gold;
         m_PlayerData.token = rd.token;
         mGameRoleSystemUiData.Initialize(rd);
+        m_LevelData.initLevelInfos();
 
         EventMG.GameEvent.PostEvent(GameEventType.LoginVIPUser, null, null, EventHandleType.InUpdate);
         Singleton<SystemMG>.Ins.Init();

@@ -73,6 +73,12 @@ public class FriendMG : Singleton<FriendMG>
         else if (m_EnemyTeam.Count <= 0)
             _combatResult = COMBATRESULT.Win;
     }
+    /// <summary>The time ran out before the deaths decided the duel: it is lost.</summary>
+    public void OnTimeUp()
+    {
+        if (_combatResult == COMBATRESULT.None)
+            _combatResult = COMBATRESULT.Lose;
+    }
     public COMBATRESULT currentBattleResult()
     {
         return _combatResult;

@@ -11,4 +11,12 @@ public class LevelData
     {
         levelInfos = new Dictionary<int, LevelInfo>();
     }
+
+    /// <summary>A new state (open, not passed) for each level of the Level table.</summary>
+    public void initLevelInfos()
+    {
+        levelInfos.Clear();
+        foreach (int id in Singleton<ConfigMG>.Ins.m_LevelTable.GetConfig().Keys)
+            levelInfos[id] = new LevelInfo();
+    }
 }

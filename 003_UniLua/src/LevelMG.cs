@@ -70,6 +70,12 @@ public class LevelMG : BaseMonoMG<LevelMG>
                 if (Singleton<DataCenter>.Ins.m_PlayerData.m_RoleDatas.ContainsKey(heroId))
                     combat.m_CombatActorDatas[heroId] = new ActorData(Singleton<DataCenter>.Ins.m_PlayerData.m_RoleDatas[heroId]);
         }
+        if (data.ContainsKey(2))
+        {
+            // The other side's heroes, under the ids their deaths come with (FriendMG.OnActorDie).
+            foreach (RoleData role in (RoleData[])data[2])
+                combat.m_CombatActorDatas[role.heroID + 9000] = new ActorData(role) { _Uid = role.heroID + 9000, _Team = 2 };
+        }
         StartCoroutine(EnterLevel(data));
     }
 
@@ -103,7 +109,7 @@ public class LevelMG : BaseMonoMG<LevelMG>
         CombatSystem.Ins.BroadcastEvent(CombatEvent.Player_Enter_Room, null);
     }
 
-    /// <summary>Tells the level's objects it is left, and ends its logics.</summary>
+    /// <summary>Tells the level's objects it is left, ends its logics, and marks it passed when it was won.</summary>
     void FinishOneLevel()
     {
         CombatData combat = Singleton<DataCenter>.Ins.m_CombatData;
@@ -113,6 +119,9 @@ public class LevelMG : BaseMonoMG<LevelMG>
                 Destroy(logic.gameObject);
         m_Logics.Clear();
         combat.isEnd = true;
+        LevelInfo level;
+        if (combat.isWon && Singleton<DataCenter>.Ins.m_LevelData.levelInfos.TryGetValue(combat.m_LevelConfig.ID, out level))
+            level.isPassed = true;
         combat.m_Mode = LevelMode.Normal;
         DebugEx.Info("Level " + combat.m_LevelConfig.ID + " finished");
     }

@@ -73,6 +73,7 @@ public class LevelWinOrLoseFriendLogic : LevelWinOrLoseLogic
             case CombatEvent.Level_Failed:
                 {
                     Singleton<DataCenter>.Ins.m_CombatData.TimeCountDownInSec = 0;
+                    Singleton<FriendMG>.Ins.OnTimeUp();
                     PlayerFailed();
                     break;
                 }

@@ -3,8 +3,8 @@ using UnityEngine;
 /// <summary>
 /// How a level ends. While it runs, its time used counts up and its time limit down in the combat
 /// data; a limit running out ends the level and fails it (Level_Failed to the logics). The win
-/// panel shows when asked (the arcade victory panel in the arcade modes). A mode's subclass decides
-/// its results.
+/// panel shows when asked (the arcade victory panel in the arcade modes), and the level is won. A
+/// mode's subclass decides its results.
 /// </summary>
 public class LevelWinOrLoseLogic : iCombatLogic
 {
@@ -32,7 +32,10 @@ public class LevelWinOrLoseLogic : iCombatLogic
     public override bool OnRecvEvent(CombatEvent eventName, int targetid, object data, delEventFinished onfinish = null)
     {
         if (eventName == CombatEvent.UI_Show_Win_Panel)
+        {
+            Singleton<DataCenter>.Ins.m_CombatData.isWon = true;
             UiFactory.Ins.ShowModalUI(IsArcade(Singleton<DataCenter>.Ins.m_CombatData.m_Mode) ? UiPrefabName.ArcadeVictoryPanel : UiPrefabName.LevelVictoryPanel);
+        }
         return false;
     }
 

@@ -108,12 +108,14 @@ public class NormalLevelPreLoad : MonoBehaviour
     }
 
     /// <summary>
-    /// Only role IDs that exist in m_RoleDatas are valid here; the indexer throws on any other key.
+    /// The role of a combat actor, else of the player's hero of that id; the indexer throws on any
+    /// other key.
     /// </summary>
     protected void LoadPlayer(int _uID)
     {
         int _AvatarID = 0;
-        RoleData _RoleData = Singleton<DataCenter>.Ins.m_PlayerData.m_RoleDatas[_uID];
+        ActorData _Actor;
+        RoleData _RoleData = Singleton<DataCenter>.Ins.m_CombatData.m_CombatActorDatas.TryGetValue(_uID, out _Actor) ? _Actor._OriginDatas : Singleton<DataCenter>.Ins.m_PlayerData.m_RoleDatas[_uID];
         
         if(_RoleData._Gears != null){
             _RoleData._Gears.TryGetValue(GearType.Avatar, out _AvatarID);

@@ -144,14 +144,20 @@ public class GuideTests
         }
     }
 
+    /// <summary>Enters the level with no team and waits for its logics.</summary>
+    private static void EnterLevel(int levelId)
+    {
+        Dictionary<int, object> data = new Dictionary<int, object>();
+        data.Add(0, Singleton<ConfigMG>.Ins.m_LevelTable.GetConfigByKey(levelId));
+        data.Add(1, new int[0]);
+        LevelMG.Ins.SwitchToLevelState(LevelState.PrepareLevel, data);
+        TestWorld.RunUntil(() => Shown("LevelWinOrLoseLogic"));
+    }
+
     /// <summary>Enters level 130000002, not yet passed, with the two heroes and the totem the fight would bring.</summary>
     private static LevelGuidLogic EnterFirstLevel()
     {
-        Singleton<DataCenter>.Ins.m_LevelData.levelInfos[130000002] = new LevelInfo();
-        Dictionary<int, object> data = new Dictionary<int, object>();
-        data.Add(0, Singleton<ConfigMG>.Ins.m_LevelTable.GetConfigByKey(130000002));
-        data.Add(1, new int[0]);
-        LevelMG.Ins.SwitchToLevelState(LevelState.PrepareLevel, data);
+        EnterLevel(130000002);
         TestWorld.RunUntil(() => Shown("LevelGuidLogic"));
         // The first hero stands above the totem's line, the second below.
         foreach (int uid in new[] { NiuTou, BingNv, Totem })
@@ -220,22 +226,35 @@ public class GuideTests
     }
 
     [Fact]
-    public void OnlyTheFirstLevelNotYetPassedGetsTheLevelGuide()
+    public void OnlyTheFirstLevelNotYetPassedGetsTheLevelGuideAndOnlyAWonFinishPassesIt()
     {
-        TestWorld.Boot();
-        LevelData levels = Singleton<DataCenter>.Ins.m_LevelData;
-        levels.levelInfos[130000002] = new LevelInfo { isPassed = true };
-        Assert.Null(LevelGuidLogic.CreateLevelGuidLogic(Singleton<ConfigMG>.Ins.m_LevelTable.GetConfigByKey(130000002)));
-        Assert.Null(LevelGuidLogic.CreateLevelGuidLogic(Singleton<ConfigMG>.Ins.m_LevelTable.GetConfigByKey(130021001)));
-        levels.levelInfos[130000002].isPassed = false;
-        Assert.NotNull(LevelGuidLogic.CreateLevelGuidLogic(Singleton<ConfigMG>.Ins.m_LevelTable.GetConfigByKey(130000002)));
+        TestWorld.EnterGame();
+        EnterLevel(130021001);
+        Assert.False(Shown("LevelGuidLogic"));
+        FinishLevel(false);
+        EnterLevel(130000002);
+        Assert.True(Shown("LevelGuidLogic"));
+        FinishLevel(false);
+        EnterLevel(130000002);
+        Assert.True(Shown("LevelGuidLogic"));
+        FinishLevel(true);
+        Assert.True(Singleton<DataCenter>.Ins.m_LevelData.levelInfos[130000002].isPassed);
+        EnterLevel(130000002);
+        Assert.False(Shown("LevelGuidLogic"));
+    }
+
+    private static void FinishLevel(bool won)
+    {
+        if (won)
+            CombatSystem.Ins.BroadcastEvent(CombatEvent.UI_Show_Win_Panel, null);
+        LevelMG.Ins.SwitchToLevelState(LevelState.FinishOneLevel, null);
+        TestWorld.Frames(1);
     }
 
     [Fact]
     public void AGuideEndedEarlyByItsEventTakesNoSecondFinishFromItsLevelGuide()
     {
         EnterOnGuide(5, null);
-        Singleton<DataCenter>.Ins.m_LevelData.levelInfos[130000002] = new LevelInfo();
         LevelGuidLogic levelGuide = LevelGuidLogic.CreateLevelGuidLogic(Singleton<ConfigMG>.Ins.m_LevelTable.GetConfigByKey(130000002));
         EventMG.GameEvent.PostEvent(GameEventType.UpgradeEquip, null);
         Assert.Equal(1, Singleton<DataCenter>.Ins.m_PlayerData.m_LastNewbies);

@@ -107,7 +107,10 @@ public class LevelTests
 
         Assert.Equal(LevelMode.FriendChallange, Combat.m_Mode);
         Assert.Equal(130021001, Combat.m_LevelConfig.ID);
-        Assert.Equal(new[] { 2 }, Combat.m_CombatActorDatas.Keys);
+        // The other side joins as team 2 under its ids plus 9000, and its heroes (hero 1 in its skin) are preloaded.
+        Assert.Equal(new[] { 2, 9001, 9003 }, Combat.m_CombatActorDatas.Keys);
+        Assert.Equal(new[] { 9001, 9003 }, Combat.m_CombatActorDatas.Values.Where(a => a._Team == 2).Select(a => a._Uid));
+        Assert.Subset(new HashSet<string>(DBAnimationMG.Instance.m_AnimatorInfos.Keys), new HashSet<string> { "fs", "zs_skin", "gjs" });
         Assert.Equal(new[] { 2 }, Singleton<FriendMG>.Ins.m_SelfTeam.Select(r => r.heroID));
         List<RoleData> enemy = Singleton<FriendMG>.Ins.m_EnemyTeam;
         Assert.Equal(new[] { 1, 3 }, enemy.Select(r => r.heroID));
@@ -166,11 +169,12 @@ public class LevelTests
         Assert.True(Combat.TimeCountDownInSec > 0);
         TestWorld.RunUntil(() => Sent(NetProtocol.CP_FRIEND_PVP_RESULT) > before, 30);
         FriendPvPResult_Request result = LastSent<FriendPvPResult_Request>(NetProtocol.CP_FRIEND_PVP_RESULT);
-        Assert.Equal((int)COMBATRESULT.None, result.result);
+        Assert.Equal((int)COMBATRESULT.Lose, result.result);
         Assert.Equal(3, result.costtime);
         Assert.Equal(1, result.appraise);
         Assert.True(Combat.isEnd);
         Assert.False(Combat.isWon);
+        TestWorld.RunUntil(() => SoundManager.Ins.GetComponents<AudioSource>()[0].clip.name == "Wave/Music/music_failure.mp3");
     }
 
     [Fact]

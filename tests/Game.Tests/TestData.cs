@@ -88,9 +88,9 @@ public static class TestData
             "205\tGoblin\t\t\t\t\t\t305\tbirth\t0\t0",
             "206\tGoblin\t\t\t\t\t\t306\tbirth\t0\t0",
             "207\tGoblin\t\t\t\t\t\t307\tbirth\t0\t0");
-        Table("ActorAdvanced", "1002\t1\t2\t311", "2002\t2\t2\t312");
+        Table("ActorAdvanced", "1002\t1\t2\t311", "2002\t2\t2\t312", "3000\t3\t0\t313");
         Table("AvatarEquipment", "301\tm1\tatlas_m", "302\tm2\tatlas_m", "303\tm3\tatlas_m", "304\tm4\tatlas_m",
-            "305\tm5\tatlas_m", "306\tm6\tatlas_m", "307\tm7\tatlas_m", "311\tzs\tatlas_zs", "312\tfs\tatlas_fs");
+            "305\tm5\tatlas_m", "306\tm6\tatlas_m", "307\tm7\tatlas_m", "311\tzs\tatlas_zs", "312\tfs\tatlas_fs", "313\tgjs\tatlas_gjs", "60001\tzs_skin\tatlas_zs_skin");
         Table("SkillMain", "401\t1\t451\tSkill_Slash", "402\t3\t452\tSkill_Fireball", "403\t20\t0\tSkill_Rain");
         Table("NormalAttack", "451\t1\t0\t0\t2\t0\t0\t0\t0\t\t0");
         Table("ActiveSkill", "452\t1,3\t0\t2");
