@@ -75,8 +75,17 @@ public class AssetBundleMG : MonoBehaviour
 		{
 			yield return null;
 		}
-				
 
+		_AssetInfo info = (_AssetInfo)obj;
+
+		if (DicAssets.ContainsKey(info.assetName))
+		{
+			yield return StartCoroutine(PreloadAssetBundle(info.assetName));
+
+			info.callback(DicAssets[info.assetName].bundle);
+		}
+
+		listInfo.Remove(info);
 	}
 
 	string getUrl()
@@ -187,7 +196,10 @@ public class AssetBundleMG : MonoBehaviour
 
 	public void UnloadAssetbundle(string AssetBundleName)
 	{
-
+		if (DicAssets.ContainsKey(AssetBundleName) && DicAssets[AssetBundleName].isLoaded)
+		{
+			DicAssets[AssetBundleName].unload();
+		}
 	}
 
 	public IEnumerator PreloadAssetBundle(string AssetbundleName)
@@ -196,6 +208,19 @@ public class AssetBundleMG : MonoBehaviour
 		
 		yield return null;
 		
-		
+		if (DicAssets.ContainsKey(AssetbundleName))
+		{
+			AssetBundleContent bundle = DicAssets[AssetbundleName];
+
+			if (!bundle.isLoaded)
+			{
+				bundle.load();
+			}
+
+			while (!bundle.isLoaded)
+			{
+				yield return null;
+			}
+		}
 	}
 }

@@ -76,23 +76,52 @@ public class BundleProbeTests
         Assert.Null(AssetBundleMG.Ins.requireObject("monsters", "Hero", typeof(GameObject)));
     }
 
+    /// <summary>Registers the bundle "heroes" (version 3) served over HTTP by the web server, and unloads it.</summary>
+    private static AssetBundleContent ServedHeroesUnloaded(WebServer web)
+    {
+        string folder = HeroBundle();
+        MemoryStream zip = new MemoryStream();
+        ZipFile.CreateFromDirectory(folder, zip);
+        web.Files["/tower/heroes"] = zip.ToArray();
+        AssetBundleMG.Ins.RegisterAssetbundle("heroes", 3, web.Url + "tower/heroes", AssetBundle.CreateFromFile(folder));
+        AssetBundleMG.Ins.UnloadAssetbundle("heroes");
+        return AssetBundleMG.Ins.DicAssets["heroes"];
+    }
+
     [Fact]
-    public void UnloadedBundleIsLoadedAgainFromItsUrl()
+    public void ARequestLoadsTheRegisteredBundleFromItsUrlAndHandsItToTheCallbackAndAnUnregisteredNameGetsNone()
     {
         TestWorld.Clear();
         using (WebServer web = new WebServer())
         {
-            string folder = HeroBundle();
-            MemoryStream zip = new MemoryStream();
-            ZipFile.CreateFromDirectory(folder, zip);
-            web.Files["/tower/heroes"] = zip.ToArray();
-            AssetBundleMG.Ins.RegisterAssetbundle("heroes", 3, web.Url + "tower/heroes", AssetBundle.CreateFromFile(folder));
-            AssetBundleContent content = AssetBundleMG.Ins.DicAssets["heroes"];
-            content.unload();
+            ServedHeroesUnloaded(web);
+            List<AssetBundle> got = new List<AssetBundle>();
+            AssetBundleMG.Ins.RequireObject("monsters", got.Add);
+            AssetBundleMG.Ins.RequireObject("heroes", got.Add);
+            TestWorld.RunUntil(() => got.Count > 0, 2000);
+            TestWorld.Frames(5);
 
-            content.load();
-            TestWorld.RunUntil(() => content.isLoaded, 2000);
+            Assert.Single(got);
+            Assert.NotNull(got[0].Load("Hero", typeof(GameObject)));
+            Assert.Equal(1, web.Count("/tower/heroes"));
+        }
+    }
 
+    [Fact]
+    public void AnUnloadedBundleIsPreloadedAgainFromItsUrl()
+    {
+        TestWorld.Clear();
+        using (WebServer web = new WebServer())
+        {
+            AssetBundleContent content = ServedHeroesUnloaded(web);
+            Assert.False(content.isLoaded);
+            Assert.Null(content.bundle);
+
+            // The preload ends once the bundle is loaded again.
+            System.Collections.IEnumerator preload = AssetBundleMG.Ins.PreloadAssetBundle("heroes");
+            TestWorld.RunUntil(() => !preload.MoveNext(), 2000);
+
+            Assert.True(content.isLoaded);
             Assert.Equal(1, web.Count("/tower/heroes"));
             Assert.NotNull(AssetBundleMG.Ins.requireObject("heroes", "Hero", typeof(GameObject)));
         }
