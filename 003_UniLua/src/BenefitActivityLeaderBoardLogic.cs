@@ -67,7 +67,7 @@ public class BenefitActivityLeaderBoardLogic : MonoBehaviour
     {
         int prizeCount = _prizeList.Count;
         // 奖励
-        for (int i = 1; i <= prizeCount; i++)
+        for (int i = 1; i <= prizeCount && i <= 4; i++)
         {
             var item = this.transform.FindChild("item" + i).gameObject.GetComponent<itemLogic>();
             int itemIndex = _prizeList[i-1].ItemIdx;

@@ -337,7 +337,8 @@ public class BenefitActivityLogic1 : MonoBehaviour
         {
             return;
         }
-        setItemLogicInfo(_config, child, index);
+        // Rows are 1-based in setItemLogicInfo, while index counts from 0.
+        setItemLogicInfo(_config, child, index + 1);
     }
 
     public GameObject GetSelectedItemLeft()

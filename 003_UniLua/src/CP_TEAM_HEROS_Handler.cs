@@ -7,22 +7,22 @@ using System.Collections.Generic;
 /// </summary>
 public class CP_TEAM_HEROS_Handler : IBaseMsgHandler
 {
-    private static bool s_Mark;
+    private static int s_Mark;
 
-    /// <summary>Marks the next reply as the friend panel's.</summary>
+    /// <summary>Marks the next reply not yet marked as the friend panel's.</summary>
     public static void setMark()
     {
-        s_Mark = true;
+        s_Mark++;
     }
 
     public void HandleMsg(ushort _usErrorcode, byte[] _MsgBuffer, byte[] _MsgSend = null)
     {
-        if (!s_Mark)
+        if (s_Mark == 0)
         {
             Singleton<NotificationMG>.Ins.Broadcast<object>(AllEvent.Friend_Get_Challange_Team, new EventData(_usErrorcode, _MsgBuffer, _MsgSend));
             return;
         }
-        s_Mark = false;
+        s_Mark--;
         if (_usErrorcode != 0)
         {
             DebugEx.Error("Loading the friend's team failed, error " + _usErrorcode);

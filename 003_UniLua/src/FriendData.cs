@@ -41,11 +41,12 @@ public class FriendData
     public bool IsInFriend;
 	public bool IsFriendChallangePrepare;
     /// <summary>
-    /// m_PraisedFriends, m_ReceivedAwardList and m_myInviteInfo are not created here. The two lists
-    /// are created on first add.
+    /// m_myInviteInfo is not created here.
     /// </summary>
     public void initialize()
     {
+        m_PraisedFriends = new List<int>();
+        m_ReceivedAwardList = new List<int>();
         m_FriendSimpleData = new Dictionary<int, SimpleRole>();
         m_FriendDetailedInfor = new Dictionary<string, RoleData>();
         m_TeamMemberEquipInfor = new Dictionary<int, ItemList_Response>();
@@ -85,7 +86,6 @@ public class FriendData
     /// </summary>
     public bool isFriendHasBePraised(int uid)
     {
-        // Before any praise has been added the list is still null, so this call would throw.
         return Singleton<DataCenter>.Ins.m_FriendData.m_PraisedFriends.Contains(uid);
     }
     /// <summary>

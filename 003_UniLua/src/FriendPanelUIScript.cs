@@ -806,11 +806,13 @@ public class FriendPanelUIScript : MonoBehaviour {
 			return;
 		}
 		// Only the first list received for a uid is cached; later lists for that uid are ignored.
-		if(Singleton<DataCenter>.Ins.m_FriendData.m_FriendTeamList.ContainsKey(_currentSelectedRoleInfor.uid) == false)
+		// A reply for a friend no longer selected is cached but not shown.
+		if(Singleton<DataCenter>.Ins.m_FriendData.m_FriendTeamList.ContainsKey(id) == false)
 		{
-			Singleton<DataCenter>.Ins.m_FriendData.m_FriendTeamList.Add(_currentSelectedRoleInfor.uid, teamList);
+			Singleton<DataCenter>.Ins.m_FriendData.m_FriendTeamList.Add(id, teamList);
 		}
-		FillInData();
+		if(id == _currentSelectedRoleInfor.uid)
+			FillInData();
 	}
 	
 	void OnRecieveFriendSendEnergyData(FriendEnergyData data)
@@ -1064,7 +1066,7 @@ public class FriendPanelUIScript : MonoBehaviour {
 		if(Singleton<DataCenter>.Ins.m_FriendData.m_FriendTeamList.ContainsKey(UID))
 		{
 			List<int> teamList = Singleton<DataCenter>.Ins.m_FriendData.m_FriendTeamList[UID];
-			OnRecieveFriendTeamList(0, teamList);
+			OnRecieveFriendTeamList(UID, teamList);
 		}
 		else 
 		{

@@ -209,8 +209,7 @@ public class HeroAvatarSlot : MonoBehaviour {
 
     public void HeroOutFight()
     {
-        // The hero's position in the hire list, or -1 if it is not there. -1 fails the Count check
-        // below only when the list is empty.
+        // The hero's position in the hire list, or -1 if it is not there.
         int index = getTypeGear(true);
         int canOutFightGridNum = Singleton<SystemMG>.Ins.GetOpenedOutFightGridNum();
         // The team may not grow past the number of opened battle grids.
@@ -221,7 +220,7 @@ public class HeroAvatarSlot : MonoBehaviour {
         }
         else
         {
-            if (index < Singleton<DataCenter>.Ins.mGameRoleSystemUiData.mHireHeroList.Count)
+            if (index >= 0 && index < Singleton<DataCenter>.Ins.mGameRoleSystemUiData.mHireHeroList.Count)
             {
                 RoleData _aRoleData = null;
                 _aRoleData = Singleton<DataCenter>.Ins.mGameRoleSystemUiData.mHireHeroList[index];
@@ -504,8 +503,7 @@ public class HeroAvatarSlot : MonoBehaviour {
     private void HeroBackToStorage()
     {
         int index = getTypeGear(false);
-        // Only guards the upper bound. Index -1 passes, and indexing the team at -1 then throws.
-        if(index >= Singleton<DataCenter>.Ins.choosedRole.Count)
+        if(index < 0 || index >= Singleton<DataCenter>.Ins.choosedRole.Count)
             return;
 
         // Normal and challenge teams must keep at least one hero. Expedition and arcade teams may

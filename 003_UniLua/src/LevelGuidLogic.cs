@@ -167,15 +167,18 @@ public class LevelGuidLogic : iCombatLogic
         var skillData = Singleton<DataCenter>.Ins.m_CombatData.m_CombatActorDatas[uid]._SkillCDList;
         if (currentStepIndex >= 2 && currentStepIndex <= 3)
         {
+            // A hero whose marker is not shown has none to remove.
             if (uid == niuTouId)
             {                
-                GameObject needSkillBtn = _RoleController.transform.FindChild("LeftNode").FindChild("RoleControllerNode1").FindChild("SkillNode").FindChild("SkillBtnRoot").FindChild(skillGuideTutoNameOfNiuTou).gameObject;
-                UnityEngine.Object.Destroy(needSkillBtn);
+                Transform needSkillBtn = _RoleController.transform.FindChild("LeftNode").FindChild("RoleControllerNode1").FindChild("SkillNode").FindChild("SkillBtnRoot").FindChild(skillGuideTutoNameOfNiuTou);
+                if (needSkillBtn != null)
+                    UnityEngine.Object.Destroy(needSkillBtn.gameObject);
             }
             else if (uid == bingNvId)
             {
-                GameObject needSkillBtn = _RoleController.transform.FindChild("LeftNode").FindChild("RoleControllerNode2").FindChild("SkillNode").FindChild("SkillBtnRoot").FindChild(skillGuideTutoNameOfBingNv).gameObject;
-                UnityEngine.Object.Destroy(needSkillBtn);
+                Transform needSkillBtn = _RoleController.transform.FindChild("LeftNode").FindChild("RoleControllerNode2").FindChild("SkillNode").FindChild("SkillBtnRoot").FindChild(skillGuideTutoNameOfBingNv);
+                if (needSkillBtn != null)
+                    UnityEngine.Object.Destroy(needSkillBtn.gameObject);
             }
             FinishCurStep();
         }
@@ -185,9 +188,9 @@ public class LevelGuidLogic : iCombatLogic
     {
 		var skillData = Singleton<DataCenter>.Ins.m_CombatData.m_CombatActorDatas[uid]._SkillCDList;
 
-		// Both branches read the cooldown of the actor passed in but check and name different
-		// markers. On one call, at most one marker is created.
-		if(currentStepIndex == 2 && skillData[0].SkillCDCount <= 0 && GameObject.Find(skillGuideTutoNameOfNiuTou) == null)
+		// Each branch is for its own hero: the actor passed in gets its marker once its skill is
+		// ready and while the marker is missing.
+		if(uid == niuTouId && currentStepIndex == 2 && skillData[0].SkillCDCount <= 0 && GameObject.Find(skillGuideTutoNameOfNiuTou) == null)
 		{
 			GameObject needSkillBtn = null;
 			if(uid == niuTouId)
@@ -196,15 +199,13 @@ public class LevelGuidLogic : iCombatLogic
 			}
 
 			GameObject prefabPath = DynamicResourceMG.Ins.WWWLoadAssetbundlePrefab("Prefab/UI/Tutorial/SkillCastTuto", typeof(UnityEngine.GameObject)) as GameObject;
-			// needSkillBtn stays null unless the uid matches the branch, so the marker is then
-			// added under no parent.
 			GameObject gameObject = NGUITools.AddChild(needSkillBtn, prefabPath,true);
             gameObject.name = skillGuideTutoNameOfNiuTou;
 
             gameObject.GetComponent<SkillCastTutoScript>().ShowDisplay(new Vector3(0f,30f,-100f));
 			// Points the hero's target at the totem so its skill lands there.
 			Singleton<DataCenter>.Ins.m_CombatData.m_CombatActorDatas[uid]._TargetUID = targetId;
-		}else if(currentStepIndex == 2 && skillData[0].SkillCDCount <= 0 && GameObject.Find(skillGuideTutoNameOfBingNv) == null)
+		}else if(uid == bingNvId && currentStepIndex == 2 && skillData[0].SkillCDCount <= 0 && GameObject.Find(skillGuideTutoNameOfBingNv) == null)
 		{
 			GameObject needSkillBtn = null;
 			if(uid == bingNvId)
@@ -250,8 +251,7 @@ public class LevelGuidLogic : iCombatLogic
                 }
                 break;
             case 2:
-                // Both heroes are offered a skill marker in the same frame. Which marker each gets
-                // depends on which name is still missing.
+                // Both heroes are offered their skill marker in the same frame.
                 this.ActorCastSkill(niuTouId,tuTengId);
                 this.ActorCastSkill(bingNvId,tuTengId);
                 break;

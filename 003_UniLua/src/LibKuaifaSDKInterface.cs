@@ -273,7 +273,7 @@ internal class LibKuaifaSDKInterface : PlatformBaseInterface
     {
         Dictionary<string, object> recData = MiniJSON.Json.Deserialize(CallBackJson) as Dictionary<string, object>;
         // The status is read but not acted on; only the raw JSON is logged.
-        int status = (int)recData["status"];
+        int status = System.Convert.ToInt32(recData["status"]);
         DebugEx.Info("HJRSDKKitCore#" + CallBackJson);
     }
 
@@ -281,7 +281,7 @@ internal class LibKuaifaSDKInterface : PlatformBaseInterface
     public void LoginCallBack(string CallBackJson)
     {
         Dictionary<string, object> recData = MiniJSON.Json.Deserialize(CallBackJson) as Dictionary<string, object>;  //Ios和Android回调的数据一样操作,直接使用字典
-        int status = (int)recData["status"];
+        int status = System.Convert.ToInt32(recData["status"]);
         if (status == KF_RET_STATUS_SUCCESS)
         {
             // A successful login while an open id is already held counts as an account switch, so
@@ -322,7 +322,7 @@ internal class LibKuaifaSDKInterface : PlatformBaseInterface
     {
         MoreMessageSpin.Ins.Hide();
         Dictionary<string, object> recData = MiniJSON.Json.Deserialize(CallBackJson) as Dictionary<string, object>;  //Ios和Android回调的数据一样操作,直接使用字典
-        int status = (int)recData["status"];
+        int status = System.Convert.ToInt32(recData["status"]);
         if (status == KF_RET_STATUS_SUCCESS)
         {
             DebugEx.Info("OnLogoutSuccess !!!");
@@ -343,7 +343,7 @@ internal class LibKuaifaSDKInterface : PlatformBaseInterface
     public void PayCallBack(string CallBackJson)
     {
         Dictionary<string, object> recData = MiniJSON.Json.Deserialize(CallBackJson) as Dictionary<string, object>;  //Ios和Android回调的数据一样操作,直接使用字典
-        int status = (int)recData["status"];
+        int status = System.Convert.ToInt32(recData["status"]);
         if (status == KF_RET_STATUS_SUCCESS)    //支付成功才上报
         {
             UncheckOrderData kUncheckOrderData = GetUncheckOrder();
@@ -381,7 +381,7 @@ internal class LibKuaifaSDKInterface : PlatformBaseInterface
     public void ExitGameCallBack(string CallBackJson)
     {
         Dictionary<string, object> recData = MiniJSON.Json.Deserialize(CallBackJson) as Dictionary<string, object>;  //Ios和Android回调的数据一样操作,直接使用字典
-        int status = (int)recData["status"];
+        int status = System.Convert.ToInt32(recData["status"]);
         if (status == KF_RET_STATUS_SUCCESS)
         {
             Application.Quit();

@@ -111,7 +111,7 @@ public class LoginDataMG : MonoBehaviour {
 		}
 		else
 		{
-			  fs = new FileStream(path+"/"+name,FileMode.Open,FileAccess.ReadWrite);
+			  fs = new FileStream(path+"/"+name,FileMode.Truncate,FileAccess.ReadWrite);
 		}
 
 		StreamWriter sw = new StreamWriter(fs);

@@ -313,13 +313,19 @@ public class MailUiLogic : MonoBehaviour
     }
 
     /// <summary>
-    /// New mail hides the empty label but does not reopen InfoArea if noMail hid it.
+    /// New mail hides the empty label; when it is the only mail, InfoArea shows again with it
+    /// selected.
     /// </summary>
     private void MailItemUpdate( Cmd.Email_Response data )
     {
         showNoMailLabel( false );
 
-        addMailItem(data);
+        GameObject mailitem = addMailItem(data);
+        if (mItemList.Count == 1)
+        {
+            showInfoArea(true);
+            onItemClicked(mailitem);
+        }
         LogItemLayer.GetComponent<UIGrid>().Reposition();
     }
 

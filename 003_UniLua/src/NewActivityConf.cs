@@ -37,17 +37,13 @@ public class NewActivityConf : System.IComparable {
 	public int ProgressHide;
 	
 	/// <summary>
-	/// The result depends only on this entry's HasDone (0 when done, 1 otherwise). The other object
-	/// is never read.
+	/// Done entries come before those not done; entries of the same state are equal.
 	/// </summary>
 	public int CompareTo(object obj) //实现该方法 为了实现list根据对象的属性进行排序
 	{
 		try
 		{
-			if (HasDone)
-				return 0;
-			else
-				return 1;
+			return (HasDone ? 0 : 1) - (((NewActivityConf)obj).HasDone ? 0 : 1);
 		}
 		catch (Exception ex)
 		{

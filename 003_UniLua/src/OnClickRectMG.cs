@@ -39,8 +39,9 @@ public class OnClickRectMG : Singleton<OnClickRectMG>
         // others.
         for (int i = this.m_ClickCallbacks.Count - 1; i >= 0; i--)
         {
+            // An entry with no object matches by its rect alone.
             if (this.m_ClickCallbacks[i]._Rect.Contains(tmpPos)
-                || this.m_ClickCallbacks[i]._Obj == tmpObj)
+                || (this.m_ClickCallbacks[i]._Obj != null && this.m_ClickCallbacks[i]._Obj == tmpObj))
             {
                 this.m_ClickCallbacks[i]._CallBack(null);
             }

@@ -231,8 +231,8 @@ public class SubGuide
             EventTalkConfig kConfig = Singleton<ConfigMG>.Ins.m_EventBaseTable.GetConfigByKey(iID);
             this.m_Dialog.DisplayTalk(kConfig);
 
-            // The listener is added only when the dialog is first created, and Release removes it
-            // only while the dialog still exists.
+            // The listener is added when the dialog is created, and removed when it is hidden or
+            // on Release while it still exists.
             if (this.m_GuideDataRef._GuideConfig.EndControlType == 2)
             {
                 Singleton<NotificationMG>.Ins.AddListener(AllEvent.Tuto_Fini_One_Talk, OnFinishGuide);
@@ -246,7 +246,11 @@ public class SubGuide
         else
         {
             if (null != this.m_Dialog)
+            {
                 UnityEngine.Object.Destroy(this.m_Dialog.gameObject);
+                if (this.m_GuideDataRef._GuideConfig.EndControlType == 2)
+                    Singleton<NotificationMG>.Ins.RemoveListener(AllEvent.Tuto_Fini_One_Talk, OnFinishGuide);
+            }
         }
     }
 

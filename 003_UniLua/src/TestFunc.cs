@@ -85,12 +85,16 @@ public class TestFunc : MonoBehaviour
         // frame is not counted twice.
         AddTime();
 
-        // Prints the callback results, then clears them so each is printed once.
-        foreach (KeyValuePair<string, string> content in m_Dic)
+        // Prints the callback results, then clears them so each is printed once. The lock keeps
+        // the callbacks from writing meanwhile.
+        lock (m_Dic)
         {
-            DebugEx.PrintInfo(content.Key, content.Value);
+            foreach (KeyValuePair<string, string> content in m_Dic)
+            {
+                DebugEx.PrintInfo(content.Key, content.Value);
+            }
+            m_Dic.Clear();
         }
-        m_Dic.Clear();
 
 	}
 
@@ -211,7 +215,7 @@ public class TestFunc : MonoBehaviour
         }
         finally
         {
-            m_Dic["DNS Check"] = "Succ " + m_DNSSuccCount + ",Fail " + m_DNSFailCount + ",Delay " + m_DNSDelay + sIP;
+            lock (m_Dic) m_Dic["DNS Check"] = "Succ " + m_DNSSuccCount + ",Fail " + m_DNSFailCount + ",Delay " + m_DNSDelay + sIP;
             // Zero marks the lookup finished so the next round may start another.
             m_DNSDelay = 0f;
         }
@@ -259,7 +263,7 @@ public class TestFunc : MonoBehaviour
         {
             m_LogicNetSrv.Close();
             // Reports under the key the start-failure path also uses for this probe.
-            m_Dic["BeginConnect Login Srv IP"] = "Succ " + m_ConnLogicSuccCount + ",Fail " + m_ConnLogicFailCount + ",Delay " + m_ConnLogicServerDelay;
+            lock (m_Dic) m_Dic["BeginConnect Login Srv IP"] = "Succ " + m_ConnLogicSuccCount + ",Fail " + m_ConnLogicFailCount + ",Delay " + m_ConnLogicServerDelay;
             m_ConnLogicServerDelay = 0f;
         }
     }
@@ -303,7 +307,7 @@ public class TestFunc : MonoBehaviour
         finally
         {
             m_LoginNetSrv.Close();
-            m_Dic["BeginConnect Login Srv"] = "Succ " + m_ConnLoginSuccCount + ",Fail " + m_ConnLoginFailCount + ",Delay " + m_ConnLoginServerDelay;
+            lock (m_Dic) m_Dic["BeginConnect Login Srv"] = "Succ " + m_ConnLoginSuccCount + ",Fail " + m_ConnLoginFailCount + ",Delay " + m_ConnLoginServerDelay;
             m_ConnLoginServerDelay = 0f;
         }
     }
@@ -346,7 +350,7 @@ public class TestFunc : MonoBehaviour
         finally
         {
             m_NetSina.Close();
-            m_Dic["BeginConnect Sina"] = "Succ " + m_ConnSinaSuccCount + ",Fail " + m_ConnSinaFailCount + ",Delay " + m_ConnSinaDelay;    
+            lock (m_Dic) m_Dic["BeginConnect Sina"] = "Succ " + m_ConnSinaSuccCount + ",Fail " + m_ConnSinaFailCount + ",Delay " + m_ConnSinaDelay;    
             m_ConnSinaDelay = 0f;
         }
     }

@@ -37,8 +37,8 @@ public class UnLockMG : Singleton<UnLockMG>
 	}
 
 	/// <summary>
-	/// Collects one logic per distinct unlock event so that quests sharing an event look it up only
-	/// once.
+	/// Accepts one logic per distinct unlock event, for the first quest that has it; later quests
+	/// sharing that event are filtered out.
 	/// </summary>
 	public void CheckQuestUnLockList(List<int> _QuestIdList, CallbackDelegate _AchieveQuestUnLock) {
 		Dictionary<int, EventLogic> _sameGameEventLogic = new Dictionary<int, EventLogic>();
@@ -54,6 +54,7 @@ public class UnLockMG : Singleton<UnLockMG>
 			if (!_sameGameEventLogic.ContainsKey(quest.UnlockGameEventID)) {
 				EventLogic _Logic = Singleton<GameEventMG>.Ins.GetEventLogic(quest.UnlockGameEventID);
 				_sameGameEventLogic.Add(quest.UnlockGameEventID, _Logic);
+				_Logic.Accept(0,qid,null,_AchieveQuestUnLock,true);
 			}
 		}
 	}

@@ -160,7 +160,7 @@ public class ActivityTests
     public void RankTitlesNeedAGuildAndShowItsRanking()
     {
         Cmd.ActivityInfo_Response activities = new Cmd.ActivityInfo_Response();
-        activities.activity_conf_list.Add(Conf(3001, 3, NewActivityType.Rank, 0, (int)ActivityRankType.GuildRank, 1));
+        activities.activity_conf_list.Add(Conf(3001, 3, NewActivityType.Rank, 0, (int)ActivityRankType.GuildRank, 1, 100001, 1, 100002, 2, 100003, 3, 40001, 4, 40002, 5));
         activities.activity_conf_list.Add(Conf(3002, 3, NewActivityType.Rank, 0, (int)ActivityRankType.GuildRank, 1));
         activities.activity_conf_list[0].condition_word = "First_{0}";
         activities.activity_conf_list[1].condition_word = "Second_{0}";
@@ -184,6 +184,16 @@ public class ActivityTests
         Assert.False(panel.NoticeLabelNode.activeSelf);
         Assert.Equal(new[] { "playerName: First_Owls", "playerName: Second_Hawks" }, Rows());
         Assert.Equal("Owls ranks 2", TestWorld.Label("Description"));
+        // Four prize slots show the first four of five prizes.
+        Assert.Equal("4", RowLabel("BenefitActivityItemLeaderBoard(Clone)2", "item4"));
+
+        // The first row, updated as done, shows its mark.
+        Transform mark = TestWorld.Find("BenefitActivityItemLeaderBoard(Clone)2").transform.Find("m_sprite");
+        Assert.False(mark.gameObject.activeSelf);
+        Singleton<NewActivityMG>.Ins.updateNewActivityInfo(State(3001, 2, 1));
+        TestWorld.Frames(1);
+        Assert.True(mark.gameObject.activeSelf);
+        Assert.Equal(new[] { "playerName: First_Owls", "playerName: Second_Hawks" }, Rows());
     }
 
     [Fact]
@@ -239,6 +249,14 @@ public class ActivityTests
         TestWorld.RunUntil(() => activities.getConfigById(1001).HasDone);
         Assert.Equal("3/3", RowLabel("BenefitActivityItemNewServer(Clone)3", "progressLabel"));
         Assert.Equal("prefabs_NewActivity_01", RowLabel("BenefitActivityItemNewServer(Clone)3", "m_getRewardBtn"));
+    }
+
+    [Fact]
+    public void SortingActivitiesPutsTheDoneOnesFirst()
+    {
+        List<NewActivityConf> list = new[] { false, true, false, true, false }.Select((done, i) => new NewActivityConf { ID = i, HasDone = done }).ToList();
+        list.Sort();
+        Assert.Equal(new[] { true, true, false, false, false }, list.Select(c => c.HasDone));
     }
 
     [Fact]
@@ -379,6 +397,6 @@ public class ActivityTests
         Singleton<UnLockMG>.Ins.CheckQuestUnLockList(new List<int> { 2, 1, 3 }, unlocked.Add);
         EventMG.GameEvent.PostEvent(GameEventType.UpgradeHero);
         EventMG.GameEvent.PostEvent(GameEventType.UpgradeHero);
-        Assert.Equal(new object[] { 1 }, unlocked);
+        Assert.Equal(new object[] { 1, 2 }, unlocked);
     }
 }

@@ -252,6 +252,22 @@ public class FriendTests
         Click(heads[1].gameObject);
         TeamInforPanelLogic hero = UiFactory.Ins.cachePrefab[UiPrefabName.TeamInforPanel].GetComponent<TeamInforPanelLogic>();
         Assert.Equal(("Hero_GJS_Name", "14"), (hero.NameLabel.text, hero.LevelLabel.text));
+
+        // Two friends chosen before either team comes: each team is kept under its own friend.
+        UiFactory.Ins.UnshowUI(hero.gameObject);
+        TestWorld.Frames(1);
+        Assert.True(UICamera.Click(Rows(panel)[1].gameObject) && UICamera.Click(Rows(panel)[2].gameObject));
+        Dictionary<int, List<int>> teams = Singleton<DataCenter>.Ins.m_FriendData.m_FriendTeamList;
+        Assert.Empty(TestData.Errors(() => TestWorld.RunUntil(() => teams.ContainsKey(20002) && teams.ContainsKey(20003))));
+        Assert.Equal(new[] { 1, 3 }, teams[20003]);
+    }
+
+    [Fact]
+    public void BeforeTheFriendListNoFriendIsPraisedAndNoRewardReceived()
+    {
+        TestWorld.EnterGame();
+        Assert.False(Singleton<DataCenter>.Ins.m_FriendData.isFriendHasBePraised(20001));
+        Assert.False(Singleton<DataCenter>.Ins.m_FriendData.isAwardHasBeReceived(110003001));
     }
 
     [Fact]

@@ -144,6 +144,22 @@ public class GuideTests
         }
     }
 
+    [Fact]
+    public void AStepEndedWhileItsTalkIsHiddenTakesNoLaterTalk()
+    {
+        EnterOnGuide(6);
+        EventMG.SysEvent.PostEvent(SysEventType.UISys_EnableUI, PanelType.Friend);
+        TestWorld.Frames(1);
+        Singleton<GuideMG>.Ins.FinishMainGuide();
+        TestWorld.Frames(1);
+        List<int> finished = new List<int>();
+        EventCenterWithFunc<SysEventType>.EventFunc record = id => finished.Add((int)id);
+        EventMG.SysEvent.AddFunc(SysEventType.GuideSys_FinishSubGuide, record);
+        Singleton<NotificationMG>.Ins.Broadcast(AllEvent.Tuto_Fini_One_Talk);
+        EventMG.SysEvent.DelFunc(SysEventType.GuideSys_FinishSubGuide, record);
+        Assert.Empty(finished);
+    }
+
     /// <summary>Enters the level with no team and waits for its logics.</summary>
     private static void EnterLevel(int levelId)
     {
@@ -226,6 +242,27 @@ public class GuideTests
     }
 
     [Fact]
+    public void EachHeroGetsItsOwnSkillMarkerOnceItsSkillIsReadyAndACastWithoutAMarkerStillEndsItsStep()
+    {
+        EnterOnGuide(3, null);
+        EnterFirstLevel();
+        CombatSystem.Ins.BroadcastEvent(CombatEvent.UI_Show_Dialog, null);
+        TestWorld.Frames(1);
+        ReachTotem(NiuTou);
+        Combat.m_CombatActorDatas[NiuTou]._SkillCDList[0].SkillCDCount = 5;
+        ReachTotem(BingNv);
+        Transform left = TestWorld.Find("RoleControllerUIRoot(Clone)").transform.Find("LeftNode");
+        Assert.NotNull(left.Find("RoleControllerNode2/SkillNode/SkillBtnRoot/SkillCastTuto2"));
+        Assert.Null(GameObject.Find("SkillCastTuto1"));
+        Assert.Equal((0, Totem), (Combat.m_CombatActorDatas[NiuTou]._TargetUID, Combat.m_CombatActorDatas[BingNv]._TargetUID));
+
+        Assert.Empty(TestData.Errors(() => CombatSystem.Ins.BroadcastEvent(CombatEvent.Actor_AI_Cast_Skill, NiuTou)));
+        Assert.Equal(3, Singleton<DataCenter>.Ins.m_PlayerData.m_LastNewbies);
+        CombatSystem.Ins.BroadcastEvent(CombatEvent.Actor_AI_Cast_Skill, BingNv);
+        Assert.Equal(0, Singleton<DataCenter>.Ins.m_PlayerData.m_LastNewbies);
+    }
+
+    [Fact]
     public void OnlyTheFirstLevelNotYetPassedGetsTheLevelGuideAndOnlyAWonFinishPassesIt()
     {
         TestWorld.EnterGame();
@@ -291,6 +328,9 @@ public class GuideTests
             UICamera.Click(inside);
             Singleton<OnClickRectMG>.Ins.Del(obj);
             UICamera.Click(outside);
+            // A press on no object, outside the rectangle, calls nothing back.
+            UICamera.currentTouch = new UICamera.MouseOrTouch { pos = new Vector2(10, 10) };
+            UICamera.OnPress();
             Assert.Equal(new[] { "rect", "obj" }, calls);
         }
         finally

@@ -95,6 +95,14 @@ public class HeroTests
         Assert.Contains("Msg_HeroInTeam", Alerts());
         Assert.Equal(3, Data.choosedRole.Count);
 
+        // Slots whose hero has left the list they draw from do nothing.
+        RoleData third = Data.choosedRole[2];
+        Data.choosedRole.RemoveAt(2);
+        Data.mGameRoleSystemUiData.mHireHeroList.RemoveAll(h => h.heroID == 4);
+        Assert.Empty(TestData.Errors(() => { TestWorld.Click("Team3"); Slot("Reserve4").HeroOutFight(); }));
+        Assert.Equal(2, Data.choosedRole.Count);
+        Data.choosedRole.Add(third);
+
         Assert.True(TestWorld.Click("Team1"));
         Assert.True(TestWorld.Click("Reserve2"));
         Assert.True(TestWorld.Click("Team3"));

@@ -188,6 +188,11 @@ public class InviteMailTests
         Assert.Equal("Gift", MailRows(panel)[0].titleLabel.text);
         Assert.False(panel.NoMailLabel.enabled);
         Assert.Equal("m3", Singleton<DataCenter>.Ins.mEmailItemList.Single().emailidx);
+        // The mail shows, selected, and can be claimed.
+        Assert.True(panel.InfoArea.activeSelf);
+        Assert.Equal("Gift", panel.mailContentTitle.text);
+        Assert.True(TestWorld.Click("AwardBtn"));
+        TestWorld.RunUntil(() => Sent(NetProtocol.CP_EMAIL_ITEMS) > 0 && LastSent<EmailIdx_Request>(NetProtocol.CP_EMAIL_ITEMS).emailidx == "m3");
     }
 
     [Fact]

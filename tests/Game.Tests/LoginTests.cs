@@ -139,6 +139,8 @@ public class LoginTests
         Assert.Equal("None", LoginDataMG.getValue("LoginMode"));
         Assert.Equal(string.Empty, LoginDataMG.getValue("missing"));
         string file = File.ReadAllText(Path.Combine(Application.persistentDataPath, "GameData", "user.txt"));
+        // A shorter value leaves no old bytes behind the JSON.
+        Assert.Equal(MiniJSON.Json.Serialize(MiniJSON.Json.Deserialize(file)), file);
         Assert.DoesNotContain("None\"", file);
         Assert.Contains("LoginMode", file);
     }

@@ -1,5 +1,5 @@
 // Stand-in of the MiniJSON library: JSON text to Dictionary<string, object>, List<object>,
-// string, int (long where an int is too small), double, bool and null, and back.
+// string, long (every whole number), double, bool and null, and back.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -91,10 +91,7 @@ namespace MiniJSON
                 i++;
             string number = s.Substring(start, i - start);
             if (number.IndexOfAny(new[] { '.', 'e', 'E' }) < 0)
-            {
-                long whole = long.Parse(number, CultureInfo.InvariantCulture);
-                return whole >= int.MinValue && whole <= int.MaxValue ? (object)(int)whole : whole;
-            }
+                return long.Parse(number, CultureInfo.InvariantCulture);
             return double.Parse(number, CultureInfo.InvariantCulture);
         }
 
