@@ -48,10 +48,13 @@ public class AssetBundleContent : MonoBehaviour
 			
 			bundle = www.assetBundle;
 			
-			// isLoaded is set before LoadAll runs.
-			isLoaded = true;
+			// A failed download leaves the bundle not loaded, so a later load tries again.
+			if (bundle != null)
+			{
+				isLoaded = true;
 
-			bundle.LoadAll();
+				bundle.LoadAll();
+			}
 			
 		}
 	}

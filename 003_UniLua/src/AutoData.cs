@@ -26,9 +26,9 @@ public class AutoData<T>
 		{
 			m_Ins = value;
 			
-			// Requires at least one handler. With none added, or after ClearFunc, m_Func is null
-			// and this throws NullReferenceException.
-			m_Func(value);
+			// With no handler added, or after ClearFunc, the value is only kept.
+			if (m_Func != null)
+				m_Func(value);
 		}
 	}
 	

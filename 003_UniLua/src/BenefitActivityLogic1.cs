@@ -600,9 +600,11 @@ public class BenefitActivityLogic1 : MonoBehaviour
                     }
                 case (int)NewActivityType.Q_A:
                     {
+                        oriPrefabObj = null;
                         break;
                     }
                 default:
+                    oriPrefabObj = null;
                     break;
             }
             // Time and description follow the first unclaimed config in the sorted order, which is
@@ -614,7 +616,8 @@ public class BenefitActivityLogic1 : MonoBehaviour
                 jumpId = _config.JumpUI;
                 isFirst = false;
             }
-            if (_type != (int)NewActivityType.RechargePackage)
+            // A Q&A or unknown show type has no row prefab, so it gets no row.
+            if (_type != (int)NewActivityType.RechargePackage && oriPrefabObj != null)
             {
                 // The z offset is written on the loaded prefab itself before instantiating. Each
                 // clone therefore starts at z = -1, and the prefab keeps that value for later
@@ -750,7 +753,8 @@ public class BenefitActivityLogic1 : MonoBehaviour
         {
             RechargeIconPanelBg.SetActive(true);
             RechargeIconPanel.SetActive(true);
-            getRewardBtn.SetActive(true);
+            // The button stays hidden while the package's condition is not met.
+            getRewardBtn.SetActive(_config.HasDone);
         }
         // Hide the unused slots up to item4 so that a previously shown package leaves no old
         // icons.

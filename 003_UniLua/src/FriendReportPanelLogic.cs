@@ -96,13 +96,13 @@ public class FriendReportPanelLogic : BattleReportPanelLogic
     }
 
     /// <summary>
-    /// A null list shows the empty-record notice instead of building the scroll view.
+    /// A null or empty list shows the empty-record notice instead of building the scroll view.
     /// </summary>
     void refreshReportData(FriendLog_List _reportList)
     {
         setReportData(_reportList);
 
-        if (m_reportList != null)
+        if (m_reportList != null && m_reportList.log_list.Count > 0)
         {
             InitScorllView();
         }

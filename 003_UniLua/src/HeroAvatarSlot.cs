@@ -26,9 +26,11 @@ public class HeroAvatarSlot : MonoBehaviour {
     
     private GameObject _hpProgressBar;
     private GameObject _deathMark;
+    private Vector3 m_TextureScale;
 
     private void Awake()
     {
+        m_TextureScale = Texture.transform.localScale;
         // Must run before any click, because _type selects the HP source and is sent to the server
         // with the team.
         setChoosedRoleData();
@@ -81,9 +83,8 @@ public class HeroAvatarSlot : MonoBehaviour {
 			BgTexture.transform.localScale = new Vector3(29f, 29f, 1f);
 		}
         
-        Vector3 orginalScale = Texture.transform.localScale;
-        // Scales relative to the current scale, so each call shrinks the portrait again: two calls
-        // give 0.7 * 0.7 = 0.49 of the prefab size.
+        // Scales relative to the prefab's scale, kept at Awake, so a slot filled again keeps its size.
+        Vector3 orginalScale = m_TextureScale;
         Texture.transform.localScale = new Vector3(orginalScale.x * 0.7f, orginalScale.y * 0.7f, 1f);
 		if (null != HeroNameLabel) {
             // Uses m_iQuality, so setQuality must be called before this method. Otherwise the

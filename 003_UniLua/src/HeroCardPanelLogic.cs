@@ -52,14 +52,14 @@ public class HeroCardPanelLogic : MonoBehaviour {
 			float xAngle = speed * Time.deltaTime;
 			totalRotations += xAngle;
 			speed -= Acceleration * Time.deltaTime;
-			// If deceleration stops the spin early, the card snaps to zero and finishes. Later in
-			// this frame the last step is still added on top of that.
+			// If deceleration stops the spin early, the card snaps to zero and finishes.
 			if (speed < 0) {
 				m_HeroAttributeInfoPanel.transform.eulerAngles = new Vector3(0,0,0);
 				
 				rotateComplete();
 					
 				rotateOver = true;
+				return;
 			}
 		    //取得物体的欧拉角
 			Vector3 originalEulerAngles = m_HeroAttributeInfoPanel.transform.eulerAngles;

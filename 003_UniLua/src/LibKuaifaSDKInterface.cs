@@ -184,7 +184,7 @@ internal class LibKuaifaSDKInterface : PlatformBaseInterface
          });
         // Intent new-task flag, needed because the activity is started from outside the normal
         // task stack.
-        int iFlagNewTask = 0x10000;
+        int iFlagNewTask = 0x10000000;
         intentObject.Call<AndroidJavaObject>("addFlags", iFlagNewTask);
         intentObject.Call<AndroidJavaObject>("putExtra", "url", strApkUrl);
         AppContext.Call("startActivity", intentObject);

@@ -248,16 +248,15 @@ public class NewActivityMG : Singleton<NewActivityMG>
 				var first = i.condition_list[0];
 
 				config.EventType = first.type;
-				// Throws if target is empty; reSaveNewActivityInfo guards against this, but here
-				// it is unguarded.
-				config.AdditionalID = first.target[0];
+				// An empty target reads as 0, as in reSaveNewActivityInfo.
+				config.AdditionalID = first.target.Count > 0 ? first.target[0] : 0;
 				config.ConditionData = first.finish_value;
 				config.ConditionList = new List<NewActivityCondition>();
 				foreach (var condition in i.condition_list)
 				{
 					NewActivityCondition cond = new NewActivityCondition();
 					cond.Type = condition.type;
-					cond.Target = condition.target[0];
+					cond.Target = condition.target.Count > 0 ? condition.target[0] : 0;
 					cond.FinishValue = condition.finish_value;
 					cond.initValue = condition.init_value;
 					cond.currentValue = condition.count;
@@ -373,6 +372,7 @@ public class NewActivityMG : Singleton<NewActivityMG>
 			{
 				TitleTypeList.Add(id);
 			}
+			typeCount = TitleTypeList.Count;
 		}catch (Exception e)
 		{
 			DebugEx.Info("error :" + e);
@@ -506,6 +506,7 @@ public class NewActivityMG : Singleton<NewActivityMG>
 				config.ConditionWord = i.condition_word;
 				config.HasGetReward = false;
 				config.HasDone = true;
+				Singleton<DataCenter>.Ins.m_NewActivityData.Add(i.tid, config);
 			}
 		}
 
@@ -527,7 +528,7 @@ public class NewActivityMG : Singleton<NewActivityMG>
 				cond.currentValue = condition.count;
 				state.ConditionList.Add(cond);
 			}
-			Singleton<DataCenter>.Ins.m_unRewardNewActivityState.Add(i.tid, state);
+			Singleton<DataCenter>.Ins.m_unRewardNewActivityState[i.tid] = state;
 			if (Singleton<DataCenter>.Ins.m_NewActivityData.ContainsKey(i.tid))
 			{
 				Singleton<DataCenter>.Ins.m_NewActivityData[i.tid].HasDone = false;

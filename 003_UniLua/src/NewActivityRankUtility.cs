@@ -66,8 +66,9 @@ public class NewActivityRankUtility : Singleton<NewActivityRankUtility>
 	{
 		int star = str.LastIndexOf("|"); //从后导找起  
 		string value = str.Substring(star + 1);  //区字符串
-		if (value == null) { return 0; }
-		return int.Parse(value);
+		int nums;
+		if (!int.TryParse(value, out nums)) { return 0; }
+		return nums;
 	}
 
 	//返回指定排行榜数据

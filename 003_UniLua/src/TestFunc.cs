@@ -139,21 +139,25 @@ public class TestFunc : MonoBehaviour
     /// </summary>
     void AddTime()
     {
-        if (m_DNSDelay > 0f)
+        // Under the callbacks' lock, so a reset to zero is not written over.
+        lock (m_Dic)
         {
-            m_DNSDelay += Time.deltaTime;
-        }
-        if (m_ConnLogicServerDelay > 0f)
-        {
-            m_ConnLogicServerDelay += Time.deltaTime;
-        }
-        if (m_ConnLoginServerDelay > 0f)
-        {
-            m_ConnLoginServerDelay += Time.deltaTime;
-        }
-        if (m_ConnSinaDelay > 0f)
-        {
-            m_ConnSinaDelay += Time.deltaTime;
+            if (m_DNSDelay > 0f)
+            {
+                m_DNSDelay += Time.deltaTime;
+            }
+            if (m_ConnLogicServerDelay > 0f)
+            {
+                m_ConnLogicServerDelay += Time.deltaTime;
+            }
+            if (m_ConnLoginServerDelay > 0f)
+            {
+                m_ConnLoginServerDelay += Time.deltaTime;
+            }
+            if (m_ConnSinaDelay > 0f)
+            {
+                m_ConnSinaDelay += Time.deltaTime;
+            }
         }
     }
 
@@ -215,9 +219,12 @@ public class TestFunc : MonoBehaviour
         }
         finally
         {
-            lock (m_Dic) m_Dic["DNS Check"] = "Succ " + m_DNSSuccCount + ",Fail " + m_DNSFailCount + ",Delay " + m_DNSDelay + sIP;
-            // Zero marks the lookup finished so the next round may start another.
-            m_DNSDelay = 0f;
+            lock (m_Dic)
+            {
+                m_Dic["DNS Check"] = "Succ " + m_DNSSuccCount + ",Fail " + m_DNSFailCount + ",Delay " + m_DNSDelay + sIP;
+                // Zero marks the lookup finished so the next round may start another.
+                m_DNSDelay = 0f;
+            }
         }
     }
     //TestEnd GetHost
@@ -263,8 +270,11 @@ public class TestFunc : MonoBehaviour
         {
             m_LogicNetSrv.Close();
             // Reports under the key the start-failure path also uses for this probe.
-            lock (m_Dic) m_Dic["BeginConnect Login Srv IP"] = "Succ " + m_ConnLogicSuccCount + ",Fail " + m_ConnLogicFailCount + ",Delay " + m_ConnLogicServerDelay;
-            m_ConnLogicServerDelay = 0f;
+            lock (m_Dic)
+            {
+                m_Dic["BeginConnect Login Srv IP"] = "Succ " + m_ConnLogicSuccCount + ",Fail " + m_ConnLogicFailCount + ",Delay " + m_ConnLogicServerDelay;
+                m_ConnLogicServerDelay = 0f;
+            }
         }
     }
     //TestEnd ConnectLogicSrv
@@ -307,8 +317,11 @@ public class TestFunc : MonoBehaviour
         finally
         {
             m_LoginNetSrv.Close();
-            lock (m_Dic) m_Dic["BeginConnect Login Srv"] = "Succ " + m_ConnLoginSuccCount + ",Fail " + m_ConnLoginFailCount + ",Delay " + m_ConnLoginServerDelay;
-            m_ConnLoginServerDelay = 0f;
+            lock (m_Dic)
+            {
+                m_Dic["BeginConnect Login Srv"] = "Succ " + m_ConnLoginSuccCount + ",Fail " + m_ConnLoginFailCount + ",Delay " + m_ConnLoginServerDelay;
+                m_ConnLoginServerDelay = 0f;
+            }
         }
     }
     //TestEnd ConnectLoginSrv
@@ -350,8 +363,11 @@ public class TestFunc : MonoBehaviour
         finally
         {
             m_NetSina.Close();
-            lock (m_Dic) m_Dic["BeginConnect Sina"] = "Succ " + m_ConnSinaSuccCount + ",Fail " + m_ConnSinaFailCount + ",Delay " + m_ConnSinaDelay;    
-            m_ConnSinaDelay = 0f;
+            lock (m_Dic)
+            {
+                m_Dic["BeginConnect Sina"] = "Succ " + m_ConnSinaSuccCount + ",Fail " + m_ConnSinaFailCount + ",Delay " + m_ConnSinaDelay;
+                m_ConnSinaDelay = 0f;
+            }
         }
     }
     //TestEnd ConnectSina
@@ -427,6 +443,7 @@ public class TestFunc : MonoBehaviour
             ++m_UnityConnSinaFailCount;
             DebugEx.Error("Unity WWW Conn Sina Error " + m_WWW.error);
         }
+        m_WWW.Dispose();
         m_WWW = null;
         DebugEx.PrintInfo("Unity WWW Conn Sina", "Succ " + m_UnityConnSinaSuccCount + ",Fail " + m_UnityConnSinaFailCount + ",Delay " + fTime);
         yield return null;

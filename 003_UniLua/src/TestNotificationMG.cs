@@ -220,12 +220,12 @@ public class TestNotificationMG : TestCase
     [UnitTest]
     public void testMultiParameterWithSameEvent()
     {
-        // The same object listens on two events with different argument counts; any exception from
-        // that is only logged.
+        // The same object listens on one event with different argument counts; the broadcaster
+        // refuses the second, and the exception is only logged.
         try
         {
             NotificationMG.Ins.AddListener("multi test", testObj[0].OnNoParameterCallBackCalled);
-            NotificationMG.Ins.AddListener<object>("multi test diff", testObj[0].OnSingleParameterCallBackCalled);
+            NotificationMG.Ins.AddListener<object>("multi test", testObj[0].OnSingleParameterCallBackCalled);
         }
         catch (System.Exception e)
         {
@@ -234,7 +234,10 @@ public class TestNotificationMG : TestCase
 
         float test = 1.22f;
         NotificationMG.Ins.Broadcast("multi test");
-        NotificationMG.Ins.Broadcast<object>("multi test diff", test);
+        NotificationMG.Ins.Broadcast<object>("multi test", test);
+
+        // Only the listener of the event's signature is called.
+        Assert.Equal(1, testObj[0].cbCalledCount);
     }
 
     [UnitTest]

@@ -46,9 +46,7 @@ public class UnLockMG : Singleton<UnLockMG>
 			QuestConfig quest = Singleton<ConfigMG>.Ins.m_QuestTable.GetConfigByKey(qid);
 			if (quest.UnlockGameEventID == 0) {//无解锁条件，直接解锁
 				_AchieveQuestUnLock(qid);
-				// The first quest that has no condition ends the whole scan, so later quests in
-				// the list are not checked.
-				return;
+				continue;
 			}
 			//直接过滤掉谁重复调用
 			if (!_sameGameEventLogic.ContainsKey(quest.UnlockGameEventID)) {

@@ -217,6 +217,30 @@ public class ActivityTests
     }
 
     [Fact]
+    public void ARechargePackageNotYetMetHidesItsClaimButton()
+    {
+        Cmd.ActivityInfo_Response activities = new Cmd.ActivityInfo_Response();
+        activities.activity_conf_list.Add(Conf(4001, 4, NewActivityType.RechargePackage, 0, 0, 1, 100001, 10));
+        activities.activity_list.Add(State(4001, 1, 0));
+        BenefitActivityLogic1 panel = OpenPanel(activities);
+        Assert.True(panel.RechargePackage.activeSelf);
+        Assert.Equal("10", TestWorld.Label("item1"));
+        Assert.Null(TestWorld.Find("GetRewardBtn"));
+    }
+
+    [Fact]
+    public void AQuestionRowIsLeftOutAndTheOtherRowsShow()
+    {
+        Cmd.ActivityInfo_Response activities = new Cmd.ActivityInfo_Response();
+        activities.activity_conf_list.Add(Conf(6001, 1, NewActivityType.Q_A, 0, 0, 1));
+        activities.activity_conf_list.Add(Conf(6002, 1, NewActivityType.NewServerReward, 0, 0, 1));
+        activities.activity_list.Add(State(6001, 1, 0));
+        activities.activity_list.Add(State(6002, 1, 0));
+        Assert.Empty(TestData.Errors(() => OpenPanel(activities)));
+        Assert.Equal(new[] { "conditionLabel: Cond6002" }, Rows());
+    }
+
+    [Fact]
     public void AnUnfinishedRowWithAJumpJumps()
     {
         Cmd.ActivityInfo_Response activities = Activities();
@@ -394,7 +418,7 @@ public class ActivityTests
         Assert.Equal(new object[] { 1, 1, 2, 2 }, unlocked);
 
         unlocked.Clear();
-        Singleton<UnLockMG>.Ins.CheckQuestUnLockList(new List<int> { 2, 1, 3 }, unlocked.Add);
+        Singleton<UnLockMG>.Ins.CheckQuestUnLockList(new List<int> { 1, 2, 3 }, unlocked.Add);
         EventMG.GameEvent.PostEvent(GameEventType.UpgradeHero);
         EventMG.GameEvent.PostEvent(GameEventType.UpgradeHero);
         Assert.Equal(new object[] { 1, 2 }, unlocked);

@@ -128,6 +128,28 @@ public class BundleProbeTests
     }
 
     [Fact]
+    public void AFailedDownloadLeavesTheBundleNotLoadedAndALaterLoadTriesAgain()
+    {
+        TestWorld.Clear();
+        using (WebServer web = new WebServer())
+        {
+            AssetBundleContent content = ServedHeroesUnloaded(web);
+            byte[] zip = web.Files["/tower/heroes"];
+            web.Files.Remove("/tower/heroes");
+            content.load();
+            TestWorld.RunUntil(() => web.Count("/tower/heroes") == 1, 2000);
+            System.Threading.Thread.Sleep(200);
+            TestWorld.Frames(3);
+            Assert.False(content.isLoaded);
+
+            web.Files["/tower/heroes"] = zip;
+            System.Collections.IEnumerator preload = AssetBundleMG.Ins.PreloadAssetBundle("heroes");
+            TestWorld.RunUntil(() => !preload.MoveNext(), 2000);
+            Assert.NotNull(AssetBundleMG.Ins.requireObject("heroes", "Hero", typeof(GameObject)));
+        }
+    }
+
+    [Fact]
     public void InitReadsTheBundleServersVersionFromItsSetting()
     {
         TestWorld.Clear();

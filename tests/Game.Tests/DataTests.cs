@@ -26,6 +26,20 @@ public class DataTests
     }
 
     [Fact]
+    public void AnAutoDataKeepsItsValueWithNoHandlerAndCallsEachHandlerAdded()
+    {
+        AutoData<int> data = new AutoData<int>();
+        data.Ins = 3;
+        List<int> seen = new List<int>();
+        data.AddFunc(seen.Add);
+        data.Ins = 4;
+        data.ClearFunc();
+        data.Ins = 5;
+        Assert.Equal(5, (int)data);
+        Assert.Equal(new[] { 4 }, seen);
+    }
+
+    [Fact]
     public void FeedingAgainRefreshesThePagesFromTheList()
     {
         GameLoginLogicData data = WithServers(3);
