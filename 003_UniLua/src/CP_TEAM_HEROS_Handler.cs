@@ -17,7 +17,8 @@ public class CP_TEAM_HEROS_Handler : IBaseMsgHandler
 
     public void HandleMsg(ushort _usErrorcode, byte[] _MsgBuffer, byte[] _MsgSend = null)
     {
-        if (s_Mark == 0)
+        // A marked friend's defence team is the panel's; a challenge asks for another team type.
+        if (s_Mark == 0 || ProtoBuf.SerializerFunc.Deserialize<Cmd.GetTeam_Request>(_MsgSend).type != Cmd.TeamType.tType_FriendDefense)
         {
             Singleton<NotificationMG>.Ins.Broadcast<object>(AllEvent.Friend_Get_Challange_Team, new EventData(_usErrorcode, _MsgBuffer, _MsgSend));
             return;
