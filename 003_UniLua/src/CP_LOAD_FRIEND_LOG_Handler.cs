@@ -1,5 +1,5 @@
 /// <summary>
-/// The reply to the friend log request: the log, or none when it is empty or the request failed.
+/// The reply to the friend log request: the log, or none when the request failed.
 /// </summary>
 public class CP_LOAD_FRIEND_LOG_Handler : IBaseMsgHandler
 {
@@ -10,6 +10,6 @@ public class CP_LOAD_FRIEND_LOG_Handler : IBaseMsgHandler
             DebugEx.Error("Loading the friend log failed, error " + _usErrorcode);
         else
             log = ProtoBuf.SerializerFunc.Deserialize<Cmd.FriendLog_List>(_MsgBuffer);
-        Singleton<NotificationMG>.Ins.Broadcast<Cmd.FriendLog_List>(AllEvent.Friend_Load_Log_Success, log != null && log.log_list.Count > 0 ? log : null);
+        Singleton<NotificationMG>.Ins.Broadcast<Cmd.FriendLog_List>(AllEvent.Friend_Load_Log_Success, log);
     }
 }

@@ -585,19 +585,8 @@ public class FriendPanelUIScript : MonoBehaviour {
 	{
 		int uid							= go.transform.parent.GetComponent<FriendItemUILogic>().RoleInfor.uid;
 		
-		// As in GetEnergyRequest, collections stop at the maximum.
-		if(_getEnergyCount >= _getEnergyMax)
-		{
-			BaseMonoMG<AlertMsgData>.Ins.addPopGameAlert(ProvisoAlertType.kProvisoNoneAlert, GameAlertType.kPopWithCombatEventData, MsgAlertType.kNone, 
-			                                             new CombatEventData(210100099, string.Empty, false, false));
-			return;
-		}
-		
-		FriendEnergy_Request request 	= new FriendEnergy_Request();
-		request.uid 					= uid;
-		NetMG.Ins.SendToMainSrv<FriendEnergy_Request>(NetProtocol.CP_GET_FRIENDSENERGY, request);
-		
-		_friendEnergySendData[uid]		= _getEnergyInterval;
+		// GetEnergyRequest stops collections at the maximum.
+		GetEnergyRequest(uid);
 	}
 	
 	//领取奖励
