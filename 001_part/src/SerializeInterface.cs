@@ -9,14 +9,14 @@ public sealed partial class SerializeInterface : TypeModel
     private static readonly Dictionary<Type, Int32> knownTypes;
 
     /// <summary>
-    /// The method name carries the same number that typeof(Cmd.NewActivityState.STATE) gets in
-    /// knownTypes, so renumbering the table means renaming this helper too. A null value is read as
+    /// Reads a Cmd.NewActivityState.STATE, the type that gets index 212 in knownTypes, so
+    /// renumbering the table means changing its key in Deserialize too. A null value is read as
     /// default(STATE), the enum's zero value, so the cast on a boxed null never happens.
     /// </summary>
-    internal static Object _212               (Object value, ProtoReader source) { if (value != null) return SerializeInterface.Read((Cmd.NewActivityState.STATE)value, source); else return SerializeInterface.Read(default(Cmd.NewActivityState.STATE), source); }
+    internal static Object ReadActivityState(Object value, ProtoReader source) { if (value != null) return SerializeInterface.Read((Cmd.NewActivityState.STATE)value, source); else return SerializeInterface.Read(default(Cmd.NewActivityState.STATE), source); }
     /// <summary>
     /// This is the matching helper for Cmd.TeamType, which has index 262 in knownTypes. A null
-    /// value falls back to default(Cmd.TeamType), just as in _212.
+    /// value falls back to default(Cmd.TeamType), just as in ReadActivityState.
     /// </summary>
     internal static Object _262               (Object value, ProtoReader source) { if (value != null) return SerializeInterface.Read((Cmd.TeamType)value, source); else return SerializeInterface.Read(default(Cmd.TeamType), source); }
 
@@ -54,7 +54,7 @@ public sealed partial class SerializeInterface : TypeModel
         knownTypes.Add(typeof(ChatProtocol.LoadTalk_Request), 9);
         knownTypes.Add(typeof(ChatProtocol.RoleUid_Request), 10);
         // The ClientProtocol block runs from 11 to 22. Putting a new type in the middle shifts
-        // every later index by one, including the 212 and 262 tied to the _212 and _262 helpers.
+        // every later index by one, including the 212 and 262 tied to the ReadActivityState and _262 helpers.
         knownTypes.Add(typeof(ClientProtocol.BannerInfo), 11);
         knownTypes.Add(typeof(ClientProtocol.BannerList), 12);
         knownTypes.Add(typeof(ClientProtocol.ClientCustomData), 13);
@@ -269,8 +269,8 @@ public sealed partial class SerializeInterface : TypeModel
         knownTypes.Add(typeof(Cmd.NewActivityConf), 209);
         knownTypes.Add(typeof(Cmd.NewActivityReward), 210);
         knownTypes.Add(typeof(Cmd.NewActivityState), 211);
-        // Index 212 must stay paired with the _212 helper above. If this entry moves, the helper
-        // name no longer matches the slot it serves.
+        // Index 212 must stay paired with the ReadActivityState helper above: Deserialize hands
+        // this slot to it by its number.
         knownTypes.Add(typeof(Cmd.NewActivityState.STATE), 212);
         knownTypes.Add(typeof(Cmd.NewbieGuideData), 213);
         knownTypes.Add(typeof(Cmd.NewbieGuideList), 214);
@@ -393,7 +393,7 @@ public sealed partial class SerializeInterface : TypeModel
         Type type = TypeOfKey(key);
         if (type.IsEnum)
         {
-            if (key == 212) return _212(value, source);
+            if (key == 212) return ReadActivityState(value, source);
             if (key == 262) return _262(value, source);
             return Enum.ToObject(type, source.ReadInt32());
         }
