@@ -18,7 +18,7 @@ public sealed partial class SerializeInterface : TypeModel
     /// This is the matching helper for Cmd.TeamType, which has index 262 in knownTypes. A null
     /// value falls back to default(Cmd.TeamType), just as in ReadActivityState.
     /// </summary>
-    internal static Object _262               (Object value, ProtoReader source) { if (value != null) return SerializeInterface.Read((Cmd.TeamType)value, source); else return SerializeInterface.Read(default(Cmd.TeamType), source); }
+    internal static Object ReadTeamType(Object value, ProtoReader source) { if (value != null) return SerializeInterface.Read((Cmd.TeamType)value, source); else return SerializeInterface.Read(default(Cmd.TeamType), source); }
 
     /// <summary>
     /// The instance holds no state of its own; all lookups go through the static knownTypes table,
@@ -54,7 +54,7 @@ public sealed partial class SerializeInterface : TypeModel
         knownTypes.Add(typeof(ChatProtocol.LoadTalk_Request), 9);
         knownTypes.Add(typeof(ChatProtocol.RoleUid_Request), 10);
         // The ClientProtocol block runs from 11 to 22. Putting a new type in the middle shifts
-        // every later index by one, including the 212 and 262 tied to the ReadActivityState and _262 helpers.
+        // every later index by one, including the 212 and 262 of ReadActivityState and ReadTeamType.
         knownTypes.Add(typeof(ClientProtocol.BannerInfo), 11);
         knownTypes.Add(typeof(ClientProtocol.BannerList), 12);
         knownTypes.Add(typeof(ClientProtocol.ClientCustomData), 13);
@@ -322,7 +322,7 @@ public sealed partial class SerializeInterface : TypeModel
         knownTypes.Add(typeof(Cmd.TaskState), 259);
         knownTypes.Add(typeof(Cmd.Team_Response), 260);
         knownTypes.Add(typeof(Cmd.TeamData), 261);
-        // Index 262 must stay paired with the _262 helper. Cmd.TeamType is read as an enum value,
+        // Index 262 must stay paired with the ReadTeamType helper. Cmd.TeamType is read as an enum value,
         // not as a message.
         knownTypes.Add(typeof(Cmd.TeamType), 262);
         knownTypes.Add(typeof(Cmd.TemplateIdx_Request), 263);
@@ -394,7 +394,7 @@ public sealed partial class SerializeInterface : TypeModel
         if (type.IsEnum)
         {
             if (key == 212) return ReadActivityState(value, source);
-            if (key == 262) return _262(value, source);
+            if (key == 262) return ReadTeamType(value, source);
             return Enum.ToObject(type, source.ReadInt32());
         }
         if (value == null)
