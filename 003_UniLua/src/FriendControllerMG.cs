@@ -364,7 +364,7 @@ public class FriendControllerMG : IFriendController
         byte[] pbuffer = (byte[])EventData.Third(_Obj);
         if (buffer != null)
         {
-            Cmd.RoleInfo_List list = SerializerFunc.Deserialize<Cmd.RoleInfo_List>((byte[])buffer);
+            Cmd.RoleInfo_List list = SerializerFunc.Deserialize<Cmd.RoleInfo_List>(buffer);
             
             // Only the first role in the list is kept.
             foreach (Cmd.SimpleRoleInfo _roleInfo in list.list)
@@ -401,8 +401,8 @@ public class FriendControllerMG : IFriendController
         if (buffer != null)
         {
             // The uid is taken from the request echoed back in the third element.
-            Cmd.RoleUid_Request requestData = SerializerFunc.Deserialize<Cmd.RoleUid_Request>((byte[])pbuffer);
-            Cmd.HeroList_Response heroList = SerializerFunc.Deserialize<Cmd.HeroList_Response>((byte[])buffer);
+            Cmd.RoleUid_Request requestData = SerializerFunc.Deserialize<Cmd.RoleUid_Request>(pbuffer);
+            Cmd.HeroList_Response heroList = SerializerFunc.Deserialize<Cmd.HeroList_Response>(buffer);
 
             PlayerData player = new PlayerData();
             HeroIdxList_Request heroIdxList = new HeroIdxList_Request();
@@ -467,7 +467,7 @@ public class FriendControllerMG : IFriendController
         byte[] pbuffer = (byte[])EventData.Third(_Obj);
         if (buffer != null)
         {
-            Cmd.ItemList_Response _itemList = SerializerFunc.Deserialize<Cmd.ItemList_Response>((byte[])buffer);
+            Cmd.ItemList_Response _itemList = SerializerFunc.Deserialize<Cmd.ItemList_Response>(buffer);
             foreach (RoleData _role in Singleton<DataCenter>.Ins.enemyPlayer.choosedRole)
             {
                 foreach (Cmd.ItemData_Response _item in _itemList.list)
