@@ -441,7 +441,7 @@ public class BenefitActivityLogic1 : MonoBehaviour
                     BenefitActivityLeaderBoardLogic logic = obj.GetComponent<BenefitActivityLeaderBoardLogic>();
 
                     //根据排行榜具体type，来另外处理
-                    if (_config.ConditionList[0].Target == 1)
+                    if (_config.ConditionList[0].Target == (int)ActivityRankType.GuildRank)
                     {
                         //帮派排行榜
                         if (Singleton<DataCenter>.Ins.m_GuildData.totalGuildInfo.Count < index)
@@ -452,7 +452,7 @@ public class BenefitActivityLogic1 : MonoBehaviour
                         logic.setLeaderBoardInfo(_config, Singleton<DataCenter>.Ins.m_GuildData.totalGuildInfo[index - 1], index);     //逻辑
                         logic.setLeaderBoardActivityState(_config.PrizeList, _config.ID);                                               //逻辑
                     }
-                    else if (_config.ConditionList[0].Target == 2)
+                    else if (_config.ConditionList[0].Target == (int)ActivityRankType.GuildBossDamageRank)
                     {
                         //帮派伤害排行榜
                         if (Singleton<DataCenter>.Ins.m_GuildData.guildBossDamageRankList.Count < index)
