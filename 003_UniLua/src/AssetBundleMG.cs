@@ -155,9 +155,7 @@ public class AssetBundleMG : MonoBehaviour
 			bundle.load();
 		}
 		
-		object  o=  bundle.bundle.Load(AssetName,assetType);
-		
-		return o;
+		return bundle.bundle.Load(AssetName,assetType);
 	}
 
 	/// <summary>
