@@ -8,9 +8,7 @@ public static class EventBaseConfigEx
 	/// </summary>
 	public static byte ARGBRed(uint uc)
 	{
-		uint uiR = uc   & 0x00FF0000;
-		byte uR = (byte)((uiR) >> 16);
-		return uR;
+		return (byte)((uc   & 0x00FF0000) >> 16);
 
 	}
 	
