@@ -33,11 +33,11 @@ public class ActorExpBarScript : MonoBehaviour {
 		int initId = 110000000;
 		int finalid = initId + _actData._TargetLevel ;
 		int finalMaxExp = Singleton<ConfigMG>.Ins.m_ActorExpTable.GetConfigByKey(finalid).LevelExp;
-		int orangeId = initId + currentLevel;
-		int orangeMaxExp = Singleton<ConfigMG>.Ins.m_ActorExpTable.GetConfigByKey(orangeId).LevelExp;
+		int originId = initId + currentLevel;
+		int originMaxExp = Singleton<ConfigMG>.Ins.m_ActorExpTable.GetConfigByKey(originId).LevelExp;
 
 		// Example: 300 of 1200 experience gives a starting fill of 0.25.
-		_currentPercent = currentExp * 1.0f / orangeMaxExp;
+		_currentPercent = currentExp * 1.0f / originMaxExp;
 		_finalPercent = _actData._TargetExp * 1.0f/ finalMaxExp;
 		// Number of full bar fills to play before the final partial fill.
 		_levelTimes = _actData._TargetLevel - data._Level;
