@@ -461,18 +461,18 @@ public class TestFunc : MonoBehaviour
         // 60 consecutive tower indexes, 130002030 to 130002089.
         for (int i = 130002030; i < 130002090;i++ )
         {
-            Cmd.TowerIdx_Request _cp1 = new Cmd.TowerIdx_Request();
-            _cp1.toweridx = i;
-            NetMG.Ins.SendToMainSrv(Net.NetProtocol.CP_ENTER_TOWER, _cp1);
+            Cmd.TowerIdx_Request request = new Cmd.TowerIdx_Request();
+            request.toweridx = i;
+            NetMG.Ins.SendToMainSrv(Net.NetProtocol.CP_ENTER_TOWER, request);
              
-            Cmd.TowerResult_Request _cp2 = new Cmd.TowerResult_Request();
-            _cp2.num = 10;
-            _cp2.appraise = 3;
-            _cp2.passtime = 10;
-            _cp2.list.Add(100100001);
-            _cp2.list.Add(100100002);
-            _cp2.list.Add(100100004);
-            NetMG.Ins.SendToMainSrv(Net.NetProtocol.CP_TOWER_RESULT,_cp2);
+            Cmd.TowerResult_Request result = new Cmd.TowerResult_Request();
+            result.num = 10;
+            result.appraise = 3;
+            result.passtime = 10;
+            result.list.Add(100100001);
+            result.list.Add(100100002);
+            result.list.Add(100100004);
+            NetMG.Ins.SendToMainSrv(Net.NetProtocol.CP_TOWER_RESULT,result);
         }
 
 
