@@ -321,11 +321,11 @@ public class NewActivityMG : Singleton<NewActivityMG>
 				//设置完成状态
 				if (Singleton<DataCenter>.Ins.m_NewActivityData.ContainsKey(i.tid))
 				{
-					if (i.state == 2)
+					if (i.state == (int)STATE.DONE)
 					{
 						Singleton<DataCenter>.Ins.m_NewActivityData[i.tid].HasDone = true;
 					}
-					else if(i.state == 1)
+					else if(i.state == (int)STATE.DOING)
 					{
 						Singleton<DataCenter>.Ins.m_NewActivityData[i.tid].HasDone = false;
 					}
@@ -384,11 +384,11 @@ public class NewActivityMG : Singleton<NewActivityMG>
 	{
 		if (!Singleton<DataCenter>.Ins.m_NewActivityData.ContainsKey(state.tid))
 			return;
-		if (state.state == 2)
+		if (state.state == (int)STATE.DONE)
 		{
 			Singleton<DataCenter>.Ins.m_NewActivityData[state.tid].HasDone = true;
 		}
-		else if (state.state == 1)
+		else if (state.state == (int)STATE.DOING)
 		{
 			Singleton<DataCenter>.Ins.m_NewActivityData[state.tid].HasDone = false;
 		}
