@@ -175,7 +175,7 @@ public class NewActivityMG : Singleton<NewActivityMG>
 	{
 		// Only ShowType 3 is time-limited. Example: begin 100, end 200 is open for 100 ≤ now <
 		// 200; a begin of 0 or an end not after begin is always closed.
-		if (config.ShowType == 3)
+		if (config.ShowType == (int)NewActivityType.Rank)
 		{
 			int beginTime = int.Parse(config.BeginTime);
 			int endTime = int.Parse(config.EndTime);
