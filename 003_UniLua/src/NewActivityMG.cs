@@ -81,8 +81,7 @@ public class NewActivityMG : Singleton<NewActivityMG>
 	//获取指定type的完成活动数据
 	public int getNewActivityCompletelyNumsByType(int type)
 	{
-		int nums = 0;
-		return nums;
+		return 0;
 
 	}
 	//比较是否需要有返回可领
