@@ -487,7 +487,7 @@ public class SubGuide
             Vector3 arrowPos = pos;
             arrowPos.z = obj.transform.position.z;
             obj.transform.position = arrowPos;
-            obj.transform.localPosition += new Vector3((float)curClickGuideConfig.ArrowPosX, (float)curClickGuideConfig.ArrowPosY, 0f);
+            obj.transform.localPosition += new Vector3(curClickGuideConfig.ArrowPosX, curClickGuideConfig.ArrowPosY, 0f);
             Vector3 eulerAngles = this.m_Arrow.transform.eulerAngles;
             if (curClickGuideConfig.ArrowDir == 0)
             {
