@@ -13,7 +13,7 @@ public class UiFactory : MonoBehaviour
     /// <summary>
     /// 缓存prefab路径
     /// </summary>
-    private string[] UiPrefbBox=new string[191];
+    private string[] UiPrefbBox=new string[(int)UiPrefabName.count];
 
     /// <summary>
     /// Created lazily by Ins, not taken from a scene object.
