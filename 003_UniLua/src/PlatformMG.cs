@@ -65,7 +65,7 @@ public class PlatformMG : MonoBehaviour
 	/// <summary>
 	/// 登入游戏
 	/// </summary>
-	public IEnumerator LoginToPlatform(LoginMode mode = 0)
+	public IEnumerator LoginToPlatform(LoginMode mode = LoginMode.None)
 	{
 		if (m_Base != null)
 		{
