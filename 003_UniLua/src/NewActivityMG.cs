@@ -81,8 +81,7 @@ public class NewActivityMG : Singleton<NewActivityMG>
 	//获取指定type的完成活动数据
 	public int getNewActivityCompletelyNumsByType(int type)
 	{
-		int nums = 0;
-		return nums;
+		return 0;
 
 	}
 	//比较是否需要有返回可领
@@ -175,7 +174,7 @@ public class NewActivityMG : Singleton<NewActivityMG>
 	{
 		// Only ShowType 3 is time-limited. Example: begin 100, end 200 is open for 100 ≤ now <
 		// 200; a begin of 0 or an end not after begin is always closed.
-		if (config.ShowType == 3)
+		if (config.ShowType == (int)NewActivityType.Rank)
 		{
 			int beginTime = int.Parse(config.BeginTime);
 			int endTime = int.Parse(config.EndTime);
@@ -321,11 +320,11 @@ public class NewActivityMG : Singleton<NewActivityMG>
 				//设置完成状态
 				if (Singleton<DataCenter>.Ins.m_NewActivityData.ContainsKey(i.tid))
 				{
-					if (i.state == 2)
+					if (i.state == (int)STATE.DONE)
 					{
 						Singleton<DataCenter>.Ins.m_NewActivityData[i.tid].HasDone = true;
 					}
-					else if(i.state == 1)
+					else if(i.state == (int)STATE.DOING)
 					{
 						Singleton<DataCenter>.Ins.m_NewActivityData[i.tid].HasDone = false;
 					}
@@ -384,11 +383,11 @@ public class NewActivityMG : Singleton<NewActivityMG>
 	{
 		if (!Singleton<DataCenter>.Ins.m_NewActivityData.ContainsKey(state.tid))
 			return;
-		if (state.state == 2)
+		if (state.state == (int)STATE.DONE)
 		{
 			Singleton<DataCenter>.Ins.m_NewActivityData[state.tid].HasDone = true;
 		}
-		else if (state.state == 1)
+		else if (state.state == (int)STATE.DOING)
 		{
 			Singleton<DataCenter>.Ins.m_NewActivityData[state.tid].HasDone = false;
 		}
