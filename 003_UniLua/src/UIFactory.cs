@@ -331,8 +331,7 @@ public class UiFactory : MonoBehaviour
         UiPrefbBox[181] = "Prefab/UI/Yuanzheng/YuanzhengChestPanel";
         UiPrefbBox[182] = "Prefab/UI/Yuanzheng/YuanzhengStorePanel";
 
-        // The highest index assigned is 190, which fits the array length of 191. Adding a screen
-        // past 190 needs the array to grow.
+        // The highest index assigned is 190, which fits the array length of 191, UiPrefabName.count.
         UiPrefbBox[188] = "Prefab/UI/MercenaryGroup/NextOpenSystemPanel";
     }
 
