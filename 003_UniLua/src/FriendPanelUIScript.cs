@@ -490,11 +490,11 @@ public class FriendPanelUIScript : MonoBehaviour {
 		DelBtn.gameObject.SetActive(false);
 		DelConfirmBtn.gameObject.SetActive(true);
 		m_delState = true;
-		foreach (Transform go1 in FrendGrid.transform)
+		foreach (Transform child in FrendGrid.transform)
 		{
-			if(go1.gameObject.GetComponent<FriendItemUILogic>() != null)
+			if(child.gameObject.GetComponent<FriendItemUILogic>() != null)
 			{
-				go1.gameObject.GetComponent<FriendItemUILogic>().ShowFriendDelBtn(true);
+				child.gameObject.GetComponent<FriendItemUILogic>().ShowFriendDelBtn(true);
 			}
 		}
     }
@@ -514,11 +514,11 @@ public class FriendPanelUIScript : MonoBehaviour {
 		parent.localPosition = new Vector3(parent.localPosition.x, 0, parent.localPosition.z);
 		Vector4 clipPar = parent.GetComponent<UIPanel>().clipRange;
 		parent.GetComponent<UIPanel>().clipRange = new Vector4(clipPar.x, 0, clipPar.z, clipPar.w);
-		foreach (Transform go1 in FrendGrid.transform)
+		foreach (Transform child in FrendGrid.transform)
 		{
-			if(go1.gameObject.GetComponent<FriendItemUILogic>() != null)
+			if(child.gameObject.GetComponent<FriendItemUILogic>() != null)
 			{
-				go1.gameObject.GetComponent<FriendItemUILogic>().ShowFriendDelBtn(false);
+				child.gameObject.GetComponent<FriendItemUILogic>().ShowFriendDelBtn(false);
 			}
 		}
     }
