@@ -526,7 +526,7 @@ public class FriendPanelUIScript : MonoBehaviour {
 		//点击好友举报按钮
 	void OnFriendReportBtnClick( GameObject go )
 	{
-		var obj = UiFactory.Ins.ShowModalUI(UiPrefabName.FriendReportPanel, false, UIEffectType.None);
+		UiFactory.Ins.ShowModalUI(UiPrefabName.FriendReportPanel, false, UIEffectType.None);
 	}
 	
 	//点击好友举报规则按钮
