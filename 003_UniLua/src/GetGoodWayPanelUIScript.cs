@@ -106,7 +106,7 @@ public class GetGoodWayPanelUIScript : MonoBehaviour
         foreach (string ID in IDArray)
         {
             // Ids that fail to produce a cell are skipped.
-            GetWayCellPanelUIScript script = GetWayCellPanelUIScript.Create(TypeFunc.GetIntFromString(ID.ToString()), this, aGoodsId);
+            GetWayCellPanelUIScript script = GetWayCellPanelUIScript.Create(TypeFunc.GetIntFromString(ID), this, aGoodsId);
             if (null != script)
             {
                 NGUITools.AddChild(WayGrid.gameObject, script.gameObject);
