@@ -39,7 +39,7 @@ public class GetWayCellPanelUIScript : MonoBehaviour
         JumpInterfaceConfig jumpInterfaceConfig = Singleton<ConfigMG>.Ins.m_JumpInterfaceTable.GetConfigByKey(m_GotoId);
         // For jump system 1, Parameter2 is treated as a stage key. A locked stage blocks the jump
         // with a notice.
-        if (jumpInterfaceConfig.JumpSystem == 1 && 0 < jumpInterfaceConfig.Parameter2)
+        if ((PanelType)jumpInterfaceConfig.JumpSystem == PanelType.Level && 0 < jumpInterfaceConfig.Parameter2)
         {
             if (Singleton<DataCenter>.Ins.m_LevelData.levelInfos[jumpInterfaceConfig.Parameter2].isLocked)
             {
