@@ -139,14 +139,14 @@ public class HeroAvatarSlot : MonoBehaviour {
 		{
             // If the enemy team has no matching hero, the level label and stars keep their
             // previous values.
-            foreach (RoleData data2 in Singleton<DataCenter>.Ins.enemyPlayer.choosedRole)
+            foreach (RoleData enemyRole in Singleton<DataCenter>.Ins.enemyPlayer.choosedRole)
             {
-				if(data.heroShopConfig.ActorHeroID == data2._ConfigId)
+				if(data.heroShopConfig.ActorHeroID == enemyRole._ConfigId)
 				{
-					this.HeroDegreeLabel.text = data2._Level.ToString();
+					this.HeroDegreeLabel.text = enemyRole._Level.ToString();
                     if (showStars)
                     {
-                        setStars(data2.GetEvoloveStar());
+                        setStars(enemyRole.GetEvoloveStar());
                     }
 					break;
 				}
@@ -227,9 +227,9 @@ public class HeroAvatarSlot : MonoBehaviour {
                 _aRoleData = Singleton<DataCenter>.Ins.mGameRoleSystemUiData.mHireHeroList[index];
                 
                 // The same hero config may appear only once in the team.
-                foreach (RoleData data2 in Singleton<DataCenter>.Ins.choosedRole)
+                foreach (RoleData teamRole in Singleton<DataCenter>.Ins.choosedRole)
                 {
-                    if (_aRoleData._ConfigId == data2._ConfigId)
+                    if (_aRoleData._ConfigId == teamRole._ConfigId)
                     {
                         BaseMonoMG<AlertMsgData>.Ins.addPopGameAlert(ProvisoAlertType.kProvisoNoneAlert, GameAlertType.kPopNormal, MsgAlertType.kNone,
                             new CombatEventData(210100070), null, null);
