@@ -118,8 +118,8 @@ public class LevelGuidLogic : iCombatLogic
         if (GameObject.Find("MoveToPosTuto(Clone)") == null)
         {
             _RoleController = GameObject.Find("RoleControllerUIRoot(Clone)");
-            GameObject prefabPath = DynamicResourceMG.Ins.WWWLoadAssetbundlePrefab("Prefab/UI/Tutorial/MoveToPosTuto", typeof(UnityEngine.GameObject)) as GameObject;
-            GameObject gameObject = UnityEngine.Object.Instantiate(prefabPath) as GameObject;
+            GameObject prefab = DynamicResourceMG.Ins.WWWLoadAssetbundlePrefab("Prefab/UI/Tutorial/MoveToPosTuto", typeof(UnityEngine.GameObject)) as GameObject;
+            GameObject gameObject = UnityEngine.Object.Instantiate(prefab) as GameObject;
             this._Tuto = gameObject;
             gameObject.GetComponent<MoveToPosTutoScript>().ShowDisplay(fromUin, targetUin);
         }
@@ -198,8 +198,8 @@ public class LevelGuidLogic : iCombatLogic
                 needSkillBtn = _RoleController.transform.FindChild("LeftNode").FindChild("RoleControllerNode1").FindChild("SkillNode").FindChild("SkillBtnRoot").gameObject;
 			}
 
-			GameObject prefabPath = DynamicResourceMG.Ins.WWWLoadAssetbundlePrefab("Prefab/UI/Tutorial/SkillCastTuto", typeof(UnityEngine.GameObject)) as GameObject;
-			GameObject gameObject = NGUITools.AddChild(needSkillBtn, prefabPath,true);
+			GameObject prefab = DynamicResourceMG.Ins.WWWLoadAssetbundlePrefab("Prefab/UI/Tutorial/SkillCastTuto", typeof(UnityEngine.GameObject)) as GameObject;
+			GameObject gameObject = NGUITools.AddChild(needSkillBtn, prefab,true);
             gameObject.name = skillGuideTutoNameOfNiuTou;
 
             gameObject.GetComponent<SkillCastTutoScript>().ShowDisplay(new Vector3(0f,30f,-100f));
@@ -213,8 +213,8 @@ public class LevelGuidLogic : iCombatLogic
                 needSkillBtn = _RoleController.transform.FindChild("LeftNode").FindChild("RoleControllerNode2").FindChild("SkillNode").FindChild("SkillBtnRoot").gameObject;
 			}
 
-			GameObject prefabPath = DynamicResourceMG.Ins.WWWLoadAssetbundlePrefab("Prefab/UI/Tutorial/SkillCastTuto", typeof(UnityEngine.GameObject)) as GameObject;
-			GameObject gameObject = NGUITools.AddChild(needSkillBtn, prefabPath,true);
+			GameObject prefab = DynamicResourceMG.Ins.WWWLoadAssetbundlePrefab("Prefab/UI/Tutorial/SkillCastTuto", typeof(UnityEngine.GameObject)) as GameObject;
+			GameObject gameObject = NGUITools.AddChild(needSkillBtn, prefab,true);
             gameObject.name = skillGuideTutoNameOfBingNv;
 
             gameObject.GetComponent<SkillCastTutoScript>().ShowDisplay(new Vector3(0f,30f,-100f));
