@@ -119,9 +119,9 @@ public class LevelGuidLogic : iCombatLogic
         {
             _RoleController = GameObject.Find("RoleControllerUIRoot(Clone)");
             GameObject prefab = DynamicResourceMG.Ins.WWWLoadAssetbundlePrefab("Prefab/UI/Tutorial/MoveToPosTuto", typeof(UnityEngine.GameObject)) as GameObject;
-            GameObject gameObject = UnityEngine.Object.Instantiate(prefab) as GameObject;
-            this._Tuto = gameObject;
-            gameObject.GetComponent<MoveToPosTutoScript>().ShowDisplay(fromUin, targetUin);
+            GameObject tuto = UnityEngine.Object.Instantiate(prefab) as GameObject;
+            this._Tuto = tuto;
+            tuto.GetComponent<MoveToPosTutoScript>().ShowDisplay(fromUin, targetUin);
         }
     }
 
@@ -199,10 +199,10 @@ public class LevelGuidLogic : iCombatLogic
 			}
 
 			GameObject prefab = DynamicResourceMG.Ins.WWWLoadAssetbundlePrefab("Prefab/UI/Tutorial/SkillCastTuto", typeof(UnityEngine.GameObject)) as GameObject;
-			GameObject gameObject = NGUITools.AddChild(needSkillBtn, prefab,true);
-            gameObject.name = skillGuideTutoNameOfNiuTou;
+			GameObject skillTuto = NGUITools.AddChild(needSkillBtn, prefab,true);
+            skillTuto.name = skillGuideTutoNameOfNiuTou;
 
-            gameObject.GetComponent<SkillCastTutoScript>().ShowDisplay(new Vector3(0f,30f,-100f));
+            skillTuto.GetComponent<SkillCastTutoScript>().ShowDisplay(new Vector3(0f,30f,-100f));
 			// Points the hero's target at the totem so its skill lands there.
 			Singleton<DataCenter>.Ins.m_CombatData.m_CombatActorDatas[uid]._TargetUID = targetId;
 		}else if(uid == bingNvId && currentStepIndex == 2 && skillData[0].SkillCDCount <= 0 && GameObject.Find(skillGuideTutoNameOfBingNv) == null)
@@ -214,10 +214,10 @@ public class LevelGuidLogic : iCombatLogic
 			}
 
 			GameObject prefab = DynamicResourceMG.Ins.WWWLoadAssetbundlePrefab("Prefab/UI/Tutorial/SkillCastTuto", typeof(UnityEngine.GameObject)) as GameObject;
-			GameObject gameObject = NGUITools.AddChild(needSkillBtn, prefab,true);
-            gameObject.name = skillGuideTutoNameOfBingNv;
+			GameObject skillTuto = NGUITools.AddChild(needSkillBtn, prefab,true);
+            skillTuto.name = skillGuideTutoNameOfBingNv;
 
-            gameObject.GetComponent<SkillCastTutoScript>().ShowDisplay(new Vector3(0f,30f,-100f));
+            skillTuto.GetComponent<SkillCastTutoScript>().ShowDisplay(new Vector3(0f,30f,-100f));
 			Singleton<DataCenter>.Ins.m_CombatData.m_CombatActorDatas[uid]._TargetUID = targetId;
 		}
     }
