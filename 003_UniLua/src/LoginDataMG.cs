@@ -67,7 +67,7 @@ public class LoginDataMG : MonoBehaviour {
 		}
 
 		//  -- 替换或者添加
-		infoList[key] = EnDecryption.EncryptDESString((string)value,EnDecryption.EncryptKey);
+		infoList[key] = EnDecryption.EncryptDESString(value,EnDecryption.EncryptKey);
 		
 		string json = MiniJSON.Json.Serialize(infoList);
 
@@ -91,7 +91,7 @@ public class LoginDataMG : MonoBehaviour {
 
 		if(!infoList.ContainsKey(key))
 		{
-			infoList.Add(key,EnDecryption.EncryptDESString((string)value,EnDecryption.EncryptKey));
+			infoList.Add(key,EnDecryption.EncryptDESString(value,EnDecryption.EncryptKey));
 		}
 		
 		string json = MiniJSON.Json.Serialize(infoList);
