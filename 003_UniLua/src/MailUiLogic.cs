@@ -20,7 +20,7 @@ public class MailUiLogic : MonoBehaviour
     private List<GameObject> mAwardItemList = new List<GameObject>();
     private Vector3 oriAwardItemPos;
     private List<GameObject> mItemList = new List<GameObject>();
-    private GameObject _currentSelectedFriendItem;
+    private GameObject _currentSelectedMailItem;
     private bool hasSet = false;
 
     public UILabel mailContent;
@@ -126,12 +126,12 @@ public class MailUiLogic : MonoBehaviour
     /// </summary>
     private void onItemClicked(GameObject obj)
     {
-        if (_currentSelectedFriendItem != null)
+        if (_currentSelectedMailItem != null)
         {
-            _currentSelectedFriendItem.GetComponent<MailEmailItem>().SetSelected(false);
+            _currentSelectedMailItem.GetComponent<MailEmailItem>().SetSelected(false);
         }
 
-        _currentSelectedFriendItem = obj;
+        _currentSelectedMailItem = obj;
         obj.GetComponent<MailEmailItem>().SetSelected(true);
         setContent( obj.GetComponent<MailEmailItem>().MailInfor );
 
