@@ -201,7 +201,7 @@ public class MailUiLogic : MonoBehaviour
             Vector3 tmpv = oriAwardItemPos;
             // Centres fewer than three items by shifting half a cell per missing slot, e.g.
             // cellWidth 100 and one item moves right by 100.
-            tmpv.x += ((float)grid.cellWidth * (3 - ItemNum) / 2f);
+            tmpv.x += (grid.cellWidth * (3 - ItemNum) / 2f);
             AwardItemLayer.transform.localPosition = tmpv;
         }
 
