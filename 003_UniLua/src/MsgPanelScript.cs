@@ -30,7 +30,7 @@ public class MsgPanelScript : MonoBehaviour {
 	{
 			//注册事件
 		Singleton<NotificationMG>.Ins.AddListener<int,MsgPanelBoxDelegate,MsgPanelBoxDelegate>(AllEvent.Popup_One_Message,OnPopupOneMessage);
-		Singleton<NotificationMG>.Ins.AddListener<int,string,MsgPanelBoxDelegate,MsgPanelBoxDelegate>(AllEvent.Popup_One_Message_With_Text,OnPopupOneMessage1);
+		Singleton<NotificationMG>.Ins.AddListener<int,string,MsgPanelBoxDelegate,MsgPanelBoxDelegate>(AllEvent.Popup_One_Message_With_Text,OnPopupOneMessageWithText);
 		Singleton<NotificationMG>.Ins.AddListener<int,string,MsgPanelBoxDelegate,MsgPanelBoxDelegate>(AllEvent.Popup_One_Message_Only_Text,OnPopupOneMessageOnlyText);
 		Singleton<NotificationMG>.Ins.AddListener<CombatEventData,MsgPanelBoxDelegate,MsgPanelBoxDelegate>(AllEvent.Popup_One_Message_With_CombatEventData,OnPopupOneMessageCombatEventData);
 		// Registration happens before the panel has shown anything, so an event raised earlier
@@ -49,7 +49,7 @@ public class MsgPanelScript : MonoBehaviour {
 	{
 
 		Singleton<NotificationMG>.Ins.RemoveListener<int,MsgPanelBoxDelegate,MsgPanelBoxDelegate>(AllEvent.Popup_One_Message,OnPopupOneMessage);
-		Singleton<NotificationMG>.Ins.RemoveListener<int,string,MsgPanelBoxDelegate,MsgPanelBoxDelegate>(AllEvent.Popup_One_Message_With_Text,OnPopupOneMessage1);
+		Singleton<NotificationMG>.Ins.RemoveListener<int,string,MsgPanelBoxDelegate,MsgPanelBoxDelegate>(AllEvent.Popup_One_Message_With_Text,OnPopupOneMessageWithText);
 		Singleton<NotificationMG>.Ins.RemoveListener<int,string,MsgPanelBoxDelegate,MsgPanelBoxDelegate>(AllEvent.Popup_One_Message_Only_Text,OnPopupOneMessageOnlyText);
 		Singleton<NotificationMG>.Ins.RemoveListener<CombatEventData,MsgPanelBoxDelegate,MsgPanelBoxDelegate>(AllEvent.Popup_One_Message_With_CombatEventData,OnPopupOneMessageCombatEventData);
 
@@ -98,7 +98,7 @@ public class MsgPanelScript : MonoBehaviour {
 		}
 	}
 
-	public void OnPopupOneMessage1(int msgId,string text1,MsgPanelBoxDelegate button1Del,MsgPanelBoxDelegate button2Del)
+	public void OnPopupOneMessageWithText(int msgId,string text1,MsgPanelBoxDelegate button1Del,MsgPanelBoxDelegate button2Del)
 	{
 
 		MessageConfig msgCfg = Singleton<ConfigMG>.Ins.m_MessageTable.GetConfigByKey(msgId);
