@@ -100,7 +100,7 @@ public class MsgPopBoxPanelScript : MonoBehaviour {
 		
 		if(_currentMsgCfg.PopupType == 1 || _currentMsgCfg.PopupType == 2) {
 			
-			TexTexture tex = Singleton<TextureAtlasMG>.Ins.getTextureByName(_currentMsgCfg.IconName, _currentMsgCfg.IconAtlas) as TexTexture;
+			TexTexture tex = Singleton<TextureAtlasMG>.Ins.getTextureByName(_currentMsgCfg.IconName, _currentMsgCfg.IconAtlas);
 			if(tex != null) {
 				iconTexture.gameObject.SetActive(true);
 				// The sprite is only replaced when the texture lookup succeeds. Otherwise the
