@@ -118,10 +118,10 @@ public class LevelGuidLogic : iCombatLogic
         if (GameObject.Find("MoveToPosTuto(Clone)") == null)
         {
             _RoleController = GameObject.Find("RoleControllerUIRoot(Clone)");
-            GameObject prefabPath = DynamicResourceMG.Ins.WWWLoadAssetbundlePrefab("Prefab/UI/Tutorial/MoveToPosTuto", typeof(UnityEngine.GameObject)) as GameObject;
-            GameObject gameObject = UnityEngine.Object.Instantiate(prefabPath) as GameObject;
-            this._Tuto = gameObject;
-            gameObject.GetComponent<MoveToPosTutoScript>().ShowDisplay(fromUin, targetUin);
+            GameObject prefab = DynamicResourceMG.Ins.WWWLoadAssetbundlePrefab("Prefab/UI/Tutorial/MoveToPosTuto", typeof(UnityEngine.GameObject)) as GameObject;
+            GameObject tuto = UnityEngine.Object.Instantiate(prefab) as GameObject;
+            this._Tuto = tuto;
+            tuto.GetComponent<MoveToPosTutoScript>().ShowDisplay(fromUin, targetUin);
         }
     }
 
@@ -198,11 +198,11 @@ public class LevelGuidLogic : iCombatLogic
                 needSkillBtn = _RoleController.transform.FindChild("LeftNode").FindChild("RoleControllerNode1").FindChild("SkillNode").FindChild("SkillBtnRoot").gameObject;
 			}
 
-			GameObject prefabPath = DynamicResourceMG.Ins.WWWLoadAssetbundlePrefab("Prefab/UI/Tutorial/SkillCastTuto", typeof(UnityEngine.GameObject)) as GameObject;
-			GameObject gameObject = NGUITools.AddChild(needSkillBtn, prefabPath,true);
-            gameObject.name = skillGuideTutoNameOfNiuTou;
+			GameObject prefab = DynamicResourceMG.Ins.WWWLoadAssetbundlePrefab("Prefab/UI/Tutorial/SkillCastTuto", typeof(UnityEngine.GameObject)) as GameObject;
+			GameObject skillTuto = NGUITools.AddChild(needSkillBtn, prefab,true);
+            skillTuto.name = skillGuideTutoNameOfNiuTou;
 
-            gameObject.GetComponent<SkillCastTutoScript>().ShowDisplay(new Vector3(0f,30f,-100f));
+            skillTuto.GetComponent<SkillCastTutoScript>().ShowDisplay(new Vector3(0f,30f,-100f));
 			// Points the hero's target at the totem so its skill lands there.
 			Singleton<DataCenter>.Ins.m_CombatData.m_CombatActorDatas[uid]._TargetUID = targetId;
 		}else if(uid == bingNvId && currentStepIndex == 2 && skillData[0].SkillCDCount <= 0 && GameObject.Find(skillGuideTutoNameOfBingNv) == null)
@@ -213,11 +213,11 @@ public class LevelGuidLogic : iCombatLogic
                 needSkillBtn = _RoleController.transform.FindChild("LeftNode").FindChild("RoleControllerNode2").FindChild("SkillNode").FindChild("SkillBtnRoot").gameObject;
 			}
 
-			GameObject prefabPath = DynamicResourceMG.Ins.WWWLoadAssetbundlePrefab("Prefab/UI/Tutorial/SkillCastTuto", typeof(UnityEngine.GameObject)) as GameObject;
-			GameObject gameObject = NGUITools.AddChild(needSkillBtn, prefabPath,true);
-            gameObject.name = skillGuideTutoNameOfBingNv;
+			GameObject prefab = DynamicResourceMG.Ins.WWWLoadAssetbundlePrefab("Prefab/UI/Tutorial/SkillCastTuto", typeof(UnityEngine.GameObject)) as GameObject;
+			GameObject skillTuto = NGUITools.AddChild(needSkillBtn, prefab,true);
+            skillTuto.name = skillGuideTutoNameOfBingNv;
 
-            gameObject.GetComponent<SkillCastTutoScript>().ShowDisplay(new Vector3(0f,30f,-100f));
+            skillTuto.GetComponent<SkillCastTutoScript>().ShowDisplay(new Vector3(0f,30f,-100f));
 			Singleton<DataCenter>.Ins.m_CombatData.m_CombatActorDatas[uid]._TargetUID = targetId;
 		}
     }
