@@ -177,8 +177,7 @@ public class HeroAvatarSlot : MonoBehaviour {
             currentTexture.setUITexture(this.Texture);
         }
         
-        // Same cumulative 0.7 shrink as in SetHeadTexture's sibling method, so call it only once
-        // per slot.
+        // The 0.7 shrink is cumulative, so call it only once per slot.
         Vector3 orginalScale = this.Texture.transform.localScale;
         this.Texture.transform.localScale = new Vector3(orginalScale.x * 0.7f, orginalScale.y * 0.7f, 1f);
         TexTexture bgTexture = Singleton<TextureAtlasMG>.Ins.getTextureByName("button_7", "IconAtlas");
